@@ -362,4 +362,268 @@ namespace
         public sRECT    rcBound;
     }
 	
+    public enum StockObject
+        :   int
+    {
+        // Wingdi.h
+
+        NULL_BRUSH          = 5,
+        NULL_PEN            = 8
+    }
+
+    public enum ShowWindowCommand
+        :   int
+    {
+        // Winuser.h
+
+        SW_HIDE             = 0,
+        SW_SHOWNORMAL       = 1,
+        SW_MAXIMIZE         = 3,
+        SW_SHOW             = 5,
+        SW_MINIMIZE         = 6
+    }
+
+    public enum RegionCombineMode
+        :   int
+    {
+        // Wingdi.h
+
+        RGN_AND             = 1
+    }
+
+    /// <summary>
+    /// One byte, as LOGFONT.lfPitchAndFamily: the pitch in the low bits ORed with the family.
+    /// </summary>
+    [Flags]
+    public enum FontPitchAndFamily
+        :   byte
+    {
+        // Wingdi.h
+
+        DEFAULT_PITCH       = 0,
+        FIXED_PITCH         = 1,
+        VARIABLE_PITCH      = 2,
+        FF_ROMAN            = ( 1 << 4 ),
+        FF_SWISS            = ( 2 << 4 )
+    }
+
+    public enum RasterOperation
+        :   uint
+    {
+        // Wingdi.h
+
+        SRCCOPY             = 0x00CC0020
+    }
+
+    [Flags]
+    public enum WindowStyle
+        :   uint
+    {
+        // Winuser.h
+
+        WS_GROUP            = 0x00020000,
+        WS_MAXIMIZE         = 0x01000000,
+        WS_POPUP            = 0x80000000
+    }
+
+    [Flags]
+    public enum WindowExStyles
+        :   uint
+    {
+        // Winuser.h
+
+        WS_EX_TOPMOST       = 0x00000008,
+        WS_EX_APPWINDOW     = 0x00040000
+    }
+
+    public enum WindowMessage
+        :   uint
+    {
+        // Winuser.h
+
+        DESTROY             = 0x0002,
+        SIZE                = 0x0005,
+        ACTIVATE            = 0x0006,
+        PAINT               = 0x000F,
+        CLOSE               = 0x0010,
+        ERASEBKGND          = 0x0014,
+        SHOWWINDOW          = 0x0018,
+        WININICHANGE        = 0x001A,
+        WINDOWPOSCHANGED    = 0x0047,
+        KEYFIRST            = 0x0100,   // WM_KEYDOWN
+        KEYUP               = 0x0101,
+        MOUSEFIRST          = 0x0200,   // WM_MOUSEMOVE
+        LBUTTONDOWN         = 0x0201,
+        LBUTTONUP           = 0x0202
+    }
+
+    /// <summary>
+    /// Compared with the low word of a uint wParam, so a uint constant and not an enum.
+    /// </summary>
+    public static class WA
+    {
+        public const uint   WA_INACTIVE = 0;
+    }
+
+    /// <summary>
+    /// RECT as a value type, for use inside other structures; right and bottom are exclusive.
+    /// </summary>
+    [StructLayout( LayoutKind.Sequential )]
+    public struct sRECT
+    {
+        public int      left;
+        public int      top;
+        public int      right;
+        public int      bottom;
+
+        public int width
+        {
+            get { return right - left; }
+        }
+
+        public int height
+        {
+            get { return bottom - top; }
+        }
+    }
+
+    /// <summary>
+    /// A class, so the native call fills the caller's instance and null passes a null pointer.
+    /// Setting width or height moves right or bottom.
+    /// </summary>
+    [StructLayout( LayoutKind.Sequential )]
+    public class RECT
+    {
+        public int      left;
+        public int      top;
+        public int      right;
+        public int      bottom;
+
+        public int width
+        {
+            get { return right - left; }
+            set { right = left + value; }
+        }
+
+        public int height
+        {
+            get { return bottom - top; }
+            set { bottom = top + value; }
+        }
+
+        public static RECT FromRectangle( System.Drawing.Rectangle r )
+        {
+            RECT rect = new RECT();
+            rect.left = r.Left;
+            rect.top = r.Top;
+            rect.right = r.Right;
+            rect.bottom = r.Bottom;
+            return rect;
+        }
+    }
+
+    [StructLayout( LayoutKind.Sequential )]
+    public class POINT
+    {
+        public int      x;
+        public int      y;
+    }
+
+    /// <summary>
+    /// BITMAPINFOHEADER followed by the three BI_BITFIELDS colour masks.
+    /// </summary>
+    // Wingdi.h
+    [StructLayout( LayoutKind.Sequential )]
+    public struct DIBITMAPINFO
+    {
+        public uint     biSize;
+        public int      biWidth;
+        public int      biHeight;
+        public ushort   biPlanes;
+        public ushort   biBitCount;
+        public BitmapCompression biCompression;
+        public uint     biSizeImage;
+        public int      biXPelsPerMeter;
+        public int      biYPelsPerMeter;
+        public uint     biClrUsed;
+        public uint     biClrImportant;
+        public uint     biRMask;
+        public uint     biGMask;
+        public uint     biBMask;
+    }
+
+    /// <summary>
+    /// Region data holding exactly one rectangle.
+    /// </summary>
+    [StructLayout( LayoutKind.Sequential )]
+    public struct RGNDATA
+    {
+        private const int RDH_RECTANGLES = 1;
+
+        public RGNDATAHEADER rdh;
+        public sRECT    rect;
+
+        public void Initialize()
+        {
+            rdh.dwSize = Marshal.SizeOf( typeof( RGNDATAHEADER ) );
+            rdh.iType = RDH_RECTANGLES;
+            rdh.nCount = 1;
+            rdh.nRgnSize = Marshal.SizeOf( typeof( sRECT ) );
+        }
+
+        public void Set( int left, int top, int right, int bottom )
+        {
+            Initialize();
+            rect.left = left;
+            rect.top = top;
+            rect.right = right;
+            rect.bottom = bottom;
+            rdh.rcBound = rect;
+        }
+    }
+
+    // Winuser.h
+    [StructLayout( LayoutKind.Sequential )]
+    public struct WNDCLASS
+    {
+        public ClassStyles style;
+        public IntPtr   lpfnWndProc;
+        public int      cbClsExtra;
+        public int      cbWndExtra;
+        public IntPtr   hInstance;
+        public IntPtr   hIcon;
+        public IntPtr   hCursor;
+        public IntPtr   hbrBackground;
+        public IntPtr   lpszMenuName;
+        public IntPtr   lpszClassName;
+    }
+
+    /// <summary>
+    /// TEXTMETRICW, the only form Windows CE has.
+    /// </summary>
+    // Wingdi.h
+    [StructLayout( LayoutKind.Sequential, CharSet = CharSet.Unicode )]
+    public struct TEXTMETRIC
+    {
+        public int      tmHeight;
+        public int      tmAscent;
+        public int      tmDescent;
+        public int      tmInternalLeading;
+        public int      tmExternalLeading;
+        public int      tmAveCharWidth;
+        public int      tmMaxCharWidth;
+        public int      tmWeight;
+        public int      tmOverhang;
+        public int      tmDigitizedAspectX;
+        public int      tmDigitizedAspectY;
+        public char     tmFirstChar;
+        public char     tmLastChar;
+        public char     tmDefaultChar;
+        public char     tmBreakChar;
+        public byte     tmItalic;
+        public byte     tmUnderlined;
+        public byte     tmStruckOut;
+        public byte     tmPitchAndFamily;
+        public byte     tmCharSet;
+    }
 }

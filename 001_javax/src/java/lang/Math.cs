@@ -8,12 +8,12 @@ namespace java.lang
 		/// <summary> The double value that is closer than any other to the base of the natural
 		/// logarithms, e.
 		/// </summary>
-		public const double E = System.Math.E;
+		public const double E = global::System.Math.E;
 		
 		/// <summary> The double value that is closer than any other to the ratio of the
 		/// circumference of a circle to its diameter, pi.
 		/// </summary>
-		public const double PI = System.Math.PI;
+		public const double PI = global::System.Math.PI;
 		
 		/// <summary> Gets the absolute value of a number</summary>
 		/// <param name="a">the number to compute the absolute value of
@@ -22,7 +22,7 @@ namespace java.lang
 		/// </returns>
 		public static double abs(double a)
 		{
-			return System.Math.Abs(a);
+			return global::System.Math.Abs(a);
 		}
 		
 		/// <summary> Gets the absolute value of a number</summary>
@@ -32,7 +32,7 @@ namespace java.lang
 		/// </returns>
 		public static float abs(float a)
 		{
-			return (float) System.Math.Abs(a);
+			return (float) global::System.Math.Abs(a);
 		}
 		
 		/// <summary> Gets the absolute value of a number</summary>
@@ -44,7 +44,7 @@ namespace java.lang
 		{
 			// System.Math.Abs throws OverflowException for int.MinValue because +2147483648 does
 			// not fit.
-			return System.Math.Abs(a);
+			return global::System.Math.Abs(a);
 		}
 		
 		/// <summary> Gets the absolute value of a number</summary>
@@ -55,7 +55,7 @@ namespace java.lang
 		public static long abs(long a)
 		{
 			// Throws OverflowException for long.MinValue for the same reason.
-			return System.Math.Abs(a);
+			return global::System.Math.Abs(a);
 		}
 		
 		/// <summary> Computes the ceil of x. The ceil is the smallest double-precision number
@@ -63,7 +63,7 @@ namespace java.lang
 		/// </summary>
 		public static double ceil(double a)
 		{
-			return System.Math.Ceiling(a);
+			return global::System.Math.Ceiling(a);
 		}
 		
 		/// <summary> Computes the trigonometric cosine of an angle.</summary>
@@ -73,7 +73,7 @@ namespace java.lang
 		/// </returns>
 		public static double cos(double a)
 		{
-			return System.Math.Cos(a);
+			return global::System.Math.Cos(a);
 		}
 		
 		/// <summary> Computes the floor of x. The floor is the largest double-precision number
@@ -81,7 +81,7 @@ namespace java.lang
 		/// </summary>
 		public static double floor(double a)
 		{
-			return System.Math.Floor(a);
+			return global::System.Math.Floor(a);
 		}
 			
 		/// <summary> Gets the greater of two double values</summary>
@@ -93,7 +93,7 @@ namespace java.lang
 		/// </returns>
 		public static double max(double a, double b)
 		{
-			return System.Math.Max(a, b);
+			return global::System.Math.Max(a, b);
 		}
 		
 		/// <summary> Gets the greater of two float values</summary>
@@ -105,7 +105,7 @@ namespace java.lang
 		/// </returns>
 		public static float max(float a, float b)
 		{
-			return (float) System.Math.Max(a, b);
+			return (float) global::System.Math.Max(a, b);
 		}
 		
 		/// <summary> Gets the greater of two int values</summary>
@@ -117,7 +117,7 @@ namespace java.lang
 		/// </returns>
 		public static int max(int a, int b)
 		{
-			return System.Math.Max(a, b);
+			return global::System.Math.Max(a, b);
 		}
 		
 		/// <summary> Gets the greater of two long values</summary>
@@ -129,7 +129,7 @@ namespace java.lang
 		/// </returns>
 		public static long max(long a, long b)
 		{
-			return System.Math.Max(a, b);
+			return global::System.Math.Max(a, b);
 		}
 		
 		/// <summary> Gets the lesser of two double values</summary>
@@ -141,7 +141,7 @@ namespace java.lang
 		/// </returns>
 		public static double min(double a, double b)
 		{
-			return System.Math.Min(a, b);
+			return global::System.Math.Min(a, b);
 		}
 		
 		/// <summary> Gets the lesser of two float values</summary>
@@ -153,7 +153,7 @@ namespace java.lang
 		/// </returns>
 		public static float min(float a, float b)
 		{
-			return (float) System.Math.Min(a, b);
+			return (float) global::System.Math.Min(a, b);
 		}
 		
 		/// <summary> Gets the lesser of two int values</summary>
@@ -165,7 +165,7 @@ namespace java.lang
 		/// </returns>
 		public static int min(int a, int b)
 		{
-			return System.Math.Min(a, b);
+			return global::System.Math.Min(a, b);
 		}
 		
 		/// <summary> Gets the lesser of two long values</summary>
@@ -177,7 +177,7 @@ namespace java.lang
 		/// </returns>
 		public static long min(long a, long b)
 		{
-			return System.Math.Min(a, b);
+			return global::System.Math.Min(a, b);
 		}
 		
 		/// <summary> Computes the trigonometric sine of an angle.</summary>
@@ -187,7 +187,7 @@ namespace java.lang
 		/// </returns>
 		public static double sin(double a)
 		{
-			return System.Math.Sin(a);
+			return global::System.Math.Sin(a);
 		}
 		
 		/// <summary> Computes the square root of a number</summary>
@@ -199,7 +199,7 @@ namespace java.lang
 		public static double sqrt(double a)
 		{
 			// A negative argument or NaN gives NaN; no exception is thrown.
-			return System.Math.Sqrt(a);
+			return global::System.Math.Sqrt(a);
 		}
 		
 		/// <summary> Computes the trigonometric tangent of an angle.</summary>
@@ -209,7 +209,7 @@ namespace java.lang
 		/// </returns>
 		public static double tan(double a)
 		{
-			return System.Math.Tan(a);
+			return global::System.Math.Tan(a);
 		}
 		
 		/// <summary>Converts angle in radians to angle in degrees.</summary>

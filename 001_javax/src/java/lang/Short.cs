@@ -24,7 +24,7 @@ namespace java.lang
             return m_value ^ (m_value << 16);
         }
         public static short parseShort(String s) {
-            return short.Parse(s);
+            return short.Parse((string)s);
         }
         /// <summary>
         /// Ignores the radix and the text, always returning zero.

@@ -84,13 +84,14 @@ namespace com.welbetix.blue {
         public static com.welbetix.blue.backends.Backend
      Backend {
             get {
-                // A new backend instance is created on each read, and the GDI branch throws even
-                // when it is supported. The setter only accepts a value while nothing is stored
-                // yet.
+                // The backend is chosen on the first read and kept. The setter only accepts a value
+                // while nothing is stored yet.
+                if(sm_backend != null)
+                    return sm_backend;
                 if(DDBackend.IsSupported)
                     sm_backend = new DDBackend();
                 else if(GDIBackend.IsSupported)
-                    throw new System.SystemException("No supported display method found");
+                    sm_backend = new GDIBackend();
                 else if(DotNetBackend.IsSupported)
                     sm_backend = new DotNetBackend();
                 else

@@ -2,7 +2,7 @@ namespace com.welbetix.waveout
 {
 	using System;
 
-	using WaveDevice;
+	using static WaveDevice;
 
 	public class WAVReader
 	{

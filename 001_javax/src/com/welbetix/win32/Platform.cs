@@ -1,6 +1,5 @@
 using System;
 using java.lang;
-using com.welbetix.win32.Native;
 using java.io;
 
 namespace com.welbetix.win32

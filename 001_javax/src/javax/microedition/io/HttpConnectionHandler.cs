@@ -35,10 +35,10 @@ namespace javax.microedition.io {
 		public long getDate() {
 			// Parses the raw header text; a missing or malformed Date header throws here, unlike
 			// getHeaderFieldDate, which falls back to a default.
-			return ((java.util.Date)System.DateTime.Parse(getHeaderField("date"))).getTime();
+			return ((java.util.Date)System.DateTime.Parse((string)getHeaderField("date"))).getTime();
 		}
 		public long getExpiration() {
-			return ((java.util.Date)System.DateTime.Parse(getHeaderField("expires"))).getTime();
+			return ((java.util.Date)System.DateTime.Parse((string)getHeaderField("expires"))).getTime();
 		}
 		public java.lang.String getFile() {
 			// Request-side getters read only the URI or request, so they work before any
@@ -60,7 +60,7 @@ namespace javax.microedition.io {
 			try {
 				// Any failure, including the connect triggered by getHeaderField, returns the
 				// caller's default instead of throwing.
-				return ((java.util.Date)System.DateTime.Parse(getHeaderField(name))).getTime();
+				return ((java.util.Date)System.DateTime.Parse((string)getHeaderField(name))).getTime();
 			} catch {
 				return (def);
 			}

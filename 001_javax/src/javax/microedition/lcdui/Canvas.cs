@@ -29,6 +29,20 @@ namespace javax.microedition.lcdui
 		public const int KEY_POUND	= 0x00000023;
 		public const int KEY_STAR	= 0x0000002A;
 
+		/// <summary>
+		/// Event types the game passes with its key and pointer events (Toolkit.EVENT_KEY_PRESSED,
+		/// EVENT_KEY_RELEASED, EVENT_SOFT_KEY_PRESSED and EVENT_POINTER_PRESSED, _RELEASED,
+		/// _DRAGGED).
+		/// </summary>
+		public const int KEY_PRESSED				= 0;
+		public const int KEY_RELEASED				= 1;
+		public const int KEY_PRESSED_EVENT			= KEY_PRESSED;
+		public const int KEY_RELEASED_EVENT			= KEY_RELEASED;
+		public const int KEY_SOFTKEY_EVENT			= 3;
+		public const int POINTER_PRESSED_EVENT		= 0;
+		public const int POINTER_RELEASED_EVENT		= 1;
+		public const int POINTER_DRAGGED_EVENT		= 2;
+
 		protected Canvas()
 		{
 			// Registers this canvas as the receiver of the window's key and pointer events.

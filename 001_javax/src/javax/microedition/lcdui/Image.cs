@@ -78,7 +78,7 @@ namespace javax.microedition.lcdui
 		{
 			try
 			{
-				return createImage( SystemInputStream.FromFile( name ) );
+				return createImage( SystemInputStream.FromFile( (string)name ) );
 			}
 			catch ( System.IO.FileNotFoundException )
 			{

@@ -60,7 +60,7 @@ namespace javax.microedition.media
 					// leaves the player's state unchanged.
 					m_bytes = null;
 				}
-				catch (System.Exception e)
+				catch (global::System.Exception e)
 				{
 					throw new MediaException(new java.lang.String(e.Message));
 				}
@@ -159,7 +159,7 @@ namespace javax.microedition.media
 							buffers,
 							new WaveBufferFiller(bufferCallback));
 				}
-				catch (System.FormatException e)
+				catch (global::System.FormatException e)
 				{
 					throw new MediaException(new java.lang.String(e.Message));
 				}
@@ -177,7 +177,7 @@ namespace javax.microedition.media
 				{
 					m_reader = new WAVReader(m_bytes);
 				}
-				catch (System.FormatException e)
+				catch (global::System.FormatException e)
 				{
 					throw new MediaException(new java.lang.String(e.Message));
 				}
@@ -317,7 +317,7 @@ namespace javax.microedition.media
 
 			public int setLevel(int level)
 			{
-				level = System.Math.Max(0, System.Math.Min(100, level));
+				level = global::System.Math.Max(0, global::System.Math.Min(100, level));
 				if (level != m_level)
 				{
 					m_level = level;

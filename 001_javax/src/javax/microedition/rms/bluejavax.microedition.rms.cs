@@ -317,7 +317,7 @@ namespace javax.microedition.rms {
         public static RecordStore openRecordStore(java.lang.String recordStoreName,
                 bool createIfNecessary) {
             initRMS();
-            RecordStore recordStore = findInstanceForName(recordStoreName, createIfNecessary);
+            RecordStore recordStore = findInstanceForName((string)recordStoreName, createIfNecessary);
 
             if (recordStore == null) {
                 throw new RecordStoreNotFoundException();

@@ -184,7 +184,7 @@ namespace com.welbetix.win32
     /// Window procedure callback
     /// </summary>
 
-    public delegate uint WindowProc(nint hwnd, 
+    public delegate uint WindowProc(System.IntPtr hwnd, 
                                     WindowMessage uMsg, 
                                     uint wParam, 
                                     uint lParam
@@ -393,6 +393,14 @@ namespace javax.microedition.io
         DataOutputStream openDataOutputStream(); 
         OutputStream openOutputStream();
     }
+
+    /// <summary>
+    /// StreamConnection
+    /// </summary>
+
+    public interface StreamConnection : InputConnection, OutputConnection
+    {
+    }
 }
 
 namespace javax.microedition.lcdui
@@ -462,6 +470,14 @@ namespace javax.microedition.lcdui
 
 namespace javax.microedition.media
 {
+    /// <summary>
+    /// Control
+    /// </summary>
+
+    public interface Control
+    {
+    }
+
     /// <summary>
     /// Controllable player
     /// </summary>

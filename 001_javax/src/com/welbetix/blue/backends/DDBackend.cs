@@ -95,7 +95,7 @@ namespace com.welbetix.blue.backends
 			
 			IntPtr _desktopDc;
 			_result.m_surface.GetDC(out _desktopDc);
-			Graphics _graphics = Graphics.FromHdc(_desktopDc);
+			System.Drawing.Graphics _graphics = System.Drawing.Graphics.FromHdc(_desktopDc);
 			
 			_graphics.DrawImage(_bitmap, 0, 0);
 			_graphics.Dispose();

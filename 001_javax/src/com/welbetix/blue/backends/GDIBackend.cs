@@ -20,7 +20,7 @@ namespace com.welbetix.blue.backends
 		{
 			get
 			{
-				return true;
+				return Environment.OSVersion.Platform == PlatformID.WinCE;
 			}
 		}
 
@@ -41,11 +41,11 @@ namespace com.welbetix.blue.backends
         /// </summary>
         internal override Image createImage(Image source)
         {
-            GDIImage image = source as com.welbetix.blue.GDIImage;
+            GDIImage image = source as com.welbetix.blue.backends.GDIImage;
             if (image != null)
             {
-                GDIImage dest = new com.welbetix.blue.GDIImage(image.getWidth(), image.getHeight());
-                com.welbetix.blue.GDIGraphics g = (com.welbetix.blue.GDIGraphics)dest.getGraphics();
+                GDIImage dest = new com.welbetix.blue.backends.GDIImage(image.getWidth(), image.getHeight());
+                com.welbetix.blue.backends.GDIGraphics g = (com.welbetix.blue.backends.GDIGraphics)dest.getGraphics();
                 g.setColor(0xFFFFFF);
                 g.fillRect(0, 0, image.getWidth(), image.getHeight());
                 g.drawImage(image, 0, 0, Graphics.TOP + Graphics.LEFT);
@@ -63,8 +63,8 @@ namespace com.welbetix.blue.backends
         /// </summary>
         internal override Image createImage(int width, int height)
         {
-            GDIImage dest = new com.welbetix.blue.GDIImage(width, height);
-            com.welbetix.blue.GDIGraphics g = (com.welbetix.blue.GDIGraphics)dest.getGraphics();
+            GDIImage dest = new com.welbetix.blue.backends.GDIImage(width, height);
+            com.welbetix.blue.backends.GDIGraphics g = (com.welbetix.blue.backends.GDIGraphics)dest.getGraphics();
             g.setColor(0xFFFFFF);
             g.fillRect(0, 0, width, height);
             g.Dispose();
@@ -81,19 +81,19 @@ namespace com.welbetix.blue.backends
             // The pixels are copied into an HBITMAP, so the managed Bitmap can be disposed
             // straight away.
             System.Drawing.Bitmap b = new System.Drawing.Bitmap(stream);
-            GDIImage image = new com.welbetix.blue.GDIImage(b.GetHbitmap(), b.Width, b.Height);
+            GDIImage image = new com.welbetix.blue.backends.GDIImage(b.GetHbitmap(), b.Width, b.Height);
             b.Dispose();
             return image;
         }
 
         internal override Window createWindow()
         {
-            return new com.welbetix.blue.GDIWindow(com.welbetix.blue.MIDP.ScaleDisplay);
+            return new com.welbetix.blue.backends.GDIWindow(com.welbetix.blue.MIDP.ScaleDisplay);
         }
 
         internal override Font createFont(int face, int style, int size)
         {
-            return new com.welbetix.blue.GDIFont(face, style, size);
+            return new com.welbetix.blue.backends.GDIFont(face, style, size);
         }
 	}
 }

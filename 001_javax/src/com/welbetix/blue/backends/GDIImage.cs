@@ -90,7 +90,7 @@ namespace com.welbetix.blue.backends {
         }
 
         public override void getRGB(int[] rgbData, int offset, int scanlength, int x, int y, int width, int height) {
-            throw new System.Exception("The method or operation is not implemented.");
+            throw new global::System.Exception("The method or operation is not implemented.");
         }
 
         public override int getWidth() {

@@ -8,7 +8,7 @@ namespace com.welbetix.blue.backends {
     /// Windows Forms host that passes drawing and input on to the listener. The listener must be
     /// set before the form is shown, since every event handler calls it without a null check.
     /// </summary>
-    class DotNetWindow : Form, Window {
+    class DotNetWindow : System.Windows.Forms.Form, Window {
         private WindowEventListener m_listener;
         private Keys m_lastKey;
         internal Bitmap m_backBuffer;

@@ -4,7 +4,6 @@ namespace javax.microedition.lcdui.game
 
 	using com.welbetix.blue;
 	using com.welbetix.blue.backends;
-	using com.welbetix.blue.MIDP;
 
 	using myvector = System.Drawing;
 
@@ -44,7 +43,7 @@ namespace javax.microedition.lcdui.game
 			// both orientations. A 240x320 screen gives a 320x320 buffer.
 			size = Math.Max(screen.Width, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height);
 
-			m_backbuffer = Backend.createImage(size, size);
+			m_backbuffer = MIDP.Backend.createImage(size, size);
 			m_graphics = m_backbuffer.getGraphics();
 			// The buffer starts white. The graphics state is then reset so drawing colour does not
 			// leak into later use.

@@ -1,0 +1,11 @@
+using System;
+
+namespace java.lang
+{
+	public class InterruptedException : Exception
+	{
+		public InterruptedException()
+		{
+		}
+	}
+}
