@@ -5,8 +5,8 @@ namespace java.io
 {
 
 /// <summary>
-/// Reads big-endian primitives from the wrapped stream. Apart from readFully and readUTF, these
-/// methods do not check for end of stream, so a -1 from read() becomes part of the value.
+/// Reads big-endian primitives from the wrapped stream. Apart from readByte, readFully and readUTF,
+/// these methods do not check for end of stream, so a -1 from read() becomes part of the value.
 /// </summary>
 public class DataInputStream : InputStream, DataInput
 {
@@ -60,7 +60,10 @@ public class DataInputStream : InputStream, DataInput
 
     public sbyte readByte()
     {
-        return (sbyte)(m_in.read() & 0xFF);
+        int val = m_in.read();
+        if (val < 0)
+            throw new EOFException();
+        return (sbyte)val;
     }
 
     /// <summary>

@@ -26,7 +26,7 @@ namespace java.lang
 
 		public long totalMemory()
 		{
-			return global::System.Math.Max(Environment.WorkingSet, GC.GetTotalMemory(false));
+			return global::System.Math.Max(global::System.Diagnostics.Process.GetCurrentProcess().WorkingSet64, GC.GetTotalMemory(false));
 		}
 	}
 }

@@ -60,9 +60,14 @@ namespace com.welbetix.blue
 			}
 		}
 
+		/// <summary>
+		/// Closing twice does nothing: an HTTP connection closes its stream again when it is
+		/// closed itself.
+		/// </summary>
 		public override void close()
 		{
-			m_stream.Close();
+			if (m_stream != null)
+				m_stream.Close();
 			m_stream = null;
 		}
 

@@ -34,9 +34,13 @@ namespace com.welbetix.blue
 			m_stream.Flush();
 		}
 
+		/// <summary>
+		/// Closing twice does nothing, as for SystemInputStream.
+		/// </summary>
 		public override void close()
 		{
-			m_stream.Close();
+			if (m_stream != null)
+				m_stream.Close();
 			m_stream = null;
 		}
 	}

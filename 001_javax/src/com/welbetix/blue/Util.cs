@@ -11,17 +11,23 @@ namespace com.welbetix.blue
 		}
 
 		/// <summary>
-		/// Reinterprets the array in place, without copying: both views share the same memory, so
-		/// bytes written through one are seen through the other.
+		/// Views the array as bytes without copying, so what is written through the view lands in
+		/// the array (String.getBytes encodes into it).
 		/// </summary>
 		internal static byte[] convertBytes(sbyte[] b)
 		{
 			return (byte[])(Array)b;
 		}
 
+		/// <summary>
+		/// A new sbyte array with the same bits, a true sbyte[] that Array.Copy and
+		/// System.arraycopy accept next to the game's own arrays.
+		/// </summary>
 		internal static sbyte[] convertBytes(byte[] b)
 		{
-			return (sbyte[])(Array)b;
+			sbyte[] s = new sbyte[b.Length];
+			Buffer.BlockCopy(b, 0, s, 0, b.Length);
+			return s;
 		}
 
 		/// <summary>
