@@ -24,7 +24,15 @@ namespace com.welbetix.blue.backends {
         public bool
      Fullscreen {
             get {return WindowState == FormWindowState.Maximized;}
-            set {WindowState = value ? FormWindowState.Maximized : FormWindowState.Normal;}
+            set {
+                // Without a window manager Maximized does nothing, so full screen also takes the
+                // screen's bounds without a border.
+                if(value) {
+                    FormBorderStyle = FormBorderStyle.None;
+                    Bounds = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
+                }
+                WindowState = value ? FormWindowState.Maximized : FormWindowState.Normal;
+            }
         }
 
         protected override void
@@ -97,7 +105,7 @@ namespace com.welbetix.blue.backends {
 
         protected override void
      OnResize(EventArgs e) {
-            m_listener.sizeChanged(Width, Height);
+            m_listener.sizeChanged(ClientSize.Width, ClientSize.Height);
 
             // The buffer is only dropped when the window grows; when it shrinks the larger buffer
             // is kept. OnPaint then makes a new one.
@@ -122,12 +130,12 @@ namespace com.welbetix.blue.backends {
 
         int
      Window.Width {
-            get {return Width;}
+            get {return ClientSize.Width;}
         }
 
         int
      Window.Height {
-            get {return Height;}
+            get {return ClientSize.Height;}
         }
 
         bool
