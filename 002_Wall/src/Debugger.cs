@@ -1,7 +1,6 @@
 using java.lang;
 using java.util;
 using javax.microedition.lcdui;
-using Constants;
 
 /// <summary>
 /// The debug overlay holds the last five messages in a ring buffer and clears itself after ten

@@ -1,15 +1,7 @@
 using System;
-using Java.Lang;
-using CS.Java.IO;
-using CS.Javax.Microedition.Midlet;
-using CS.Javax.Microedition.Lcdui;
-using CS.Javax.Microedition.Lcdui.Game;
-using CS.Javax.Microedition.Media;
+using javax.microedition.lcdui;
 
-using CS.NShipster;
-using Random = CS.System.Random;
 using Math = System.Math;
-using StringBuilder = CS.System.Text.StringBuilder;
 
 public partial class ElneNia : WelbeTixMIDlet
 {

@@ -1,5 +1,4 @@
 using System;
-using BlueLib;
 using java.io;
 
 public	partial	class	ElneNia	:	WelbeTixMIDlet

@@ -1,8 +1,6 @@
 using System;
-using j2me;
 using Sint32 = System.Int32;
-using j2me.lang;
-using j2me.io;
+using java.io;
 using javax.microedition.lcdui;
 
 public partial class ElneNia : WelbeTixMIDlet
@@ -1089,7 +1087,7 @@ public partial class ElneNia : WelbeTixMIDlet
 				}
 			}
 		}
-		catch ( Exception e )
+		catch ( java.lang.Exception e )
 		{
 			if ( Debugger.DEBUG )
 			{
@@ -1184,7 +1182,7 @@ public partial class ElneNia : WelbeTixMIDlet
 					}
 				}
 			}
-			catch ( Exception e )
+			catch ( java.lang.Exception e )
 			{
 				if ( Debugger.DEBUG )
 				{

@@ -4,18 +4,7 @@
 #pragma warning disable 109
 
 using System;
-#if USE_ENGINES
-using GameEngine = com.dranedor.BrickBreaker2.GameEngine;
-#endif
 using java.lang;
-using PAppIrc = com.blu.android.PAppIrc;
-using com.dranedor.BrickBreaker2;
-#if USE_ACHIEVEMENTS
-using com.dranedor.BrickBreaker2.Achievements;
-#endif
-#if USE_HIGH_SCORE_MANAGER
-using com.dranedor.BrickBreaker2.HighScore;
-#endif
 using java.io;
 using java.util;
 using javax.microedition.lcdui;

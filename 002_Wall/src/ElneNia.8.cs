@@ -1,10 +1,7 @@
-using Blue.Core;
-using Blue.Core.Graphics;
-using Blue;
 using java.lang;
 using javax.microedition.lcdui;
 
-public class ElneNia : WelbeTixMIDlet
+public partial class ElneNia : WelbeTixMIDlet
 {
 static ElneNia()
 {

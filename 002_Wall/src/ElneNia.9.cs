@@ -1,12 +1,8 @@
-using com.calvavex.BrickBreaker;
-using Constants;
-using Emulators;
 using javax.microedition.io;
 using javax.microedition.lcdui;
 using javax.microedition.midlet;
 using java.lang;
 //Blue imports begin.
-using net.rim.device.api.ui;
 //Blue imports end.
 public partial class ElneNia : WelbeTixMIDlet
 {

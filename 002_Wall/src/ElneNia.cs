@@ -4,7 +4,6 @@ using java.util;
 using java.io;
 using javax.microedition.lcdui;
 using javax.microedition.lcdui.game;
-using j2me;
 
 public partial class ElneNia : WelbeTixMIDlet
 {

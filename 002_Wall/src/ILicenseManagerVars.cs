@@ -1,6 +1,5 @@
 using java.lang;
 using java.util;
-using net.rim.device.api.ui;
 
 
 /// <summary>

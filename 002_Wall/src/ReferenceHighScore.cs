@@ -1,4 +1,3 @@
-using com.NorreZa.WelbeTix;
 using java.lang;
 using java.io;
 using javax.microedition.lcdui;
