@@ -35,7 +35,7 @@ public class GetMoreGamesMultiLink {
     public static void pointerEventOccurred(int a_x, int a_y, int a_eventType) {
     }
     
-    public static void initMenus(String[] titleTexts, Image[] titleImages, String[] linkTexts, Image[] linkImages) {
+    public static void initMenus(java.lang.String[] titleTexts, Image[] titleImages, java.lang.String[] linkTexts, Image[] linkImages) {
     }
     
     public static void initMenus() { }

@@ -6,7 +6,7 @@ public interface IHighScore
 	/// Scores travel as int arrays rather than single numbers, both into insertScore and out of
 	/// getScore, and are addressed by table.
 	/// </summary>
-	int insertScore(int a_table, int[] a_score, string a_name);
+	int insertScore(int a_table, int[] a_score, java.lang.String a_name);
 
 	bool setState(int a_state);
 
@@ -24,7 +24,7 @@ public interface IHighScore
 
 	void initMenus();
 
-	string getHighScoreMenuItemLabel();
+	java.lang.String getHighScoreMenuItemLabel();
 
-	string getPlayerName();
+	java.lang.String getPlayerName();
 }

@@ -19,7 +19,7 @@ public interface ILicenseManager
 	/// </summary>
 	void updateTimer(int realDeltaTime);
 
-	string getLicenseManagerMenuItemLabel();
+	java.lang.String getLicenseManagerMenuItemLabel();
 
 	int getLicenseManagerMenuItemPosition();
 

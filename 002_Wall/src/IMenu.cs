@@ -12,21 +12,21 @@ public interface IMenu
 
 	void setSoftkey(int softkeyID, int which);
 
-	void setTitleBar(string text, Image icon, int alignment);
+	void setTitleBar(java.lang.String text, Image icon, int alignment);
 
 	/// <summary>
 	/// Items are addressed by index, the same index later read by getItemStringValue and
 	/// getItemIntValue, or passed to destroyItem and setSelectedItem.
 	/// </summary>
-	void setItem(int index, int type, string text, Image[] icon, int event2);
+	void setItem(int index, int type, java.lang.String text, Image[] icon, int event2);
 
-	void setInputItem(int index, int inputType, string text, string label, Image[] icons, int maxLength, int event2);
+	void setInputItem(int index, int inputType, java.lang.String text, java.lang.String label, Image[] icons, int maxLength, int event2);
 
-	void drawLoadingScreen(Graphics graphics, string[] loadingText, int loadingPercentage);
+	void drawLoadingScreen(Graphics graphics, java.lang.String[] loadingText, int loadingPercentage);
 
 	void doDraw(Graphics graphics, int x, int y);
 
-	string getItemStringValue(int index);
+	java.lang.String getItemStringValue(int index);
 
 	int getItemIntValue(int index);
 

@@ -471,12 +471,12 @@ public class SpriteObject
 
 						if ((transformation & 0x01) != 0)
 						{
-							transformationFlags = DirectGraphics.FLIP_HORIZONTAL;
+							transformationFlags = DirectGraphicsVars.FLIP_HORIZONTAL;
 						}
 
 						if ((transformation & 0x02) != 0)
 						{
-							transformationFlags |= DirectGraphics.FLIP_VERTICAL;
+							transformationFlags |= DirectGraphicsVars.FLIP_VERTICAL;
 						}
 
 						dg.drawImage(img, x + imgX, y + imgY, Graphics.TOP | Graphics.LEFT, transformationFlags);

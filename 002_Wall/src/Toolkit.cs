@@ -1114,7 +1114,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 			{
 				if(sm_currentMusic != null)
 				{
-					if(sm_currentMusic.getState() != javax.microedition.media.Player.CLOSED)
+					if(sm_currentMusic.getState() != javax.microedition.media.PlayerVars.CLOSED)
 					{
 						// Calls getMediaTime on each logic update while music plays and ignores
 						// the result.
@@ -2530,7 +2530,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 			{
 				player = (javax.microedition.media.Player) sm_sounds.get(new java.lang.Integer(a_rid));
 
-				if(player == null || player.getState() == javax.microedition.media.Player.CLOSED)
+				if(player == null || player.getState() == javax.microedition.media.PlayerVars.CLOSED)
 				{
 					player = createPlayer(a_rid);
 				}
@@ -2540,7 +2540,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 				player = createPlayer(a_rid);
 			}
 
-			if(player.getState() != javax.microedition.media.Player.PREFETCHED)
+			if(player.getState() != javax.microedition.media.PlayerVars.PREFETCHED)
 			{
 				player.prefetch();
 			}
@@ -2625,9 +2625,9 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 
 		if(Statics.USE_GMG_MULTI_LINK_FLOW || Statics.USE_NETWORK_USAGE_TERMS)
 		{
-			int[][] tmpTerms = new int[][] {{TextIDsVars.UNDEFINED_INT, TextIDsVars.TID_NETWORK_TERM_CONNECTION_QUERY_SHORT_STANDARD_CHARGE, TextIDsVars.TID_NETWORK_TERM_FREE_CHARGE, TextIDsVars.TID_NETWORK_TERM_CONNECTION_QUERY_SHORT_THREE_UK_IT, TextIDsVars.TID_NETWORK_TERM_CONNECTION_QUERY_SHORT_O2_UK},
-											   {TextIDsVars.UNDEFINED_INT, TextIDsVars.TID_NETWORK_TERM_CONNECTION_QUERY_LONG_STANDARD_CHARGE, TextIDsVars.TID_NETWORK_TERM_FREE_CHARGE, TextIDsVars.TID_NETWORK_TERM_CONNECTION_QUERY_LONG_THREE_UK_IT, TextIDsVars.UNDEFINED_INT},
-											   {TextIDsVars.UNDEFINED_INT, TextIDsVars.TID_NETWORK_TERM_GET_MORE_GAMES_QUERY_STANDARD_CHARGE, TextIDsVars.TID_NETWORK_TERM_FREE_CHARGE, TextIDsVars.TID_NETWORK_TERM_GET_MORE_GAMES_QUERY_THREE_UK_IT, TextIDsVars.TID_NETWORK_TERM_GET_MORE_GAMES_QUERY_O2_UK}};
+			int[][] tmpTerms = new int[][] {new int[] {TextIDsVars.UNDEFINED_INT, TextIDsVars.TID_NETWORK_TERM_CONNECTION_QUERY_SHORT_STANDARD_CHARGE, TextIDsVars.TID_NETWORK_TERM_FREE_CHARGE, TextIDsVars.TID_NETWORK_TERM_CONNECTION_QUERY_SHORT_THREE_UK_IT, TextIDsVars.TID_NETWORK_TERM_CONNECTION_QUERY_SHORT_O2_UK},
+											   new int[] {TextIDsVars.UNDEFINED_INT, TextIDsVars.TID_NETWORK_TERM_CONNECTION_QUERY_LONG_STANDARD_CHARGE, TextIDsVars.TID_NETWORK_TERM_FREE_CHARGE, TextIDsVars.TID_NETWORK_TERM_CONNECTION_QUERY_LONG_THREE_UK_IT, TextIDsVars.UNDEFINED_INT},
+											   new int[] {TextIDsVars.UNDEFINED_INT, TextIDsVars.TID_NETWORK_TERM_GET_MORE_GAMES_QUERY_STANDARD_CHARGE, TextIDsVars.TID_NETWORK_TERM_FREE_CHARGE, TextIDsVars.TID_NETWORK_TERM_GET_MORE_GAMES_QUERY_THREE_UK_IT, TextIDsVars.TID_NETWORK_TERM_GET_MORE_GAMES_QUERY_O2_UK}};
 
 			String tmpNetworkCodeStr = getToolkitProperty(PROPERTY_ID_NETWORK_COST_TERMS_ID);
 
@@ -3118,7 +3118,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 		{
 			if(Statics.SKIP_SIMULTANEOUS_SOUND_EFFECTS && sm_currentSoundEffect != null)
 			{
-				if(sm_currentSoundEffect.getState() == javax.microedition.media.Player.STARTED)
+				if(sm_currentSoundEffect.getState() == javax.microedition.media.PlayerVars.STARTED)
 				{
 					return;
 				}
@@ -3169,7 +3169,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 			{
 				try
 				{
-					if(sm_currentMusic.getState() == javax.microedition.media.Player.CLOSED)
+					if(sm_currentMusic.getState() == javax.microedition.media.PlayerVars.CLOSED)
 					{
 						sm_currentMusic = playMidi(sm_currentMusicRID, sm_musicLoopsLeft, sm_musicVolume);
 					}
@@ -3620,7 +3620,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 			{
 				if(a_event == javax.microedition.media.PlayerListenerVars.DEVICE_UNAVAILABLE)
 				{
-					if(a_player.getState() != javax.microedition.media.Player.CLOSED)
+					if(a_player.getState() != javax.microedition.media.PlayerVars.CLOSED)
 					{
 						Toolkit.pauseMusic();
 					}
@@ -3628,7 +3628,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 
 				if(a_event == javax.microedition.media.PlayerListenerVars.DEVICE_AVAILABLE)
 				{
-					if(a_player.getState() != javax.microedition.media.Player.CLOSED)
+					if(a_player.getState() != javax.microedition.media.PlayerVars.CLOSED)
 					{
 						if(sm_musicVolume != 0)
 						{
