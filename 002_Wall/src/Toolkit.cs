@@ -3927,7 +3927,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 			int tmpHeight = getScreenHeight() - 2;
 			int tmpSKBorder = 2;
 
-			if(Platform.hasQuirk(Platform.Quirk.LARGER_SOFTKEY_MARGIN))
+			if(Platform.hasQuirk(Platform.Quirk.SOFTKEY_BUTTONS_INSET_TOWARDS_MIDDLE))
 			{
 				tmpSKBorder = getScreenWidth() / 6;
 			}
@@ -3969,7 +3969,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 				int width = getScreenWidth();
 				int tmpSKBorder = 2;
 				
-				if(Platform.hasQuirk(Platform.Quirk.LARGER_SOFTKEY_MARGIN))
+				if(Platform.hasQuirk(Platform.Quirk.SOFTKEY_BUTTONS_INSET_TOWARDS_MIDDLE))
 				{
 					tmpSKBorder = getScreenWidth() / 6;
 				}

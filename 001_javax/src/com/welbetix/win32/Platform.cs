@@ -46,14 +46,16 @@ namespace com.welbetix.win32
 			VISUAL_CORRUPTION_ON_TASK_MANAGER_LAUNCH_AFTER_SUSPEND		= 8,	/**< When device display is set off by power save and launched again, old data is visible */
 			RELEASE_VIDEO_MEMORY_WHEN_INTERRUPTED	= 9,	/**< Incoming phone, message or reminder causes a crash if there's too much video memory in use by other applications. To prevent this, bluE drops (destroys) up to 500 images. */
 			VIDEO_CORRUPTED_ON_SLIDE_EVENT			= 10,	/**< When device is suspended and then launched with slide event, display is mangled. Lessened by invalidating window on resume. */
-			TOTAL_NUMBER = 11
+			NO_MMAPI_YIELD							= 11,	/**< Media playback doesn't yield the CPU, so frames run long: the game takes larger time steps and a slower ball */
+			TOTAL_NUMBER = 12
 		};
 
 		public enum Keypad
 		{
 			LAYOUT_NORMAL,
 			LAYOUT_SONY_ERICSSON_X1,
-			LAYOUT_SAMSUNG_I617		/**< i617 thumb keyboard is too different to be mapped to keyboard direct scancode config */ 
+			LAYOUT_SAMSUNG_I617,		/**< i617 thumb keyboard is too different to be mapped to keyboard direct scancode config */ 
+			QWERTY					/**< Full keyboard: the letters E R T, D F G, X C V steer as the number keys around 5 do */
 		}
 
 		public static void init()
