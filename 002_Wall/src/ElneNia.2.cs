@@ -43,19 +43,19 @@ public partial class ElneNia : WelbeTixMIDlet
 		{
 			// Event 3 with key 1, or action key B, closes the text box. Soft keys are rebuilt for
 			// whichever state lies under the box.
-			if ((aEventType == 3 && aKeyCode == 1) || (aEventType == Canvas.KEY_PRESSED && Toolkit.getToolkitGameAction(aKeyCode) == Toolkit.GAME_B))
+			if ((aEventType == 3 && aKeyCode == 1) || (aEventType == Canvas.KEY_PRESSED && Toolkit.getToolkitGameAction(aKeyCode) == Toolkit.KEY_ACTION))
 			{
 				ElneNia.sm_showTextBox = false;
 				Toolkit.removeAllSoftKeys();
-				if (ElneNia.smGameState == ElneNia.GAME_RUNNING)
+				if (ElneNia.smGameState == ElneNia.GS_PLAY)
 				{
-					Toolkit.setSoftKey(Toolkit.SOFTKEY_B, 0);
-					if (GameEngine.smMinigameIntro && ElneNia.sm_currentGameMode != Statics.MODE_CLASSIC)
+					Toolkit.setSoftKey(Toolkit.SK_ID_PAUSE, 0);
+					if (GameEngine.smMinigameIntro && ElneNia.sm_currentGameMode != ElneNia.GAME_MODE_CLASSIC)
 					{
-						Toolkit.setSoftKey(Toolkit.SOFTKEY_M, 0);
+						Toolkit.setSoftKey(Toolkit.SK_ID_SKIP, 0);
 					}
 				}
-				else if (ElneNia.smGameState == ElneNia.GAME_MENU)
+				else if (ElneNia.smGameState == ElneNia.GS_MENU)
 				{
 					ElneNia.smMenu[ElneNia.smCurrentMenu].setVisible();
 				}
@@ -88,7 +88,7 @@ public partial class ElneNia : WelbeTixMIDlet
 			// No textbox
 			switch (ElneNia.smGameState)
 			{
-			case ElneNia.GAME_RUNNING: 
+			case ElneNia.GS_PLAY: 
 				if (aEventType == Canvas.KEY_PRESSED)
 				{
 					if (Statics.HTC_KEY_RELEASE_ISSUE)
@@ -99,23 +99,23 @@ public partial class ElneNia : WelbeTixMIDlet
 						int toolkitGameAction = Toolkit.getToolkitGameAction(prevKeycode);
 						switch (toolkitGameAction)
 						{
-						case Toolkit.GAME_LEFT: 
+						case Toolkit.KEY_LEFT: 
 							ElneNia.smKeys &= ~ElneNia.KEY_LEFT_MASK;
 							break;
 						
-						case Toolkit.GAME_RIGHT: 
+						case Toolkit.KEY_RIGHT: 
 							ElneNia.smKeys &= ~ElneNia.KEY_RIGHT_MASK;
 							break;
 						
-						case Toolkit.GAME_UP: 
+						case Toolkit.KEY_UP: 
 							ElneNia.smKeys &= ~ElneNia.KEY_UP_MASK;
 							break;
 						
-						case Toolkit.GAME_DOWN: 
+						case Toolkit.KEY_DOWN: 
 							ElneNia.smKeys &= ~ElneNia.KEY_DOWN_MASK;
 							break;
 						
-						case Toolkit.GAME_B: 
+						case Toolkit.KEY_ACTION: 
 							ElneNia.smKeys &= ~ElneNia.KEY_ACTION_MASK;
 							break;
 						}
@@ -124,23 +124,23 @@ public partial class ElneNia : WelbeTixMIDlet
 					int toolkitGameAction2 = Toolkit.getToolkitGameAction(aKeyCode);
 					switch (toolkitGameAction2)
 					{
-					case Toolkit.GAME_LEFT: 
+					case Toolkit.KEY_LEFT: 
 						ElneNia.smKeys |= ElneNia.KEY_LEFT_MASK;
 						break;
 					
-					case Toolkit.GAME_RIGHT: 
+					case Toolkit.KEY_RIGHT: 
 						ElneNia.smKeys |= ElneNia.KEY_RIGHT_MASK;
 						break;
 					
-					case Toolkit.GAME_UP: 
+					case Toolkit.KEY_UP: 
 						ElneNia.smKeys |= ElneNia.KEY_UP_MASK;
 						break;
 					
-					case Toolkit.GAME_DOWN: 
+					case Toolkit.KEY_DOWN: 
 						ElneNia.smKeys |= ElneNia.KEY_DOWN_MASK;
 						break;
 					
-					case Toolkit.GAME_B: 
+					case Toolkit.KEY_ACTION: 
 						// The first action press during the menu pause only cancels the pause
 						// timer. The press is dropped and not passed to GameEngine.
 						if (ElneNia.sm_menuPauseTimer > 0)
@@ -159,23 +159,23 @@ public partial class ElneNia : WelbeTixMIDlet
 					int toolkitGameAction3 = Toolkit.getToolkitGameAction(aKeyCode);
 					switch (toolkitGameAction3)
 					{
-					case Toolkit.GAME_LEFT: 
+					case Toolkit.KEY_LEFT: 
 						ElneNia.smKeys &= ~ElneNia.KEY_LEFT_MASK;
 						break;
 					
-					case Toolkit.GAME_RIGHT: 
+					case Toolkit.KEY_RIGHT: 
 						ElneNia.smKeys &= ~ElneNia.KEY_RIGHT_MASK;
 						break;
 					
-					case Toolkit.GAME_UP: 
+					case Toolkit.KEY_UP: 
 						ElneNia.smKeys &= ~ElneNia.KEY_UP_MASK;
 						break;
 					
-					case Toolkit.GAME_DOWN: 
+					case Toolkit.KEY_DOWN: 
 						ElneNia.smKeys &= ~ElneNia.KEY_DOWN_MASK;
 						break;
 					
-					case Toolkit.GAME_B: 
+					case Toolkit.KEY_ACTION: 
 						ElneNia.smKeys &= ~ElneNia.KEY_ACTION_MASK;
 						break;
 					}
@@ -185,13 +185,13 @@ public partial class ElneNia : WelbeTixMIDlet
 				// Event type 3 and a key press are both taken as a soft key activation here.
 				if (aEventType == 3 || aEventType == Canvas.KEY_PRESSED)
 				{
-					if (aKeyCode == Toolkit.SOFTKEY_B)
+					if (aKeyCode == Toolkit.SK_ID_PAUSE)
 					{
 						if (Statics.BUG_FIX_STOP_SOUND_ON_PAUSE)
 							Toolkit.stopMusic();
 						ElneNia.changeGameStateMenu(4);
 					}
-					else if (aKeyCode == Toolkit.SOFTKEY_M || (aEventType == Canvas.KEY_PRESSED && Toolkit.getToolkitGameAction(aKeyCode) == Toolkit.GAME_B))
+					else if (aKeyCode == Toolkit.SK_ID_SKIP || (aEventType == Canvas.KEY_PRESSED && Toolkit.getToolkitGameAction(aKeyCode) == Toolkit.KEY_ACTION))
 					{
 						if (GameEngine.smMinigameIntro)
 						{
@@ -206,7 +206,7 @@ public partial class ElneNia : WelbeTixMIDlet
 				}
 				break;
 			
-			case ElneNia.GAME_MENU: 
+			case ElneNia.GS_MENU: 
 				if (Statics.ONE_KEYEVENT_EACH_LOGICUPDATE)
 				{
 					if (keyIsPressed)
@@ -232,11 +232,11 @@ public partial class ElneNia : WelbeTixMIDlet
 					int toolkitGameAction4 = Toolkit.getToolkitGameAction(aKeyCode);
 					switch (toolkitGameAction4)
 					{
-					case Toolkit.GAME_LEFT: 
+					case Toolkit.KEY_LEFT: 
 						ElneNia.sm_milestoneScreenIndex--;
 						break;
 					
-					case Toolkit.GAME_RIGHT: 
+					case Toolkit.KEY_RIGHT: 
 						ElneNia.sm_milestoneScreenIndex++;
 						break;
 					}
@@ -253,7 +253,7 @@ public partial class ElneNia : WelbeTixMIDlet
 						ElneNia.sm_milestoneScreenIndex = 0;
 					}
 					
-					ElneNia.smMenu[ElneNia.MENU_MILESTONE].setTitleBar(Toolkit.getText(ElneNia.MILESTONE_NAME_TIDS[ElneNia.sm_milestoneScreenIndex]), null, MenuObject.TITLE_BAR_COLUMN);
+					ElneNia.smMenu[ElneNia.MENU_MILESTONE].setTitleBar(Toolkit.getText(ElneNia.MILESTONE_NAME_TIDS[ElneNia.sm_milestoneScreenIndex]), null, IMenuVars.ALIGNMENT_HCENTER);
 					ElneNia.smMenu[ElneNia.MENU_MILESTONE].setSize(Toolkit.getScreenWidth(), Toolkit.getScreenHeight());
 				}
 				
@@ -263,15 +263,15 @@ public partial class ElneNia : WelbeTixMIDlet
 					
 					switch (gameAction)
 					{
-					case Toolkit.GAME_LEFT: 
-					case Toolkit.GAME_RIGHT: 
-						if (gameAction == Toolkit.GAME_LEFT)
+					case Toolkit.KEY_LEFT: 
+					case Toolkit.KEY_RIGHT: 
+						if (gameAction == Toolkit.KEY_LEFT)
 						{
 							smAchievementMenuPage -= 1;
 							if (smAchievementMenuPage < 0)
 								smAchievementMenuPage = smAchievements.Length - 1;
 						}
-						if (gameAction == Toolkit.GAME_RIGHT)
+						if (gameAction == Toolkit.KEY_RIGHT)
 						{
 							smAchievementMenuPage += 1;
 							if (smAchievementMenuPage >= smAchievements.Length)
@@ -285,7 +285,7 @@ public partial class ElneNia : WelbeTixMIDlet
 				}
 				
 				// This makes the achievements menu work with the keys after a game
-				if (USE_ACHIEVEMENTS && ElneNia.smCurrentMenu == ElneNia.MENU_ACHIEVEMENTS_AFTER_GAME)
+				if (USE_ACHIEVEMENTS && ElneNia.smCurrentMenu == ElneNia.MENU_AFTER_SEGMENT_ACHIEVEMENTS)
 				{
 					// The after-game screen reuses the achievements menu's content, so keys are
 					// forwarded to it as well.
@@ -307,11 +307,11 @@ public partial class ElneNia : WelbeTixMIDlet
 					{
 						switch (toolkitGameAction4)
 						{
-						case Toolkit.GAME_LEFT: 
+						case Toolkit.KEY_LEFT: 
 							ElneNia.sm_powerupMenuIndex--;
 							break;
 						
-						case Toolkit.GAME_RIGHT: 
+						case Toolkit.KEY_RIGHT: 
 							ElneNia.sm_powerupMenuIndex++;
 							break;
 						}
@@ -328,7 +328,7 @@ public partial class ElneNia : WelbeTixMIDlet
 					}
 					while (powerUpMenuText == null || !GameEngine.POWERUP_AVAILABLE[ElneNia.sm_powerupMenuIndex]);
 					
-					if (toolkitGameAction4 == Toolkit.GAME_LEFT || toolkitGameAction4 == Toolkit.GAME_RIGHT)
+					if (toolkitGameAction4 == Toolkit.KEY_LEFT || toolkitGameAction4 == Toolkit.KEY_RIGHT)
 					{
 						ElneNia.updatePowerUpsMenu();
 					}
@@ -342,14 +342,14 @@ public partial class ElneNia : WelbeTixMIDlet
 					{
 						// Shows the highlighted language's description, entry [1], on the left
 						// soft key, so it follows the selection.
-						Toolkit.setSoftKeyLabel(Toolkit.SOFTKEY_LEFT, Toolkit.getLanguageDescriptions()[selectedItem][1]);
+						Toolkit.setSoftKeyLabel(Toolkit.SK_ID_SELECT, Toolkit.getLanguageDescriptions()[selectedItem][1]);
 					}
 				}
 				break;
 			
-			case ElneNia.GAME_SPLASH_START: 
-			case ElneNia.GAME_WIN: 
-			case ElneNia.GAME_LOSE: 
+			case ElneNia.GS_WELBETIX_SPLASH: 
+			case ElneNia.GS_GAME_SPLASH: 
+			case ElneNia.GS_OPERATOR_SPLASH: 
 				if (aEventType == Canvas.KEY_PRESSED)
 				{
 					// Replaces all held keys with only the action mask; any press counts as
@@ -359,17 +359,17 @@ public partial class ElneNia : WelbeTixMIDlet
 				updateSplash(ElneNia.smGameState);
 				break;
 			
-			case ElneNia.GAME_INTRO: 
+			case ElneNia.GS_INTRO: 
 				if (Statics.USE_INTRO)
 				{
-					if (aEventType == 3 || (aEventType == Canvas.KEY_PRESSED && Toolkit.getToolkitGameAction(aKeyCode) == Toolkit.GAME_B))
+					if (aEventType == 3 || (aEventType == Canvas.KEY_PRESSED && Toolkit.getToolkitGameAction(aKeyCode) == Toolkit.KEY_ACTION))
 					{
 						ElneNia.smKeys |= 1;
 					}
 				}
 				break;
 			
-			case ElneNia.GAME_HIGHSCORES: 
+			case ElneNia.GS_ML: 
 				if (Statics.USE_HIGHSCORES)
 				{
 					if (Statics.USE_HIGH_SCORE_MANAGER)
@@ -379,10 +379,10 @@ public partial class ElneNia : WelbeTixMIDlet
 				}
 				break;
 			
-			case ElneNia.GAME_GETMOREGAMES: 
+			case ElneNia.GS_GMG: 
 				if (Statics.USE_GMG_MULTI_LINK_FLOW)
 				{
-					if (Toolkit.getToolkitProperty(Toolkit.IN_GAME_GET_MORE_GAMES_URL) != null)
+					if (Toolkit.getToolkitProperty(Toolkit.PROPERTY_ID_GET_MORE_GAMES_URL) != null)
 					{
 						if (Statics.ONE_KEYEVENT_EACH_LOGICUPDATE)
 						{
@@ -400,17 +400,17 @@ public partial class ElneNia : WelbeTixMIDlet
 				}
 				break;
 			
-			case ElneNia.GAME_TELLAFRIEND: 
+			case ElneNia.GS_TAF: 
 				if (Statics.USE_TELL_A_FRIEND)
 				{
-					if (Toolkit.getToolkitProperty(Toolkit.TELL_A_FRIEND_URL) != null)
+					if (Toolkit.getToolkitProperty(Toolkit.PROPERTY_ID_USE_TELL_A_FRIEND) != null)
 					{
 						TellAFriend.keyEventOccurred(aKeyCode, aEventType);
 					}
 				}
 				break;
 			
-			case ElneNia.GAME_LICENSEMANAGER: 
+			case ElneNia.GS_LICENSE_MANAGER: 
 				if (Statics.USE_LICENSE_MANAGER)
 				{
 					smLicenseManager.keyEventOccurred(aKeyCode, aEventType);
@@ -437,7 +437,7 @@ public partial class ElneNia : WelbeTixMIDlet
 		// pause event.
 		if (Statics.USE_CHEAT_CODE && sm_cheatEnabled && aKeyCode == Statics.KEYCODE_KEY_0)
 		{
-			this.appEventOccurred(Statics.EVENT_WELBETIX_TO_GAME_PAUSED);
+			this.appEventOccurred(WelbeTixMIDlet.APP_EVENT_PAUSE);
 		}
 	}
 	
@@ -449,7 +449,7 @@ public partial class ElneNia : WelbeTixMIDlet
 			// sm_cheatEnabled test also blocks a repeat.
 			sm_cheatCodeBuffer = 0;
 			sm_cheatEnabled = true;
-			setTextBox(Toolkit.getText(TextIDs.TID_CHEAT_ENABLED));
+			setTextBox(Toolkit.getText(TextIDsVars.TID_CHEAT_ENABLED));
 		}
 	}
 	
@@ -499,14 +499,14 @@ public partial class ElneNia : WelbeTixMIDlet
 			
 			switch (ElneNia.smGameState)
 			{
-			case ElneNia.GAME_RUNNING: 
+			case ElneNia.GS_PLAY: 
 				if (Statics.USE_GAME_TOUCH_SCREEN_IMPLEMENTATION)
 				{
 					GameEngine.pointerEventOccurred(aX, aY, aEventType);
 				}
 				break;
 			
-			case ElneNia.GAME_HIGHSCORES: 
+			case ElneNia.GS_ML: 
 				if (Statics.USE_HIGHSCORES)
 				{
 					if (Statics.USE_HIGH_SCORE_MANAGER)
@@ -516,34 +516,34 @@ public partial class ElneNia : WelbeTixMIDlet
 				}
 				break;
 			
-			case ElneNia.GAME_GETMOREGAMES: 
+			case ElneNia.GS_GMG: 
 				if (Statics.USE_GMG_MULTI_LINK_FLOW)
 				{
-					if (Toolkit.getToolkitProperty(Toolkit.IN_GAME_GET_MORE_GAMES_URL) != null)
+					if (Toolkit.getToolkitProperty(Toolkit.PROPERTY_ID_GET_MORE_GAMES_URL) != null)
 					{
 						GetMoreGamesMultiLink.pointerEventOccurred(aX, aY, aEventType);
 					}
 				}
 				break;
 			
-			case ElneNia.GAME_TELLAFRIEND: 
+			case ElneNia.GS_TAF: 
 				if (Statics.USE_TELL_A_FRIEND)
 				{
-					if (Toolkit.getToolkitProperty(Toolkit.TELL_A_FRIEND_URL) != null)
+					if (Toolkit.getToolkitProperty(Toolkit.PROPERTY_ID_USE_TELL_A_FRIEND) != null)
 					{
 						TellAFriend.pointerEventOccurred(aX, aY, aEventType);
 					}
 				}
 				break;
 			
-			case ElneNia.GAME_LICENSEMANAGER: 
+			case ElneNia.GS_LICENSE_MANAGER: 
 				if (Statics.USE_LICENSE_MANAGER)
 				{
 					smLicenseManager.pointerEventOccurred(aX, aY, aEventType);
 				}
 				break;
 			
-			case ElneNia.GAME_MENU: 
+			case ElneNia.GS_MENU: 
 				if ((ElneNia.smCurrentMenu == ElneNia.MENU_MILESTONE) || (ElneNia.smCurrentMenu == ElneNia.MENU_ACHIEVEMENTS) || (ElneNia.smCurrentMenu == ElneNia.MENU_POWERUPS))
 				{
 					if (aEventType == Canvas.KEY_PRESSED)
@@ -571,19 +571,19 @@ public partial class ElneNia : WelbeTixMIDlet
 					
 					if (!Statics.REMOVE_SELECT_SOFTKEY)
 					{
-						Toolkit.setSoftKeyLabel(Toolkit.SOFTKEY_LEFT, Toolkit.getLanguageDescriptions()[selectedItem][1]);
+						Toolkit.setSoftKeyLabel(Toolkit.SK_ID_SELECT, Toolkit.getLanguageDescriptions()[selectedItem][1]);
 					}
 				}
 				
-				if (USE_ACHIEVEMENTS && ElneNia.smCurrentMenu == ElneNia.MENU_ACHIEVEMENTS_AFTER_GAME)
+				if (USE_ACHIEVEMENTS && ElneNia.smCurrentMenu == ElneNia.MENU_AFTER_SEGMENT_ACHIEVEMENTS)
 				{
 					smMenu[ElneNia.MENU_ACHIEVEMENTS].pointerEventOccurred(aX, aY, aEventType);
 				}
 				break;
 			
-			case ElneNia.GAME_SPLASH_START: 
-			case ElneNia.GAME_WIN: 
-			case ElneNia.GAME_LOSE: 
+			case ElneNia.GS_WELBETIX_SPLASH: 
+			case ElneNia.GS_GAME_SPLASH: 
+			case ElneNia.GS_OPERATOR_SPLASH: 
 				if (aEventType == Canvas.KEY_PRESSED)
 				{
 					ElneNia.smKeys = ElneNia.KEY_ACTION_MASK;
@@ -599,7 +599,7 @@ public partial class ElneNia : WelbeTixMIDlet
 	
 	public override void  appEventOccurred(int aEvent)
 	{
-		if (aEvent == Statics.EVENT_WELBETIX_INITIALIZED)
+		if (aEvent == WelbeTixMIDlet.APP_EVENT_START)
 		{
 			Statics.init();
 			
@@ -617,25 +617,25 @@ public partial class ElneNia : WelbeTixMIDlet
 			
 			ElneNia.resetGameTimer();
 			ElneNia.smLoadingScreen = 0;
-			ElneNia.changeGameState(ElneNia.GAME_LOADING);
+			ElneNia.changeGameState(ElneNia.GS_LOADING);
 			
 			if (Statics.USE_SPRINT_HIGHSCORES)
 				M7_ENABLED = (base.getAppProperty("M7-URI") != null);
 		}
-		else if (aEvent == Statics.EVENT_WELBETIX_TO_GAME_PAUSED)
+		else if (aEvent == WelbeTixMIDlet.APP_EVENT_PAUSE)
 		{
 			
 			if (Statics.FORCE_STOP_MUSIC_ON_PAUSE)
 			{
 				Toolkit.stopMusic();
 			}
-			if (ElneNia.smGameState == ElneNia.GAME_HIGHSCORES || ElneNia.smGameState == ElneNia.GAME_GETMOREGAMES)
+			if (ElneNia.smGameState == ElneNia.GS_ML || ElneNia.smGameState == ElneNia.GS_GMG)
 			{
 				MenuObject.mScrollingEvent = 0;
 			}
 			// The next menu key sets this again.
 			ElneNia.smVars[0] = 0;
-			if (ElneNia.smGameState == ElneNia.GAME_MENU)
+			if (ElneNia.smGameState == ElneNia.GS_MENU)
 			{
 				MenuObject.mScrollingEvent = 0;
 			}
@@ -656,7 +656,7 @@ public partial class ElneNia : WelbeTixMIDlet
 			// same as reloading
 			if (Statics.RESTART_LOADING_ON_RESUME)
 			{
-				if (ElneNia.smGameState == ElneNia.GAME_LOADING)
+				if (ElneNia.smGameState == ElneNia.GS_LOADING)
 				{
 					// Restarts loading progress from the beginning when paused during loading.
 					ElneNia.smVars[1] = 0;
@@ -671,26 +671,26 @@ public partial class ElneNia : WelbeTixMIDlet
 				}
 			}
 		}
-		else if (aEvent == Statics.EVENT_WELBETIX_TO_GAME_RESUME)
+		else if (aEvent == WelbeTixMIDlet.APP_EVENT_RESUME)
 		{
 			if (Statics.USE_CHANGING_SCREEN_SIZE && ElneNia.smLandscapeWarning)
 			{
 				ElneNia.smLandscapeWarning = false;
 				ElneNia.resetGameTimer();
 				ElneNia.smLoadingScreen = 0;
-				ElneNia.changeGameState(ElneNia.GAME_LOADING);
+				ElneNia.changeGameState(ElneNia.GS_LOADING);
 				if (Statics.USE_SPRINT_HIGHSCORES) 
 				    M7_ENABLED = (base.getAppProperty("M7-URI") != null);
 			}
 
 			if (Statics.USE_LICENSE_MANAGER && ElneNia.smLicenseManager != null)
 			{
-				ElneNia.smLicenseManager.setState(ILicenseManager.INIT);
+				ElneNia.smLicenseManager.setState(ILicenseManagerVars.APP_START);
 			}
 			ElneNia.resetGameTimer();
 			if (Statics.RESTART_LOADING_ON_RESUME)
 			{
-				if (ElneNia.smGameState == ElneNia.GAME_LOADING)
+				if (ElneNia.smGameState == ElneNia.GS_LOADING)
 				{
 					ElneNia.smVars[1] = 0;
 				}
@@ -699,13 +699,13 @@ public partial class ElneNia : WelbeTixMIDlet
 			{
 				// Marks that menu music should start again on resume, except in menus 0, 1, 3, 4
 				// and 5 and outside the menu and license states.
-				if ((ElneNia.smGameState == ElneNia.GAME_MENU && (ElneNia.smCurrentMenu != 4 && ElneNia.smCurrentMenu != 5 && ElneNia.smCurrentMenu != 1 && ElneNia.smCurrentMenu != 0 && ElneNia.smCurrentMenu != 3)) || ElneNia.smGameState == ElneNia.GAME_LICENSEMANAGER)
+				if ((ElneNia.smGameState == ElneNia.GS_MENU && (ElneNia.smCurrentMenu != 4 && ElneNia.smCurrentMenu != 5 && ElneNia.smCurrentMenu != 1 && ElneNia.smCurrentMenu != 0 && ElneNia.smCurrentMenu != 3)) || ElneNia.smGameState == ElneNia.GS_LICENSE_MANAGER)
 				{
 					ElneNia.smVars[0] = 1;
 				}
 			}
 			// if you are spoiled by the phone - play menu music
-			if (Statics.FORCE_MAIN_MENU_MUSIC_AT_STARTUP && (Statics.USE_SOUND && (ElneNia.smGameState == ElneNia.GAME_SPLASH_START || ElneNia.smGameState == ElneNia.GAME_WIN || ElneNia.smGameState == ElneNia.GAME_HIGHSCORES || ElneNia.smGameState == ElneNia.GAME_LICENSEMANAGER || ElneNia.smGameState == ElneNia.GAME_LOSE || ElneNia.smGameState == ElneNia.GAME_INTRO)))
+			if (Statics.FORCE_MAIN_MENU_MUSIC_AT_STARTUP && (Statics.USE_SOUND && (ElneNia.smGameState == ElneNia.GS_WELBETIX_SPLASH || ElneNia.smGameState == ElneNia.GS_GAME_SPLASH || ElneNia.smGameState == ElneNia.GS_ML || ElneNia.smGameState == ElneNia.GS_LICENSE_MANAGER || ElneNia.smGameState == ElneNia.GS_OPERATOR_SPLASH || ElneNia.smGameState == ElneNia.GS_INTRO)))
 			{
 				resumeMusic = true;
 			}
@@ -716,7 +716,7 @@ public partial class ElneNia : WelbeTixMIDlet
 			{
 				// EVENT_WELBETIX_TO_GAME_RESUME is handled by the branch above, so only a soft
 				// resume reaches this code.
-				if (aEvent == Statics.EVENT_WELBETIX_SOFT_RESUME || aEvent == Statics.EVENT_WELBETIX_TO_GAME_RESUME)
+				if (aEvent == WelbeTixMIDlet.APP_EVENT_SCREEN_SIZE_CHANGED || aEvent == WelbeTixMIDlet.APP_EVENT_RESUME)
 				{
 					ElneNia.smScreenSizeChanged = true;
 					// Possibility to disable the menu reloading
@@ -733,17 +733,17 @@ public partial class ElneNia : WelbeTixMIDlet
 						// be filled in again for the current menu.
 						switch (ElneNia.smCurrentMenu)
 						{
-						case ElneNia.MENU_PROFILE_SELECT:
+						case ElneNia.MENU_STATISTICS:
 							ElneNia.updateProfileMenus();
 							break;
 						
 						// Need to set the continue menu
-						case ElneNia.MENU_CLASSIC_CONTINUE: 
+						case ElneNia.MENU_CLASSIC_MODE_CONTINUE: 
 							ElneNia.createClassicModeContinueMenu();
 							break;
 						
 						// You are entering a certain level mode
-						case ElneNia.MENU_MODE_SELECT: 
+						case ElneNia.MENU_DIFFICULTY_SELECTION: 
 							// Update the modes
 							ElneNia.createDifficultySelectionMenu();
 							
@@ -764,15 +764,15 @@ public partial class ElneNia : WelbeTixMIDlet
 							ElneNia.updatePowerUpsMenu();
 							break;
 						
-						case ElneNia.MENU_NEW_MILESTONE: 
+						case ElneNia.MENU_AFTER_SEGMENT_BRICKPILE: 
 							if (USE_FULL_PLAYER_PROFILE)
 							{
-								ElneNia.sm_milestoneText.setTitleBar(Toolkit.getText(ElneNia.MILESTONE_NAME_TIDS[ElneNia.sm_currentMilestone]), null, MenuObject.TITLE_BAR_COLUMN);
+								ElneNia.sm_milestoneText.setTitleBar(Toolkit.getText(ElneNia.MILESTONE_NAME_TIDS[ElneNia.sm_currentMilestone]), null, IMenuVars.ALIGNMENT_HCENTER);
 								ElneNia.sm_milestoneText.setSize(Toolkit.getScreenWidth(), Toolkit.getScreenHeight());
 							}
 							break;
 						
-						case ElneNia.MENU_ACHIEVEMENTS_AFTER_GAME: 
+						case ElneNia.MENU_AFTER_SEGMENT_ACHIEVEMENTS: 
 							if (USE_ACHIEVEMENTS)
 							{
 								ElneNia.updateAchievementMenu(smAfterSegmentAchievementMenuPage);
@@ -783,12 +783,12 @@ public partial class ElneNia : WelbeTixMIDlet
 							if (USE_FULL_PLAYER_PROFILE)
 							{
 								ElneNia.sm_milestoneScreenIndex = ElneNia.getMilestoneIndex(GameEngine.getBrickPile());
-								smMenu[ElneNia.MENU_MILESTONE].setTitleBar(Toolkit.getText(ElneNia.MILESTONE_NAME_TIDS[ElneNia.sm_milestoneScreenIndex]), null, MenuObject.TITLE_BAR_COLUMN);
+								smMenu[ElneNia.MENU_MILESTONE].setTitleBar(Toolkit.getText(ElneNia.MILESTONE_NAME_TIDS[ElneNia.sm_milestoneScreenIndex]), null, IMenuVars.ALIGNMENT_HCENTER);
 								smMenu[ElneNia.MENU_MILESTONE].setSize(Toolkit.getScreenWidth(), Toolkit.getScreenHeight());
 							}
 							break;
 						
-						case ElneNia.MENU_REDEEM: 
+						case ElneNia.MENU_AFTER_SEGMENT_UNLOCK: 
 							ElneNia.recreateUnlockMenu();
 							break;
 						}
@@ -805,13 +805,13 @@ public partial class ElneNia : WelbeTixMIDlet
 					}
 				}
 			}
-			if (Statics.USE_LICENSE_MANAGER && aEvent == Statics.EVENT_WELBETIX_TO_FULLLICENSE)
+			if (Statics.USE_LICENSE_MANAGER && aEvent == WelbeTixMIDlet.APP_EVENT_ACTIVATE_LICENSE_MANAGER)
 			{
-				ElneNia.changeGameState(ElneNia.GAME_LICENSEMANAGER);
-				// Opens the license manager straight on its purchase menu. smVars 6 and 7 hold its
-				// action and its sub-state.
-				ElneNia.smVars[6] = ILicenseManager.BUY_FULL;
-				ElneNia.smVars[7] = ILicenseManager.STATE_SHOW_MENU;
+				ElneNia.changeGameState(ElneNia.GS_LICENSE_MANAGER);
+				// smVars 6 and 7 hold the game state and menu to return to once the license manager
+				// is left: the main menu.
+				ElneNia.smVars[6] = ElneNia.GS_MENU;
+				ElneNia.smVars[7] = ElneNia.MENU_MAIN;
 			}
 		}
 	}
@@ -819,13 +819,13 @@ public partial class ElneNia : WelbeTixMIDlet
 	private static void  setPaused()
 	{
 		// Pauses only while playing. With PAUSE_ON_TEXTBOX an open text box is closed first.
-		if (ElneNia.smGameState == ElneNia.GAME_RUNNING && !ElneNia.sm_showTextBox)
+		if (ElneNia.smGameState == ElneNia.GS_PLAY && !ElneNia.sm_showTextBox)
 		{
 			ElneNia.changeGameStateMenu(4);
 		}
 		else if (Statics.PAUSE_ON_TEXTBOX)
 		{
-			if (ElneNia.smGameState == ElneNia.GAME_RUNNING && ElneNia.sm_showTextBox)
+			if (ElneNia.smGameState == ElneNia.GS_PLAY && ElneNia.sm_showTextBox)
 			{
 				ElneNia.sm_showTextBox = false;
 				ElneNia.changeGameStateMenu(4);
@@ -889,23 +889,23 @@ public partial class ElneNia : WelbeTixMIDlet
 			}
 		}
 		
-		if (ElneNia.sm_currentGameMode == Statics.MODE_ULTIMATE || ElneNia.sm_currentGameMode == Statics.MODE_CLASSIC)
+		if (ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_ULTIMATE || ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_CLASSIC)
 		{
 			if (ElneNia.sm_highscoreAchieved)
 			{
-				ElneNia.smMenu[ElneNia.MENU_CLASSIC_COMPLETE].setTitleBar(Toolkit.getText(TextIDsVars.TID_HIGHSCORE_NOW_HIGHEST), null, MenuObject.TITLE_BAR_COLUMN);
+				ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_SCORE].setTitleBar(Toolkit.getText(TextIDsVars.TID_HIGHSCORE_NOW_HIGHEST), null, IMenuVars.ALIGNMENT_HCENTER);
 			}
 			else
 			{
-				ElneNia.smMenu[ElneNia.MENU_CLASSIC_COMPLETE].setTitleBar(Toolkit.getText(TextIDsVars.TID_HIGHSCORE_BEATEN_BY_X), null, MenuObject.TITLE_BAR_COLUMN);
+				ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_SCORE].setTitleBar(Toolkit.getText(TextIDsVars.TID_HIGHSCORE_BEATEN_BY_X), null, IMenuVars.ALIGNMENT_HCENTER);
 			}
 			// Classic and ultimate results show only the title; the detail row is blanked.
-			ElneNia.smMenu[ElneNia.MENU_CLASSIC_COMPLETE].setItem(0, 1, "", null, - 1);
+			ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_SCORE].setItem(0, 1, "", null, - 1);
 		}
-		else if (Statics.INCLUDE_ULTIMATE_MODE && ElneNia.sm_currentGameMode == ElneNia.MODE_TIME_ATTACK)
+		else if (Statics.INCLUDE_ULTIMATE_MODE && ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_TIME_ATTACK)
 		{
-			ElneNia.smMenu[ElneNia.MENU_CLASSIC_COMPLETE].setTitleBar(Toolkit.getText(TextIDsVars.TID_TIMEATTACK_COMPLETE), null, MenuObject.TITLE_BAR_COLUMN);
-			ElneNia.smMenu[ElneNia.MENU_CLASSIC_COMPLETE].setItem(0, 1, Toolkit.replaceParameters(Toolkit.getText(TextIDsVars.TID_TIMEATTACK_TIME), new java.lang.String[]{"" + (ElneNia.sm_timeAttackTimer / 1000)}), null, - 1);
+			ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_SCORE].setTitleBar(Toolkit.getText(TextIDsVars.TID_TIMEATTACK_COMPLETE), null, IMenuVars.ALIGNMENT_HCENTER);
+			ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_SCORE].setItem(0, 1, Toolkit.replaceParameters(Toolkit.getText(TextIDsVars.TID_TIMEATTACK_TIME), new java.lang.String[]{"" + (ElneNia.sm_timeAttackTimer / 1000)}), null, - 1);
 			if (Statics.USE_HIGHSCORES)
 			{
 				if (Statics.USE_HIGH_SCORE_MANAGER)
@@ -914,12 +914,12 @@ public partial class ElneNia : WelbeTixMIDlet
 				}
 			}
 		}
-		else if (Statics.INCLUDE_ULTIMATE_MODE && ElneNia.sm_currentGameMode == ElneNia.MODE_INFINITE_TOWER)
+		else if (Statics.INCLUDE_ULTIMATE_MODE && ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_INFINITE)
 		{
-			ElneNia.smMenu[ElneNia.MENU_CLASSIC_COMPLETE].setTitleBar(Toolkit.getText(TextIDsVars.TID_INFINITETOWER_COMPLETE), null, MenuObject.TITLE_BAR_COLUMN);
+			ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_SCORE].setTitleBar(Toolkit.getText(TextIDsVars.TID_INFINITETOWER_COMPLETE), null, IMenuVars.ALIGNMENT_HCENTER);
 			// Rounds count from the tower base plus the current stage plus one. For example, base
 			// 10 with smSOI 2 reports 13.
-			ElneNia.smMenu[ElneNia.MENU_CLASSIC_COMPLETE].setItem(0, 1, Toolkit.replaceParameters(Toolkit.getText(TextIDsVars.TID_INFINITETOWER_ROUNDSCOMPLETED), new java.lang.String[]{"" + (ElneNia.sm_infiniteTowerBase + GameEngine.smSOI + 1)}), null, - 1);
+			ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_SCORE].setItem(0, 1, Toolkit.replaceParameters(Toolkit.getText(TextIDsVars.TID_INFINITETOWER_ROUNDSCOMPLETED), new java.lang.String[]{"" + (ElneNia.sm_infiniteTowerBase + GameEngine.smSOI + 1)}), null, - 1);
 			if (Statics.USE_HIGHSCORES)
 			{
 				if (Statics.USE_HIGH_SCORE_MANAGER)
@@ -928,46 +928,46 @@ public partial class ElneNia : WelbeTixMIDlet
 				}
 			}
 		}
-		ElneNia.smMenu[ElneNia.MENU_CLASSIC_COMPLETE].setSize(Toolkit.getScreenWidth(), Toolkit.getScreenHeight());
+		ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_SCORE].setSize(Toolkit.getScreenWidth(), Toolkit.getScreenHeight());
 
-		if (Statics.INCLUDE_ULTIMATE_MODE && (ElneNia.sm_currentGameMode == ElneNia.MODE_INFINITE_TOWER || ElneNia.sm_currentGameMode == ElneNia.MODE_TIME_ATTACK))
+		if (Statics.INCLUDE_ULTIMATE_MODE && (ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_INFINITE || ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_TIME_ATTACK))
 		{
-			ElneNia.smMenu[ElneNia.MENU_TIMEATTACK_COMPLETE].setScreen(1, 2, MenuObject.SHOW_SOFTKEYS);
-			ElneNia.smMenu[ElneNia.MENU_TIMEATTACK_COMPLETE].setTitleBar((ElneNia.sm_currentGameMode == ElneNia.MODE_INFINITE_TOWER) ? Toolkit.getText(TextIDsVars.TID_INFINITETOWER) : Toolkit.getText(TextIDsVars.TID_TIMEATTACK), null, MenuObject.TITLE_BAR_COLUMN);
-			ElneNia.smMenu[ElneNia.MENU_TIMEATTACK_COMPLETE].setItem(0, 1, Toolkit.getText(TextIDsVars.TID_TIMEATTACK_BACK), null, - 1);
-			ElneNia.smMenu[ElneNia.MENU_TIMEATTACK_COMPLETE].setSoftkey(Toolkit.SOFTKEY_RIGHT, 0);
-			ElneNia.smMenu[ElneNia.MENU_TIMEATTACK_COMPLETE].setSoftkey(7, 1);
+			ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_CONTINUE].setScreen(1, 2, IMenuVars.ALIGNMENT_HCENTER);
+			ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_CONTINUE].setTitleBar((ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_INFINITE) ? Toolkit.getText(TextIDsVars.TID_INFINITETOWER) : Toolkit.getText(TextIDsVars.TID_TIMEATTACK), null, IMenuVars.ALIGNMENT_HCENTER);
+			ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_CONTINUE].setItem(0, 1, Toolkit.getText(TextIDsVars.TID_TIMEATTACK_BACK), null, - 1);
+			ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_CONTINUE].setSoftkey(Toolkit.SK_ID_YES, 0);
+			ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_CONTINUE].setSoftkey(7, 1);
 		}
 		else
 		{
-			ElneNia.smMenu[ElneNia.MENU_TIMEATTACK_COMPLETE].setScreen(0, 2, MenuObject.NO_SOFTKEYS);
-			ElneNia.smMenu[ElneNia.MENU_TIMEATTACK_COMPLETE].setTitleBar(Toolkit.getText(TextIDsVars.TID_CLASSICMODE_COMPLETE), null, MenuObject.TITLE_BAR_COLUMN);
-			if (ElneNia.sm_currentGameMode == ElneNia.MODE_CLASSIC)
+			ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_CONTINUE].setScreen(0, 2, IMenuVars.ALIGNMENT_LEFT);
+			ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_CONTINUE].setTitleBar(Toolkit.getText(TextIDsVars.TID_CLASSICMODE_COMPLETE), null, IMenuVars.ALIGNMENT_HCENTER);
+			if (ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_CLASSIC)
 			{
 				// One continue is spent each time the classic result menu is built. The menu shows
 				// the count after that decrease.
 				ElneNia.sm_numOfContinues--;
-				ElneNia.smMenu[ElneNia.MENU_TIMEATTACK_COMPLETE].setItemDvc(0, 0, Toolkit.replaceParameters(Toolkit.getText(TextIDsVars.TID_CLASSICMODE_CONTINUE), new java.lang.String[]{"" + ElneNia.sm_numOfContinues}), ElneNia.sm_menuIcons[Statics.ICON_TOURNAMENT], ElneNia.EVENT_CONTINUE);
+				ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_CONTINUE].setItemDvc(0, 0, Toolkit.replaceParameters(Toolkit.getText(TextIDsVars.TID_CLASSICMODE_CONTINUE), new java.lang.String[]{"" + ElneNia.sm_numOfContinues}), ElneNia.sm_menuIcons[ElneNia.ICON_INDEX_PLAY], ElneNia.EVENT_CONTINUE);
 			}
 			else
 			{
-				ElneNia.smMenu[ElneNia.MENU_TIMEATTACK_COMPLETE].setItemDvc(0, 0, Toolkit.getText(TextIDsVars.TID_CUSTOM_GET_LICENCE), ElneNia.sm_menuIcons[Statics.ICON_TOURNAMENT], ElneNia.EVENT_CONTINUE);
+				ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_CONTINUE].setItemDvc(0, 0, Toolkit.getText(TextIDsVars.TID_CUSTOM_GET_LICENCE), ElneNia.sm_menuIcons[ElneNia.ICON_INDEX_PLAY], ElneNia.EVENT_CONTINUE);
 			}
 			
 			if (Statics.USE_FREE_TRIAL && ElneNia.sm_freeTrialMode)
 			{
-				ElneNia.smMenu[ElneNia.MENU_TIMEATTACK_COMPLETE].setItemDvc(1, 0, Toolkit.getText(TextIDsVars.TID_CLASSICMODE_CONTINUE_TRIAL), ElneNia.sm_menuIcons[Statics.ICON_CLASSIC], ElneNia.EVENT_QUIT_AND_SAVE);
+				ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_CONTINUE].setItemDvc(1, 0, Toolkit.getText(TextIDsVars.TID_CLASSICMODE_CONTINUE_TRIAL), ElneNia.sm_menuIcons[ElneNia.ICON_INDEX_PLAY], ElneNia.EVENT_QUIT_AND_SAVE);
 			}
 			else
 			{
-				ElneNia.smMenu[ElneNia.MENU_TIMEATTACK_COMPLETE].setItemDvc(1, 0, Toolkit.getText(TextIDsVars.TID_CLASSICMODE_NEW_GAME), ElneNia.sm_menuIcons[Statics.ICON_CLASSIC], ElneNia.EVENT_QUIT_AND_SAVE);
+				ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_CONTINUE].setItemDvc(1, 0, Toolkit.getText(TextIDsVars.TID_CLASSICMODE_NEW_GAME), ElneNia.sm_menuIcons[ElneNia.ICON_INDEX_PLAY], ElneNia.EVENT_QUIT_AND_SAVE);
 			}
 			if (!Statics.REMOVE_SELECT_SOFTKEY)
-				ElneNia.smMenu[ElneNia.MENU_TIMEATTACK_COMPLETE].setSoftkey(Toolkit.SOFTKEY_LEFT, 0);
+				ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_CONTINUE].setSoftkey(Toolkit.SK_ID_SELECT, 0);
 		}
-		ElneNia.smMenu[ElneNia.MENU_TIMEATTACK_COMPLETE].setSize(Toolkit.getScreenWidth(), Toolkit.getScreenHeight());
+		ElneNia.smMenu[ElneNia.MENU_AFTER_SEGMENT_CONTINUE].setSize(Toolkit.getScreenWidth(), Toolkit.getScreenHeight());
 
-		if (Statics.INCLUDE_ULTIMATE_MODE && ElneNia.sm_currentGameMode == ElneNia.MODE_ULTIMATE)
+		if (Statics.INCLUDE_ULTIMATE_MODE && ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_ULTIMATE)
 		{
 			if (ElneNia.sm_segmentCompleted)
 			{
@@ -982,7 +982,7 @@ public partial class ElneNia : WelbeTixMIDlet
 				ElneNia.sm_ultimateModeLives = Statics.DEFAULT_LIVES;
 			}
 		}
-		else if (ElneNia.sm_currentGameMode == ElneNia.MODE_CLASSIC)
+		else if (ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_CLASSIC)
 		{
 			// Classic score and lives are always reset here; continuing relies on state kept
 			// elsewhere.
