@@ -136,12 +136,12 @@ public partial class ElneNia : WelbeTixMIDlet
                 smSendingScores = false;
                 m_highScoreState = 16;
                 smHighScoreManager.setState(m_highScoreState);
-                changeGameState(GS_HIGHSCORES);
+                changeGameState(GS_ML);
             }
             else
             {//go to intro, and start main menu
                 changeGameState(GS_INTRO);
-                changeGameStateMenu(STATE_INTRO);
+                changeGameStateMenu(MENU_MAIN);
             }
         }
     }
@@ -186,7 +186,7 @@ public partial class ElneNia : WelbeTixMIDlet
         // League submission sends only the bricks gained since the last submission; smChipCounter
         // then moves up so the same bricks are not sent twice.
         if (Statics.USE_MOBILE_LEAGUE && Statics.USE_HIGH_SCORE_MANAGER && Toolkit.getToolkitProperty(
-				Toolkit.TKPROP_IS_RETIRED) != null)
+				Toolkit.PROPERTY_ID_USE_HYBRID_ML) != null)
         {
             // Multiplying by 100 and dividing by 100 leaves the delta unchanged unless the product
             // overflows.
@@ -219,18 +219,18 @@ public partial class ElneNia : WelbeTixMIDlet
                 int itemWidth = screenWidth;
                 int itemHeight = screenHeight;
 
-                if (i == MENU_CLASSIC_MODE_3DIFF)
+                if (i == MENU_ACHIEVEMENTS)
                 {
                     itemHeight /= 2;
                 }
-                else if (i == MENU_TIME_ATTACK_MODES)
+                else if (i == MENU_ACHIEVEMENTS_HEADER)
                 {
                     // The time-attack mode menu leaves room for four small arrows, two widths on
                     // each side.
                     itemWidth -= 4 * smLeftArrowSmall.getWidth();
                     itemHeight /= 4;
                 }
-                else if (i == MENU_TIME_ATTACK)
+                else if (i == MENU_ACHIEVEMENTS_TITLEBAR)
                 {
                     itemHeight /= 6;
                 }
@@ -258,12 +258,12 @@ public partial class ElneNia : WelbeTixMIDlet
 
 		    // Only the menu of the current state is rebuilt; the other screens build their menus
 		    // on entry.
-		    if (smGameState == GS_TELL_A_FRIEND && Statics.USE_TELL_A_FRIEND)
+		    if (smGameState == GS_TAF && Statics.USE_TELL_A_FRIEND)
             {
                 /** Reinitialize Tell A Friend menu */
                 TellAFriend.initMenus();
 		    }
-            else if (smGameState == GS_LICENSE_INFO && Statics.USE_LICENSE_MANAGER)
+            else if (smGameState == GS_LICENSE_MANAGER && Statics.USE_LICENSE_MANAGER)
             {
 			    smLicenseManager.initMenus();
 		    }        
@@ -271,7 +271,7 @@ public partial class ElneNia : WelbeTixMIDlet
 		    {
 			    initGMG();
 		    } 
-		    else if (smGameState == GS_HIGHSCORES && Statics.USE_HIGHSCORES && Statics.USE_HIGH_SCORE_MANAGER)
+		    else if (smGameState == GS_ML && Statics.USE_HIGHSCORES && Statics.USE_HIGH_SCORE_MANAGER)
 		    {
 		    	smHighScoreManager.initMenus();
 		    }
@@ -303,83 +303,83 @@ public partial class ElneNia : WelbeTixMIDlet
         {
             // The game-over and pause menus are rebuilt in full, not just resized, because their
             // text depends on the mode and result of the game just played.
-            if (sm_currentGameMode == GameEngine.GAME_MODE_3DIFF || sm_currentGameMode == GameEngine.GAME_MODE_CLASSIC)
+            if (sm_currentGameMode == GAME_MODE_ULTIMATE || sm_currentGameMode == GAME_MODE_CLASSIC)
             {
                 if (sm_highscoreAchieved)
                 {
-                    smMenu[MENU_GAME_OVER].setTitleBar(Toolkit.getText(TextIDs.TEXT_GAME_OVER_NEW_HIGH_SCORE), null, MenuObject.TITLE_BAR_DOUBLE_SPRITE_HIGHLIGHT);
+                    smMenu[MENU_AFTER_SEGMENT_SCORE].setTitleBar(Toolkit.getText(TextIDsVars.TID_HIGHSCORE_NOW_HIGHEST), null, IMenuVars.ALIGNMENT_HCENTER);
                 }
                 else
                 {
-                    smMenu[MENU_GAME_OVER].setTitleBar(Toolkit.getText(TextIDs.TEXT_GAME_OVER_NO_HIGH_SCORE), null, MenuObject.TITLE_BAR_DOUBLE_SPRITE_HIGHLIGHT);
+                    smMenu[MENU_AFTER_SEGMENT_SCORE].setTitleBar(Toolkit.getText(TextIDsVars.TID_HIGHSCORE_BEATEN_BY_X), null, IMenuVars.ALIGNMENT_HCENTER);
                 }
 
-                smMenu[MENU_GAME_OVER].setItem(0, MenuObject.MENU_ITEM_SPRITE_HIGHLIGHT, "", null, EVENT_NONE);
+                smMenu[MENU_AFTER_SEGMENT_SCORE].setItem(0, IMenuVars.ITEM_TYPE_TEXT, "", null, EVENT_NONE);
             }
-            else if (Statics.INCLUDE_ULTIMATE_MODE && sm_currentGameMode == GameEngine.GAME_MODE_TIME_ATTACK_HUMONGO)
+            else if (Statics.INCLUDE_ULTIMATE_MODE && sm_currentGameMode == GAME_MODE_TIME_ATTACK)
             {
-                smMenu[MENU_GAME_OVER].setTitleBar(Toolkit.getText(TextIDs.TEXT_HUMONGO_TIME_ATTACK), null, MenuObject.TITLE_BAR_DOUBLE_SPRITE_HIGHLIGHT);
+                smMenu[MENU_AFTER_SEGMENT_SCORE].setTitleBar(Toolkit.getText(TextIDsVars.TID_TIMEATTACK_COMPLETE), null, IMenuVars.ALIGNMENT_HCENTER);
                 // The time-attack timer is in milliseconds and is shown in whole seconds, so 83500
                 // shows as 83.
-                smMenu[MENU_GAME_OVER].setItem(0, MenuObject.MENU_ITEM_SPRITE_HIGHLIGHT, Toolkit.replaceParameters(Toolkit.getText(TextIDs.TEXT_HUMONGO_TIME_ATTACK_IN_TIME), new String[] { "" + (sm_timeAttackTimer / 1000) }), null, EVENT_NONE);
+                smMenu[MENU_AFTER_SEGMENT_SCORE].setItem(0, IMenuVars.ITEM_TYPE_TEXT, Toolkit.replaceParameters(Toolkit.getText(TextIDsVars.TID_TIMEATTACK_TIME), new String[] { "" + (sm_timeAttackTimer / 1000) }), null, EVENT_NONE);
             }
-            else if (Statics.INCLUDE_ULTIMATE_MODE && sm_currentGameMode == GameEngine.GAME_MODE_INFINITE_TOWER)
+            else if (Statics.INCLUDE_ULTIMATE_MODE && sm_currentGameMode == GAME_MODE_INFINITE)
             {
-                smMenu[MENU_GAME_OVER].setTitleBar(Toolkit.getText(TextIDs.TEXT_INFINITE_TOWER), null, MenuObject.TITLE_BAR_DOUBLE_SPRITE_HIGHLIGHT);
+                smMenu[MENU_AFTER_SEGMENT_SCORE].setTitleBar(Toolkit.getText(TextIDsVars.TID_INFINITETOWER_COMPLETE), null, IMenuVars.ALIGNMENT_HCENTER);
                 // The level shown is 1-based: base 10 with smSOI 4 shows 15.
-                smMenu[MENU_GAME_OVER].setItem(0, MenuObject.MENU_ITEM_SPRITE_HIGHLIGHT, Toolkit.replaceParameters(Toolkit.getText(TextIDs.TEXT_INFINITE_TOWER_REACH_LEVEL), new String[] { "" + (sm_infiniteTowerBase + GameEngine.smSOI + 1) }), null, EVENT_NONE);
+                smMenu[MENU_AFTER_SEGMENT_SCORE].setItem(0, IMenuVars.ITEM_TYPE_TEXT, Toolkit.replaceParameters(Toolkit.getText(TextIDsVars.TID_INFINITETOWER_ROUNDSCOMPLETED), new String[] { "" + (sm_infiniteTowerBase + GameEngine.smSOI + 1) }), null, EVENT_NONE);
             }
 
             //resize game over screen
-            smMenu[MENU_GAME_OVER].setSize(Toolkit.getScreenWidth(), Toolkit.getScreenHeight());
+            smMenu[MENU_AFTER_SEGMENT_SCORE].setSize(Toolkit.getScreenWidth(), Toolkit.getScreenHeight());
 
 
             if (Statics.INCLUDE_ULTIMATE_MODE &&
-                (sm_currentGameMode == GameEngine.GAME_MODE_TIME_ATTACK_HUMONGO ||
-                 sm_currentGameMode == GameEngine.GAME_MODE_INFINITE_TOWER))
+                (sm_currentGameMode == GAME_MODE_TIME_ATTACK ||
+                 sm_currentGameMode == GAME_MODE_INFINITE))
             {
 
-				smMenu[MENU_CONTINUE_PAUSE].setScreen(1, MenuObject.MENU_TYPE_PAUSE, 1);
-				smMenu[MENU_CONTINUE_PAUSE].setTitleBar(sm_currentGameMode == GameEngine.GAME_MODE_INFINITE_TOWER ? Toolkit.getText(TextIDs.TEXT_INFINITE_TOWER_PAUSE) : Toolkit.getText(TextIDs.TEXT_HUMONGO_TIME_ATTACK_PAUSE), null, MenuObject.TITLE_BAR_DOUBLE_SPRITE_HIGHLIGHT);
-				smMenu[MENU_CONTINUE_PAUSE].setItem(0, MenuObject.MENU_ITEM_SPRITE_HIGHLIGHT, Toolkit.getText(TextIDs.TEXT_CONTINUE), null, EVENT_NONE);
-				smMenu[MENU_CONTINUE_PAUSE].setSoftkey(MenuObject.USE_FOR_COMMIT, 0);
-				smMenu[MENU_CONTINUE_PAUSE].setSoftkey(MenuObject.USE_FOR_CANCEL, 1);
+				smMenu[MENU_AFTER_SEGMENT_CONTINUE].setScreen(1, MenuObject.MENU_TYPE_PAUSE, 1);
+				smMenu[MENU_AFTER_SEGMENT_CONTINUE].setTitleBar(sm_currentGameMode == GAME_MODE_INFINITE ? Toolkit.getText(TextIDsVars.TID_INFINITETOWER) : Toolkit.getText(TextIDsVars.TID_TIMEATTACK), null, IMenuVars.ALIGNMENT_HCENTER);
+				smMenu[MENU_AFTER_SEGMENT_CONTINUE].setItem(0, IMenuVars.ITEM_TYPE_TEXT, Toolkit.getText(TextIDsVars.TID_TIMEATTACK_BACK), null, EVENT_NONE);
+				smMenu[MENU_AFTER_SEGMENT_CONTINUE].setSoftkey(Toolkit.SK_ID_YES, 0);
+				smMenu[MENU_AFTER_SEGMENT_CONTINUE].setSoftkey(Toolkit.SK_ID_NO, 1);
             }
             else
             {
-				smMenu[MENU_CONTINUE_PAUSE].setScreen(0, MenuObject.MENU_TYPE_PAUSE, 0);
-				smMenu[MENU_CONTINUE_PAUSE].setTitleBar(Toolkit.getText(TextIDs.TEXT_GAME_PAUSE), null, MenuObject.TITLE_BAR_DOUBLE_SPRITE_HIGHLIGHT);
+				smMenu[MENU_AFTER_SEGMENT_CONTINUE].setScreen(0, MenuObject.MENU_TYPE_PAUSE, 0);
+				smMenu[MENU_AFTER_SEGMENT_CONTINUE].setTitleBar(Toolkit.getText(TextIDsVars.TID_CLASSICMODE_COMPLETE), null, IMenuVars.ALIGNMENT_HCENTER);
 
             	// Mode 2 shows the number of continues left in the first item's text.
             	if(sm_currentGameMode == 2)
             	{
-					smMenu[MENU_CONTINUE_PAUSE].setItemDvc(0, 0, Toolkit.replaceParameters(
+					smMenu[MENU_AFTER_SEGMENT_CONTINUE].setItemDvc(0, 0, Toolkit.replaceParameters(
 						Toolkit.getText(EVENT_QUIT_AND_SAVE), 
 						new String[] {"" + sm_numOfContinues}), 
-						sm_menuIcons[MENU_ICON_QUESTION], EVENT_CONTINUE);
+						sm_menuIcons[ICON_INDEX_PLAY], EVENT_CONTINUE);
             	}
             	else
             	{
-					smMenu[MENU_CONTINUE_PAUSE].setItemDvc(0, 0, Toolkit.getText(EVENT_LICENSE_MANAGER),
-										           sm_menuIcons[MENU_ICON_QUESTION], EVENT_CONTINUE);
+					smMenu[MENU_AFTER_SEGMENT_CONTINUE].setItemDvc(0, 0, Toolkit.getText(EVENT_LICENSE_MANAGER),
+										           sm_menuIcons[ICON_INDEX_PLAY], EVENT_CONTINUE);
 				}
 
 				if (Statics.USE_FREE_TRIAL && sm_freeTrialMode) {
-					smMenu[MENU_CONTINUE_PAUSE].setItemDvc(1, 0, Toolkit.getText(EVENT_CONTINUE_CLASSIC_MODE_GAME),
-										           sm_menuIcons[MENU_ICON_CLOCK], EVENT_QUIT_AND_SAVE);
+					smMenu[MENU_AFTER_SEGMENT_CONTINUE].setItemDvc(1, 0, Toolkit.getText(EVENT_CONTINUE_CLASSIC_MODE_GAME),
+										           sm_menuIcons[ICON_INDEX_PLAY], EVENT_QUIT_AND_SAVE);
 				} else {
-					smMenu[MENU_CONTINUE_PAUSE].setItemDvc(1, 0, Toolkit.getText(EVENT_NEW_CLASSIC_MODE_GAME),
-										           sm_menuIcons[MENU_ICON_CLOCK], EVENT_QUIT_AND_SAVE);
+					smMenu[MENU_AFTER_SEGMENT_CONTINUE].setItemDvc(1, 0, Toolkit.getText(EVENT_NEW_CLASSIC_MODE_GAME),
+										           sm_menuIcons[ICON_INDEX_PLAY], EVENT_QUIT_AND_SAVE);
 				}
 
 				if (!Statics.REMOVE_SELECT_SOFTKEY)
 				{
-				    smMenu[MENU_CONTINUE_PAUSE].setSoftkey(MenuObject.USE_FOR_CENTRAL, 0);
+				    smMenu[MENU_AFTER_SEGMENT_CONTINUE].setSoftkey(Toolkit.SK_ID_SELECT, 0);
 			    }
             }
 
             //resize pause continue screen
-            smMenu[MENU_CONTINUE_PAUSE].setSize(Toolkit.getScreenWidth(), Toolkit.getScreenHeight());
+            smMenu[MENU_AFTER_SEGMENT_CONTINUE].setSize(Toolkit.getScreenWidth(), Toolkit.getScreenHeight());
         }
     }
 
@@ -388,8 +388,8 @@ public partial class ElneNia : WelbeTixMIDlet
     {
         if (Statics.SCREEN_SIZE_CHANGES)
         {
-            smMenu[MENU_CURRENT_UNLOCK].setScreen(1, MenuObject.MENU_TYPE_WITH_APPLY, MenuObject.MENU_REFLOW_GENERIC);
-            smMenu[MENU_CURRENT_UNLOCK].setTitleBar(Toolkit.getText(TextIDs.TEXT_UNLOCKED), null, MenuObject.TITLE_BAR_DOUBLE_SPRITE_HIGHLIGHT);
+            smMenu[MENU_AFTER_SEGMENT_UNLOCK].setScreen(1, NUMBER_OF_UNLOCKABLES, IMenuVars.ALIGNMENT_HCENTER);
+            smMenu[MENU_AFTER_SEGMENT_UNLOCK].setTitleBar(Toolkit.getText(TextIDsVars.TEXT_UNLOCKED), null, IMenuVars.ALIGNMENT_HCENTER);
 
             int itemIndex = 0;
 
@@ -399,13 +399,13 @@ public partial class ElneNia : WelbeTixMIDlet
             {
                 if (sm_ssc_unlocked[i])
                 {
-                    smMenu[MENU_CURRENT_UNLOCK].setItem(itemIndex++, MenuObject.MENU_ITEM_SPRITE_HIGHLIGHT, Toolkit.getText(UNLOCK_TIDS[i]), null, EVENT_NONE);
+                    smMenu[MENU_AFTER_SEGMENT_UNLOCK].setItem(itemIndex++, IMenuVars.ITEM_TYPE_TEXT, Toolkit.getText(UNLOCK_TIDS[i]), null, EVENT_NONE);
                 }
             }
 
-            smMenu[MENU_CURRENT_UNLOCK].setSoftkey(MenuObject.USE_FOR_BACK, 0);
+            smMenu[MENU_AFTER_SEGMENT_UNLOCK].setSoftkey(Toolkit.SK_ID_OK, 0);
 
-            smMenu[MENU_CURRENT_UNLOCK].setSize(Toolkit.getScreenWidth(), Toolkit.getScreenHeight());
+            smMenu[MENU_AFTER_SEGMENT_UNLOCK].setSize(Toolkit.getScreenWidth(), Toolkit.getScreenHeight());
         }
     }
 

@@ -365,35 +365,35 @@ public partial class ElneNia : WelbeTixMIDlet
     // menu icon component RIDs
     private static int[] MENU_ICON_RIDS = 
     {
-		Statics.RID_MENUS_ABOUT,
-		Statics.RID_MENUS_CONTINUE,
-		Statics.RID_MENUS_GETMOREGAMES,
-		Statics.RID_MENUS_INSTRUCTIONS,
-		Statics.RID_MENUS_LANGUAGE,
-		Statics.RID_MENUS_LOCK,
-		Statics.RID_MENUS_MAINMENU,
-		Statics.RID_MENUS_MOBILELEAGUE,
-		Statics.RID_MENUS_MULTIPLAYER,
-		Statics.RID_MENUS_MUSIC,
-		Statics.RID_MENUS_MUSICOFF,
-		Statics.RID_MENUS_PLAY,
-		Statics.RID_MENUS_RESET,
-		Statics.RID_MENUS_RESTART,
-		Statics.RID_MENUS_SETTINGS,
-		Statics.RID_MENUS_SOUNDEFFECTS,
-		Statics.RID_MENUS_SOUNDEFFECTSOFF,
-		Statics.RID_MENUS_TELLAFRIEND,
-		Statics.RID_MENUS_MUSIC,
-		Statics.RID_MENUS_MUSICOFF,
-		Statics.RID_MENUS_PROFILE,
-		Statics.RID_MENUS_STATISTICS,
-		Statics.RID_MENUS_CLASSICMODE,
-		Statics.RID_MENUS_TIMEATTACK,
-		Statics.RID_MENUS_INFINITEMODE,
-		Statics.RID_MENUS_ACHIEVEMENTS,
-		Statics.RID_MENUS_MILESTONES,
-		Statics.RID_MENUS_INSTRUCTIONS,
-		Statics.RID_MENUS_EXIT
+		ResourceIDsVars.SPR_ICON_ABOUT,
+		ResourceIDsVars.SPR_ICON_CONTINUE,
+		ResourceIDsVars.SPR_ICON_GETMOREGAMES,
+		ResourceIDsVars.SPR_ICON_INSTRUCTIONS,
+		ResourceIDsVars.SPR_ICON_LANGUAGE,
+		ResourceIDsVars.SPR_ICON_LOCK,
+		ResourceIDsVars.SPR_ICON_MAINMENU,
+		ResourceIDsVars.SPR_ICON_MOBILELEAGUE,
+		ResourceIDsVars.SPR_ICON_MULTIPLAYER,
+		ResourceIDsVars.SPR_ICON_MUSIC,
+		ResourceIDsVars.SPR_ICON_MUSIC_OFF,
+		ResourceIDsVars.SPR_ICON_PLAY,
+		ResourceIDsVars.SPR_ICON_RESET,
+		ResourceIDsVars.SPR_ICON_RESTART,
+		ResourceIDsVars.SPR_ICON_SETTINGS,
+		ResourceIDsVars.SPR_ICON_SOUNDEFFECTS,
+		ResourceIDsVars.SPR_ICON_SOUNDEFFECTS_OFF,
+		ResourceIDsVars.SPR_ICON_TELLAFRIEND,
+		ResourceIDsVars.SPR_ICON_MUSIC,
+		ResourceIDsVars.SPR_ICON_MUSIC_OFF,
+		ResourceIDsVars.SPR_ICON_PROFILE,
+		ResourceIDsVars.SPR_ICON_PROFILE,
+		ResourceIDsVars.SPR_ICON_CLASSICMODE,
+		ResourceIDsVars.SPR_ICON_TIMEATTACK,
+		ResourceIDsVars.SPR_ICON_INFINITEMODE,
+		ResourceIDsVars.SPR_ICON_ACHIEVEMENTS,
+		ResourceIDsVars.SPR_ICON_MILESTONES,
+		ResourceIDsVars.SPR_ICON_INSTRUCTIONS,
+		ResourceIDsVars.SPR_ICON_EXIT
     };
     
     private static int EVENT_START_DIFFICULTY_END = 205;
@@ -484,29 +484,29 @@ public partial class ElneNia : WelbeTixMIDlet
     // Powerup effect textbox TIDs
     private static int[] POWERUP_MENU_TIDS = new int[]
     {
-		EffectData.TID_MENU_LASER,
-		EffectData.TID_MENU_NUKE,
-		EffectData.TID_MENU_UNSTOPPABLE,
-		EffectData.TID_MENU_SMARTBOMB,
-		EffectData.TID_MENU_MINE,
-		EffectData.TID_MENU_BALLSLOW,
-		EffectData.TID_MENU_BALLFAST,
-		EffectData.TID_MENU_FREEZESHOT,
-		EffectData.TID_MENU_ROCKET,
-		EffectData.TID_MENU_MAGNET,
-		EffectData.TID_MENU_BALLCONTROL,
-		EffectData.TID_MENU_GRENADE,
-		EffectData.TID_MENU_GUNS,
-		EffectData.TID_MENU_MIX,
-		EffectData.TID_MENU_2X,
-		EffectData.TID_MENU_4X,
-		EffectData.TID_MENU_BIGPADDLE,
-		EffectData.TID_MENU_SMALLPADDLE,
-		EffectData.TID_MENU_EXTRALIFE,
-		EffectData.TID_MENU_MIRROR,
-		EffectData.TID_MENU_RANDOM,
+		TextData.TID_TUTORIALS_POWERUP_LASER,
+		TextData.TID_TUTORIALS_POWERUP_NUKE,
+		TextData.TID_TUTORIALS_POWERUP_UNSTOPPABLE,
+		TextData.TID_TUTORIALS_POWERUP_SMARTBOMB,
+		TextData.TID_TUTORIALS_POWERUP_MINE,
+		TextData.TID_TUTORIALS_POWERUP_BALL_SLOW,
+		TextData.TID_TUTORIALS_POWERUP_BALL_FAST,
+		TextData.TID_TUTORIALS_POWERUP_FREEZE_SHOT,
+		TextData.TID_TUTORIALS_POWERUP_ROCKET,
+		TextData.TID_TUTORIALS_POWERUP_MAGNET,
+		TextData.TID_TUTORIALS_POWERUP_BALLCONTROL,
+		TextData.TID_TUTORIALS_POWERUP_GRENADE,
+		TextIDsVars.TID_GEN_POWERUP_GUNS,
+		TextData.TID_TUTORIALS_POWERUP_MIX,
+		TextData.TID_TUTORIALS_POWERUP_2X,
+		TextData.TID_TUTORIALS_POWERUP_4X,
+		TextData.TID_TUTORIALS_POWERUP_BIG_PADDLE,
+		TextData.TID_TUTORIALS_POWERUP_SMALL_PADDLE,
+		TextData.TID_TUTORIALS_POWERUP_EXTRA_LIFE,
+		TextIDsVars.TID_GEN_POWERUP_MIRROR,
+		TextData.TID_TUTORIALS_POWERUP_RANDOM,
 
-		TextData._NULL
+		TextIDsVars.UNDEFINED_INT
     };
 
     // menu icons
@@ -554,7 +554,7 @@ public partial class ElneNia : WelbeTixMIDlet
 	TextData.TID_TUTORIALS_BRICK_PILE,    
 	TextData.TID_TUTORIALS_POWERUP_BALLCONTROL,
 	TextData.TID_TUTORIALS_POWERUP_GRENADE,
-	TextData.TID_TUTORIALS_POWERUP_GUNS,  
+	TextIDsVars.TID_GEN_POWERUP_GUNS,  
 	TextData.TID_TUTORIALS_POWERUP_MIX,
 	TextData.TID_TUTORIALS_POWERUP_2X,
 	TextData.TID_TUTORIALS_POWERUP_4X,
@@ -562,7 +562,7 @@ public partial class ElneNia : WelbeTixMIDlet
 	TextData.TID_TUTORIALS_POWERUP_SMALL_PADDLE,
 	TextData.TID_TUTORIALS_ACHIEVEMENT,
 	TextData.TID_TUTORIALS_POWERUP_EXTRA_LIFE,
-	TextData.TID_TUTORIALS_POWERUP_MIRROR,
+	TextIDsVars.TID_GEN_POWERUP_MIRROR,
 	TextData.TID_TUTORIALS_POWERUP_RANDOM,
 	TextData.TID_TUTORIALS_BONUS_BRICK,
 	TextData.TID_TUTORIALS_BONUS_LEVEL,
@@ -797,8 +797,8 @@ public partial class ElneNia : WelbeTixMIDlet
 		// Holds the single shared text box used for tutorial hints. It must be created before
 		// setTextBox or resizeTextBox is called.
 		sm_textBox = new MenuObject();
-		sm_textBox.setScreen(Menu.SCREEN_MODE_SCROLLABLE_ITEM_LIST, 1, 1);
-		sm_textBox.setTextColor(Statics.COLOR_MENU_TEXT_TEXTBOX);
+		sm_textBox.setScreen(Display.TEXTBOX_SCREEN, 1, 1);
+		sm_textBox.setTextColor(Statics.TEXTBOX_TEXT_COLOR);
     }
 
     private static void setTextBox(java.lang.String text)
@@ -807,15 +807,15 @@ public partial class ElneNia : WelbeTixMIDlet
 		// shown text cannot be overwritten.
 		sm_showTextBox = true;
 	
-		// All soft keys are cleared so that only Back, added below, is offered while the box is
+		// All soft keys are cleared so that only soft key 1, added below, is offered while the box is
 		// up.
 		Toolkit.removeAllSoftKeys();
-		sm_textBox.setItem(Menu.ITEM_INDEX_TEXT_1, Menu.ITEM_TYPE_TEXT, text, null, MenuObject.MENU_INDEX_NONE);
+		sm_textBox.setItem(Menu.ITEM_INDEX_TEXT_1, IMenuVars.ITEM_TYPE_TEXT, text, null, EVENT_NONE);
 		// The size is applied before setVisible so the box opens at its final size. initTextBox
 		// must have run first, or sm_textBox is null here.
 		resizeTextBox();
 		sm_textBox.setVisible();
-		Toolkit.setSoftKey(Menu.SOFT_KEY_2, TextData.TID_MENU_BACK);
+		Toolkit.setSoftKey(Toolkit.SK_ID_OK, Toolkit.SK_POSITION_BY_TYPE);
     }
 
     /// <summary>

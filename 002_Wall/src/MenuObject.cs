@@ -374,7 +374,7 @@ public class MenuObject : IMenu
     {
         if (!ENABLE_DAVINCI_SCROLL_ARROWS && smScrollImage == null)
         {
-            smScrollImage = Toolkit.getImage(Resource.MENU_SCROLL_ARROWS);
+            smScrollImage = Toolkit.getImage(ResourceIDsVars.RID_GFX_MENU_SCROLL);
         }
 
         releaseScreen();
@@ -2019,7 +2019,7 @@ public class MenuObject : IMenu
             int nShadowColor = Tuner.TEXTBOX_IN_MENU_SHADOW_COLOR;
             // The shadow is drawn before the clip is set to the menu, so the 6 px offset may
             // extend outside the menu bounds.
-            if (ElneNia.smGameState == ElneNia.GAME_IN_GAME_MENU)
+            if (ElneNia.smGameState == ElneNia.GS_PLAY)
             {
                 nShadowColor = VisualEngine.sm_colorProfiles[VisualEngine.sm_currentColorProfile][Tuner.TEXTBOX_IN_GAME_SHADOW_COLOR_INDEX];
             }
@@ -4512,7 +4512,7 @@ public class MenuObject : IMenu
     {
         // default color profile
         int nColor = Tuner.TEXTBOX_IN_MENU_COLOR;
-        if (ElneNia.smGameState == ElneNia.GAME_IN_GAME_MENU)
+        if (ElneNia.smGameState == ElneNia.GS_PLAY)
         {
             nColor = VisualEngine.sm_colorProfiles[VisualEngine.sm_currentColorProfile][Tuner.TEXTBOX_IN_GAME_COLOR_INDEX];
         }

@@ -417,7 +417,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 					int selY = getScreenHeight() + sm_softkeyAreaHeight + VIRTUAL_KEY_ICON_HEIGHT;
 					if(x < VIRTUAL_KEY_ICON_WIDTH && y > selY && y < selY + VIRTUAL_KEY_ICON_HEIGHT)
 					{
-						keyRepeated(WelbeTixMIDlet.GAMEPAD_FIRE);
+						keyRepeated(KEY_ACTION);
 					}
 					else if(x < VIRTUAL_KEY_ICON_WIDTH && y > selY + VIRTUAL_KEY_ICON_HEIGHT)
 					{
@@ -553,11 +553,11 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 				int selY = getScreenHeight() + sm_softkeyAreaHeight + VIRTUAL_KEY_ICON_HEIGHT;
 				if(x < VIRTUAL_KEY_ICON_WIDTH && y < selY)
 				{
-					keyPressed(GAMEPAD_LSK);
+					keyPressed(Statics.KEYCODE_LEFT_SOFTKEY);
 				}
 				else if(x < VIRTUAL_KEY_ICON_WIDTH && y > selY && y < selY + VIRTUAL_KEY_ICON_HEIGHT)
 				{
-					keyPressed(WelbeTixMIDlet.GAMEPAD_FIRE);
+					keyPressed(KEY_ACTION);
 				}
 				else if(x < VIRTUAL_KEY_ICON_WIDTH && y > selY + VIRTUAL_KEY_ICON_HEIGHT)
 				{
@@ -602,7 +602,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 
 				if(x > 4 * VIRTUAL_KEY_ICON_WIDTH && y < selY)
 				{
-					keyPressed(GAMEPAD_RSK);
+					keyPressed(Statics.KEYCODE_RIGHT_SOFTKEY);
 				}
 				else if(x > 4 * VIRTUAL_KEY_ICON_WIDTH && y > selY && y < selY + VIRTUAL_KEY_ICON_HEIGHT)
 				{
@@ -745,7 +745,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 		}
 		else
 		{
-			if(a_keyCode == GAMEPAD_LSK)
+			if(a_keyCode == Statics.KEYCODE_LEFT_SOFTKEY)
 			{
 				if(!Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 				{
@@ -755,7 +755,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 					}
 				}
 			}
-			else if(a_keyCode == GAMEPAD_RSK)
+			else if(a_keyCode == Statics.KEYCODE_RIGHT_SOFTKEY)
 			{
 				if(!Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 				{
@@ -765,7 +765,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 					}
 				}
 			}
-			else if(Statics.USE_BACK_KEY_FUNCTIONALITY && a_keyCode == KEY_BACK)
+			else if(Statics.USE_BACK_KEY_FUNCTIONALITY && a_keyCode == Statics.KEYCODE_KEY_BACK)
 			{
 				// Back-key fallback order: the explicit back soft key, then the default side's
 				// opposite soft key, then the other one. Nothing is sent when no soft key is set.
@@ -839,7 +839,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 		}
 		else
 		{
-			if (a_keyCode == GAMEPAD_LSK)
+			if (a_keyCode == Statics.KEYCODE_LEFT_SOFTKEY)
 			{
 				if(Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 				{
@@ -849,7 +849,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 					}
 				}
 			}
-			else if(a_keyCode == GAMEPAD_RSK)
+			else if(a_keyCode == Statics.KEYCODE_RIGHT_SOFTKEY)
 			{
 				if(Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 				{
@@ -1215,7 +1215,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 			}
 		}
 		
-		if(a_keyCode != GAMEPAD_LSK && a_keyCode != GAMEPAD_RSK)
+		if(a_keyCode != Statics.KEYCODE_LEFT_SOFTKEY && a_keyCode != Statics.KEYCODE_RIGHT_SOFTKEY)
 		{
 			if(Statics.BUFFER_KEY_AND_APP_EVENTS)
 			{
@@ -1699,14 +1699,14 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 				if(Statics.LANDSCAPE_MODE_NOT_SUPPORTED && sm_screenWidth * 100 / sm_screenHeight > 110)
 				{
 					// Notify app
-					sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_LANDSCAPE);
+					sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_PAUSE);
 					sm_screenRatioNotSupportedText = Toolkit.splitText(Toolkit.replaceParameters(Toolkit.getText(TextIDsVars.SCREEN_RATIO_NOT_SUPPORTED), new String[]{Toolkit.getText(TextIDsVars.FLIP_YOUR_DEVICE)}), sm_screenWidth - (sm_screenWidth / 6), sm_softKeyFont);
 					sm_screenRatioNotSupported = true;
 				}
 				if(Statics.PORTRAIT_MODE_NOT_SUPPORTED && sm_screenWidth < sm_screenHeight)
 				{
 					// Notify app
-					sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_LANDSCAPE);
+					sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_PAUSE);
 					sm_screenRatioNotSupportedText = Toolkit.splitText(Toolkit.replaceParameters(Toolkit.getText(TextIDsVars.SCREEN_RATIO_NOT_SUPPORTED), new String[]{Toolkit.getText(TextIDsVars.FLIP_YOUR_DEVICE)}), sm_screenWidth - (sm_screenWidth / 6), sm_softKeyFont);
 					sm_screenRatioNotSupported = true;
 				}
@@ -1720,7 +1720,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 				{
 					if(sm_screenWidth * 100 / sm_screenHeight > 110)
 					{
-						sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_LANDSCAPE);
+						sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_PAUSE);
 						sm_listener.skipLogicUpdate(true);
 
 						sm_screenRatioNotSupportedText = Toolkit.splitText(Toolkit.replaceParameters(Toolkit.getText(TextIDsVars.SCREEN_RATIO_NOT_SUPPORTED), new String[]{Toolkit.getText(TextIDsVars.FLIP_YOUR_DEVICE)}), sm_screenWidth - (sm_screenWidth / 6), sm_softKeyFont);
@@ -1728,7 +1728,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 					}
 					else
 					{
-						sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_PORTRAIT);
+						sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_RESUME);
 						sm_listener.skipLogicUpdate(false);
 
 						sm_screenRatioNotSupported = false;
@@ -1738,7 +1738,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 				{
 					if(sm_screenWidth < sm_screenHeight)
 					{
-						sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_LANDSCAPE);
+						sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_PAUSE);
 
 						sm_listener.skipLogicUpdate(true);
 
@@ -1747,7 +1747,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 					}
 					else
 					{
-						sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_PORTRAIT);
+						sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_RESUME);
 
 						sm_listener.skipLogicUpdate(false);
 
@@ -1756,7 +1756,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 				}
 				else
 				{
-					sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_ORIENTATION_CHANGED);
+					sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_SCREEN_SIZE_CHANGED);
 					return;
 				}
 			}
@@ -1938,7 +1938,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 					int selY = getScreenHeight() + sm_softkeyAreaHeight + VIRTUAL_KEY_ICON_HEIGHT;
 					if(x < VIRTUAL_KEY_ICON_WIDTH && y > selY && y < selY + VIRTUAL_KEY_ICON_HEIGHT)
 					{
-						keyReleased(WelbeTixMIDlet.GAMEPAD_FIRE);
+						keyReleased(KEY_ACTION);
 					}
 					else if(x < VIRTUAL_KEY_ICON_WIDTH && y > selY + VIRTUAL_KEY_ICON_HEIGHT)
 					{
@@ -2699,7 +2699,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 
 				int keyCode = sm_bufferedPressedKeys[i];
 
-				if(keyCode == GAMEPAD_LSK)
+				if(keyCode == Statics.KEYCODE_LEFT_SOFTKEY)
 				{
 					if(!Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 					{
@@ -2709,7 +2709,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 						}
 					}
 				}
-				else if(keyCode == GAMEPAD_RSK)
+				else if(keyCode == Statics.KEYCODE_RIGHT_SOFTKEY)
 				{
 					if(!Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 					{
@@ -2719,7 +2719,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 						}
 					}
 				}
-				else if(Statics.USE_BACK_KEY_FUNCTIONALITY && keyCode == KEY_BACK)
+				else if(Statics.USE_BACK_KEY_FUNCTIONALITY && keyCode == Statics.KEYCODE_KEY_BACK)
 				{
 					int key;
 
@@ -2773,7 +2773,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 				}
 				sm_lastPressedKeyIndex -= invalidatedEventsCount;
 
-				if(keyCode == GAMEPAD_LSK)
+				if(keyCode == Statics.KEYCODE_LEFT_SOFTKEY)
 				{
 					if(Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 					{
@@ -2783,7 +2783,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 						}
 					}
 				}
-				else if(keyCode == GAMEPAD_RSK)
+				else if(keyCode == Statics.KEYCODE_RIGHT_SOFTKEY)
 				{
 					if(Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 					{
@@ -3025,48 +3025,48 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 			}
 			WelbeTixMIDlet midlet = WelbeTixMIDlet.getInstance();
 
-			if (sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_RIGHT + FIXED_INDEX)] && value1 > -200)
+			if (sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_RIGHT + FIXED_INDEX)] && value1 > -200)
 			{
-				midlet.keyEventOccurred(WelbeTixMIDlet.CONTROLLER_LINK3_RIGHT, EVENT_KEY_RELEASED);
-				sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_RIGHT + FIXED_INDEX)] = false;
+				midlet.keyEventOccurred(IControllerVars.CONTROLLER_EVENT_RIGHT, EVENT_KEY_RELEASED);
+				sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_RIGHT + FIXED_INDEX)] = false;
 			}
-			else if (!sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_RIGHT + FIXED_INDEX)] && value1 < -200)
+			else if (!sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_RIGHT + FIXED_INDEX)] && value1 < -200)
 			{
-				midlet.keyEventOccurred(WelbeTixMIDlet.CONTROLLER_LINK3_RIGHT, EVENT_KEY_PRESSED);
-				sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_RIGHT + FIXED_INDEX)] = true;
-			}
-
-			if (sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_LEFT + FIXED_INDEX)] && value1 < 200)
-			{
-				midlet.keyEventOccurred(WelbeTixMIDlet.CONTROLLER_LINK3_LEFT, EVENT_KEY_RELEASED);
-				sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_LEFT + FIXED_INDEX)] = false;
-			}
-			else if (!sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_LEFT + FIXED_INDEX)] && value1 > 200)
-			{
-				midlet.keyEventOccurred(WelbeTixMIDlet.CONTROLLER_LINK3_LEFT, EVENT_KEY_PRESSED);
-				sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_LEFT + FIXED_INDEX)] = true;
+				midlet.keyEventOccurred(IControllerVars.CONTROLLER_EVENT_RIGHT, EVENT_KEY_PRESSED);
+				sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_RIGHT + FIXED_INDEX)] = true;
 			}
 
-			if (sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_DOWN + FIXED_INDEX)] && value2 < 200)
+			if (sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_LEFT + FIXED_INDEX)] && value1 < 200)
 			{
-				midlet.keyEventOccurred(WelbeTixMIDlet.CONTROLLER_LINK3_DOWN, EVENT_KEY_RELEASED);
-				sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_DOWN + FIXED_INDEX)] = false;
+				midlet.keyEventOccurred(IControllerVars.CONTROLLER_EVENT_LEFT, EVENT_KEY_RELEASED);
+				sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_LEFT + FIXED_INDEX)] = false;
 			}
-			else if (!sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_DOWN + FIXED_INDEX)] && value2 > 200)
+			else if (!sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_LEFT + FIXED_INDEX)] && value1 > 200)
 			{
-				midlet.keyEventOccurred(WelbeTixMIDlet.CONTROLLER_LINK3_DOWN, EVENT_KEY_PRESSED);
-				sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_DOWN + FIXED_INDEX)] = true;
+				midlet.keyEventOccurred(IControllerVars.CONTROLLER_EVENT_LEFT, EVENT_KEY_PRESSED);
+				sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_LEFT + FIXED_INDEX)] = true;
 			}
 
-			if (sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_UP + FIXED_INDEX)] && value2 > -200)
+			if (sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_DOWN + FIXED_INDEX)] && value2 < 200)
 			{
-				midlet.keyEventOccurred(WelbeTixMIDlet.CONTROLLER_LINK3_UP, EVENT_KEY_RELEASED);
-				sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_UP + FIXED_INDEX)] = false;
+				midlet.keyEventOccurred(IControllerVars.CONTROLLER_EVENT_DOWN, EVENT_KEY_RELEASED);
+				sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_DOWN + FIXED_INDEX)] = false;
 			}
-			else if (!sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_UP + FIXED_INDEX)] && value2 < -200)
+			else if (!sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_DOWN + FIXED_INDEX)] && value2 > 200)
 			{
-				midlet.keyEventOccurred(WelbeTixMIDlet.CONTROLLER_LINK3_UP, EVENT_KEY_PRESSED);
-				sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_UP + FIXED_INDEX)] = true;
+				midlet.keyEventOccurred(IControllerVars.CONTROLLER_EVENT_DOWN, EVENT_KEY_PRESSED);
+				sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_DOWN + FIXED_INDEX)] = true;
+			}
+
+			if (sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_UP + FIXED_INDEX)] && value2 > -200)
+			{
+				midlet.keyEventOccurred(IControllerVars.CONTROLLER_EVENT_UP, EVENT_KEY_RELEASED);
+				sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_UP + FIXED_INDEX)] = false;
+			}
+			else if (!sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_UP + FIXED_INDEX)] && value2 < -200)
+			{
+				midlet.keyEventOccurred(IControllerVars.CONTROLLER_EVENT_UP, EVENT_KEY_PRESSED);
+				sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_UP + FIXED_INDEX)] = true;
 			}
 		}
 	}

@@ -294,7 +294,7 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
             m_stringVars[STRING_VAR_SEND_PIN_SMS] = "yes";
             // The device id is always sent as "0" in the account and login requests.
             m_stringVars[STRING_VAR_DEVICE_ID] = "0";
-            m_stringVars[STRING_VAR_CARRIER_ID] = Toolkit.getToolkitProperty(Toolkit.CARRIERID);
+            m_stringVars[STRING_VAR_CARRIER_ID] = Toolkit.getToolkitProperty(Toolkit.PROPERTY_ID_CARRIER_ID);
             // Concatenating with "" turns a null locale property into the text "null" instead of a
             // null reference, which writeUTF would throw on.
             m_stringVars[STRING_VAR_LOCALE] = "" + java.lang.System.getProperty("microedition-locale");
@@ -345,7 +345,7 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
     {
         // The entry state decides both the first screen and whether leaving goes straight back out
         // (SCREEN_EXIT).
-        m_comingFromGame = (a_state == Toolkit.HIGHSCORE_FROM_GAME);
+        m_comingFromGame = (a_state == IHighScoreVars.ENTER_FROM_GAME);
         if (ENABLE_MOBILE_LEAGUE == false || (ENABLE_HYBRID_HIGHSCORES && m_useReference))
         {
             // With only one table, the selection screen is skipped, because localInitMenus does
@@ -391,7 +391,7 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
         if (ENABLE_HYBRID_HIGHSCORES && m_useReference)
         {
             return (a_state != Toolkit.HIGHSCORE_FROM_HELP &&
-                    a_state != Toolkit.HIGHSCORE_FROM_GAME);
+                    a_state != IHighScoreVars.ENTER_FROM_GAME);
         }
         return (a_state != Toolkit.HIGHSCORE_FROM_HELP);
     }
@@ -986,7 +986,7 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
 
             // The record is written before the streams are closed. Any exception is swallowed, so
             // a failed save is silent except in debug builds.
-            Toolkit.writeRecord(RMS_NAME, outputBytes.toByteArray(), Toolkit.RECORD_STORE_PUBLIC);
+            Toolkit.writeRecord(RMS_NAME, outputBytes.toByteArray(), Toolkit.DONT_FORCE_WRITING);
 
             output.close();
             output = null;
@@ -1141,8 +1141,8 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
                              ML_SCREEN_REGLOG_EXPLAIN);
         String helpText = Toolkit.getText(Toolkit.HIGHSCORE_ML_HELP);
         m_menus[ML_SCREEN_MAIN_MENU].setItem(3, 0, helpText, null, ML_SCREEN_HELP);
-        m_menus[ML_SCREEN_MAIN_MENU].setSoftkey(Toolkit.SOFTKEY_LEFT, Toolkit.MENU_SELECT);
-        m_menus[ML_SCREEN_MAIN_MENU].setSoftkey(Toolkit.SOFTKEY_RIGHT, Toolkit.MENU_EXIT);
+        m_menus[ML_SCREEN_MAIN_MENU].setSoftkey(Toolkit.SK_ID_SELECT, IMenuVars.SOFTKEY_POSITIVE);
+        m_menus[ML_SCREEN_MAIN_MENU].setSoftkey(Toolkit.SK_ID_BACK, IMenuVars.SOFTKEY_NEGATIVE);
         // Item slot 2 is left free for the log-off entry, which logicUpdate adds or destroys.
         m_lastScreens[ML_SCREEN_MAIN_MENU] = SCREEN_EXIT;
 
@@ -1155,8 +1155,8 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
             {
                 m_menus[ML_SCREEN_MY_SCORES].setItem(i, 0, m_scoreTableStrings[i][0], null, i);
             }
-            m_menus[ML_SCREEN_MY_SCORES].setSoftkey(Toolkit.SOFTKEY_LEFT, Toolkit.MENU_SELECT);
-            m_menus[ML_SCREEN_MY_SCORES].setSoftkey(Toolkit.SOFTKEY_RIGHT, Toolkit.MENU_EXIT);
+            m_menus[ML_SCREEN_MY_SCORES].setSoftkey(Toolkit.SK_ID_SELECT, IMenuVars.SOFTKEY_POSITIVE);
+            m_menus[ML_SCREEN_MY_SCORES].setSoftkey(Toolkit.SK_ID_BACK, IMenuVars.SOFTKEY_NEGATIVE);
             m_lastScreens[ML_SCREEN_MY_SCORES] = ML_SCREEN_MAIN_MENU;
         }
 
@@ -1170,8 +1170,8 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
             m_menus[ML_SCREEN_ONLINE_SCORES].setItem(i, 0,
                                        (m_scoreTableStrings[i])[0], null, i);
         }
-        m_menus[ML_SCREEN_ONLINE_SCORES].setSoftkey(Toolkit.SOFTKEY_LEFT, Toolkit.MENU_SELECT);
-        m_menus[ML_SCREEN_ONLINE_SCORES].setSoftkey(Toolkit.SOFTKEY_RIGHT, Toolkit.MENU_EXIT);
+        m_menus[ML_SCREEN_ONLINE_SCORES].setSoftkey(Toolkit.SK_ID_SELECT, IMenuVars.SOFTKEY_POSITIVE);
+        m_menus[ML_SCREEN_ONLINE_SCORES].setSoftkey(Toolkit.SK_ID_BACK, IMenuVars.SOFTKEY_NEGATIVE);
         m_lastScreens[ML_SCREEN_ONLINE_SCORES] = ML_SCREEN_MAIN_MENU;
 
         //  3 - Logoff confirmation
@@ -1181,8 +1181,8 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
         m_menus[ML_SCREEN_LOGOFF_EXPLAIN].setTitleBar(logoffText, null, 0);
         m_menus[ML_SCREEN_LOGOFF_EXPLAIN].setItem(0, 1, Toolkit.getText(Toolkit.HIGHSCORE_ML_LOGOFF_WARNING), null,
                                     MENU_NO_EVENT);
-        m_menus[ML_SCREEN_LOGOFF_EXPLAIN].setSoftkey(2, Toolkit.MENU_SELECT);
-        m_menus[ML_SCREEN_LOGOFF_EXPLAIN].setSoftkey(7, Toolkit.MENU_EXIT);
+        m_menus[ML_SCREEN_LOGOFF_EXPLAIN].setSoftkey(2, IMenuVars.SOFTKEY_POSITIVE);
+        m_menus[ML_SCREEN_LOGOFF_EXPLAIN].setSoftkey(7, IMenuVars.SOFTKEY_NEGATIVE);
         m_lastScreens[ML_SCREEN_LOGOFF_EXPLAIN] = ML_SCREEN_MAIN_MENU;
 
         //  4 - Help screen
@@ -1199,7 +1199,7 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
         {
             m_menus[ML_SCREEN_HELP].setItem(0, 1, Toolkit.getText(Toolkit.HIGHSCORE_ML_NO_REGISTRATION), null, MENU_NO_EVENT);
         }
-        m_menus[ML_SCREEN_HELP].setSoftkey(Toolkit.SOFTKEY_RIGHT, Toolkit.MENU_EXIT);
+        m_menus[ML_SCREEN_HELP].setSoftkey(Toolkit.SK_ID_BACK, IMenuVars.SOFTKEY_NEGATIVE);
         m_lastScreens[ML_SCREEN_HELP] = ML_SCREEN_MAIN_MENU;
 
         // 5 - Register / login explanation screen
@@ -1209,8 +1209,8 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
         m_menus[ML_SCREEN_REGLOG_EXPLAIN].setTitleBar(titleTextShort, null, 0);
         m_menus[ML_SCREEN_REGLOG_EXPLAIN].setItem(0, 1, Toolkit.getText(Toolkit.HIGHSCORE_ML_NO_LOGIN), null,
                                     MENU_NO_EVENT);
-        m_menus[ML_SCREEN_REGLOG_EXPLAIN].setSoftkey(1, Toolkit.MENU_SELECT);
-        m_menus[ML_SCREEN_REGLOG_EXPLAIN].setSoftkey(Toolkit.SOFTKEY_RIGHT, Toolkit.MENU_EXIT);
+        m_menus[ML_SCREEN_REGLOG_EXPLAIN].setSoftkey(1, IMenuVars.SOFTKEY_POSITIVE);
+        m_menus[ML_SCREEN_REGLOG_EXPLAIN].setSoftkey(Toolkit.SK_ID_BACK, IMenuVars.SOFTKEY_NEGATIVE);
         m_lastScreens[ML_SCREEN_REGLOG_EXPLAIN] = ML_SCREEN_MAIN_MENU;
 
         // 6 - Register / login selection
@@ -1220,8 +1220,8 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
                                    null, ML_SCREEN_REGISTER_EXPLAIN);
         String loginText = Toolkit.getText(Toolkit.HIGHSCORE_ML_PERFORM_LOGIN);
         m_menus[ML_SCREEN_REGLOG_SELECT].setItem(1, 0, loginText, null, ML_SCREEN_LOGIN_EXPLAIN);
-        m_menus[ML_SCREEN_REGLOG_SELECT].setSoftkey(Toolkit.SOFTKEY_LEFT, Toolkit.MENU_SELECT);
-        m_menus[ML_SCREEN_REGLOG_SELECT].setSoftkey(Toolkit.SOFTKEY_RIGHT, Toolkit.MENU_EXIT);
+        m_menus[ML_SCREEN_REGLOG_SELECT].setSoftkey(Toolkit.SK_ID_SELECT, IMenuVars.SOFTKEY_POSITIVE);
+        m_menus[ML_SCREEN_REGLOG_SELECT].setSoftkey(Toolkit.SK_ID_BACK, IMenuVars.SOFTKEY_NEGATIVE);
         m_lastScreens[ML_SCREEN_REGLOG_SELECT] = ML_SCREEN_MAIN_MENU;
 
         // 7 - Registration explanation
@@ -1231,8 +1231,8 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
         m_menus[ML_SCREEN_REGISTER_EXPLAIN].setItem(0, 1,
                                       Toolkit.getText(Toolkit.HIGHSCORE_ML_REGISTER_EXPLAIN), null,
                                       MENU_NO_EVENT);
-        m_menus[ML_SCREEN_REGISTER_EXPLAIN].setSoftkey(1, Toolkit.MENU_SELECT);
-        m_menus[ML_SCREEN_REGISTER_EXPLAIN].setSoftkey(Toolkit.SOFTKEY_RIGHT, Toolkit.MENU_EXIT);
+        m_menus[ML_SCREEN_REGISTER_EXPLAIN].setSoftkey(1, IMenuVars.SOFTKEY_POSITIVE);
+        m_menus[ML_SCREEN_REGISTER_EXPLAIN].setSoftkey(Toolkit.SK_ID_BACK, IMenuVars.SOFTKEY_NEGATIVE);
         // For explanation screens, m_lastScreens holds the next screen, not the previous one.
         // mlProcessEvents uses it when the select key is pressed.
         m_lastScreens[ML_SCREEN_REGISTER_EXPLAIN] = ML_SCREEN_REGISTER_INPUT;
@@ -1254,7 +1254,7 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
                                          null, Toolkit.TEXT_INPUT,
                                          MENU_NO_EVENT);
         }
-        String phoneNumber = Toolkit.getToolkitProperty(Toolkit.PHONENUMBER);
+        String phoneNumber = Toolkit.getToolkitProperty(Toolkit.PROPERTY_ID_NUMERAL_COUNTRY_CODE);
         if (phoneNumber == null || 
             phoneNumber.equals(""))
         {
@@ -1273,8 +1273,8 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
                                      MENU_NO_EVENT);
         m_menus[ML_SCREEN_REGISTER_INPUT].setItem(2, 0,
                                     registerText, null, ML_SCREEN_REGISTER_PLEASE_WAIT);
-        m_menus[ML_SCREEN_REGISTER_INPUT].setSoftkey(1, Toolkit.MENU_SELECT);
-        m_menus[ML_SCREEN_REGISTER_INPUT].setSoftkey(Toolkit.SOFTKEY_RIGHT, Toolkit.MENU_EXIT);
+        m_menus[ML_SCREEN_REGISTER_INPUT].setSoftkey(1, IMenuVars.SOFTKEY_POSITIVE);
+        m_menus[ML_SCREEN_REGISTER_INPUT].setSoftkey(Toolkit.SK_ID_BACK, IMenuVars.SOFTKEY_NEGATIVE);
         m_lastScreens[ML_SCREEN_REGISTER_INPUT] = ML_SCREEN_REGLOG_SELECT;
 
         // 9 - Manual registration (PIN Code from text message wait screen)
@@ -1284,7 +1284,7 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
         m_menus[ML_SCREEN_REGISTER_PLEASE_WAIT].setItem(0, 1, 
                                           Toolkit.getText(Toolkit.HIGHSCORE_ML_PLEASE_WAIT),
                                           null, MENU_NO_EVENT);
-        m_menus[ML_SCREEN_REGISTER_PLEASE_WAIT].setSoftkey(Toolkit.SOFTKEY_CENTER, Toolkit.MENU_EXIT);
+        m_menus[ML_SCREEN_REGISTER_PLEASE_WAIT].setSoftkey(Toolkit.SK_ID_CANCEL, IMenuVars.SOFTKEY_NEGATIVE);
         // The register wait screen leads to the PIN explanation screen.
         m_lastScreens[ML_SCREEN_REGISTER_PLEASE_WAIT] = ML_SCREEN_REGISTER_EXPLAIN_PIN_SMS;
 
@@ -1294,8 +1294,8 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
         m_menus[ML_SCREEN_LOGIN_EXPLAIN].setItem(0, 1,
                                    Toolkit.getText(Toolkit.HIGHSCORE_ML_LOGIN_EXPLAIN), null,
                                    MENU_NO_EVENT);
-        m_menus[ML_SCREEN_LOGIN_EXPLAIN].setSoftkey(1, Toolkit.MENU_SELECT);
-        m_menus[ML_SCREEN_LOGIN_EXPLAIN].setSoftkey(Toolkit.SOFTKEY_RIGHT, Toolkit.MENU_EXIT);
+        m_menus[ML_SCREEN_LOGIN_EXPLAIN].setSoftkey(1, IMenuVars.SOFTKEY_POSITIVE);
+        m_menus[ML_SCREEN_LOGIN_EXPLAIN].setSoftkey(Toolkit.SK_ID_BACK, IMenuVars.SOFTKEY_NEGATIVE);
         m_lastScreens[ML_SCREEN_LOGIN_EXPLAIN] = ML_SCREEN_LOGIN_INPUT;
 
         // 11 - Manual login
@@ -1318,8 +1318,8 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
         }
         m_menus[ML_SCREEN_LOGIN_INPUT].setItem(2, 0, loginText, null,
                                  ML_SCREEN_LOGIN_PLEASE_WAIT);
-        m_menus[ML_SCREEN_LOGIN_INPUT].setSoftkey(1, Toolkit.MENU_SELECT);
-        m_menus[ML_SCREEN_LOGIN_INPUT].setSoftkey(Toolkit.SOFTKEY_RIGHT, Toolkit.MENU_EXIT);
+        m_menus[ML_SCREEN_LOGIN_INPUT].setSoftkey(1, IMenuVars.SOFTKEY_POSITIVE);
+        m_menus[ML_SCREEN_LOGIN_INPUT].setSoftkey(Toolkit.SK_ID_BACK, IMenuVars.SOFTKEY_NEGATIVE);
         m_lastScreens[ML_SCREEN_LOGIN_INPUT] = ML_SCREEN_REGLOG_SELECT;
 
         // 12 - Wait
@@ -1327,23 +1327,23 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
         m_menus[ML_SCREEN_LOGIN_PLEASE_WAIT].setTitleBar(screenTitle, null, 0);
         m_menus[ML_SCREEN_LOGIN_PLEASE_WAIT].setItem(0, 1, Toolkit.getText(341),
                                        null, MENU_NO_EVENT);
-        m_menus[ML_SCREEN_LOGIN_PLEASE_WAIT].setSoftkey(Toolkit.SOFTKEY_CENTER, Toolkit.MENU_EXIT);
+        m_menus[ML_SCREEN_LOGIN_PLEASE_WAIT].setSoftkey(Toolkit.SK_ID_CANCEL, IMenuVars.SOFTKEY_NEGATIVE);
         // A completed login or upload sequence ends on the online scores list.
         m_lastScreens[ML_SCREEN_LOGIN_PLEASE_WAIT] = ML_SCREEN_ONLINE_SCORES;
 
         // 13 - PIN code text message explanation
         m_menus[ML_SCREEN_REGISTER_EXPLAIN_PIN_SMS].setScreen(1, 1, 0);
         m_menus[ML_SCREEN_REGISTER_EXPLAIN_PIN_SMS].setTitleBar(Toolkit.getText(337), null, 0);
-        m_menus[ML_SCREEN_REGISTER_EXPLAIN_PIN_SMS].setSoftkey(1, Toolkit.MENU_SELECT);
+        m_menus[ML_SCREEN_REGISTER_EXPLAIN_PIN_SMS].setSoftkey(1, IMenuVars.SOFTKEY_POSITIVE);
         m_lastScreens[ML_SCREEN_REGISTER_EXPLAIN_PIN_SMS] = ML_SCREEN_MAIN_MENU;
 
         // 14 - View my scores
         m_menus[ML_SCREEN_VIEW_MY_SCORES].setScreen(1, 1, 0);
         if (m_intVars[INT_VAR_NUMBER_OF_TABLES] > 1)
         {
-            m_menus[ML_SCREEN_VIEW_MY_SCORES].setSoftkey(12, Toolkit.MENU_SELECT);
+            m_menus[ML_SCREEN_VIEW_MY_SCORES].setSoftkey(12, IMenuVars.SOFTKEY_POSITIVE);
         }
-        m_menus[ML_SCREEN_VIEW_MY_SCORES].setSoftkey(Toolkit.SOFTKEY_RIGHT, Toolkit.MENU_EXIT);
+        m_menus[ML_SCREEN_VIEW_MY_SCORES].setSoftkey(Toolkit.SK_ID_BACK, IMenuVars.SOFTKEY_NEGATIVE);
         if (m_intVars[INT_VAR_NUMBER_OF_TABLES] > 1)
         {
             m_lastScreens[ML_SCREEN_VIEW_MY_SCORES] = ML_SCREEN_MY_SCORES;
@@ -1355,13 +1355,13 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
 
         // 15 - View online scores
         m_menus[ML_SCREEN_VIEW_ONLINE_SCORES].setScreen(1, 1, 0);
-        m_menus[ML_SCREEN_VIEW_ONLINE_SCORES].setSoftkey(12, Toolkit.MENU_SELECT);
-        m_menus[ML_SCREEN_VIEW_ONLINE_SCORES].setSoftkey(Toolkit.SOFTKEY_RIGHT, Toolkit.MENU_EXIT);
+        m_menus[ML_SCREEN_VIEW_ONLINE_SCORES].setSoftkey(12, IMenuVars.SOFTKEY_POSITIVE);
+        m_menus[ML_SCREEN_VIEW_ONLINE_SCORES].setSoftkey(Toolkit.SK_ID_BACK, IMenuVars.SOFTKEY_NEGATIVE);
         m_lastScreens[ML_SCREEN_VIEW_ONLINE_SCORES] = ML_SCREEN_ONLINE_SCORES;
 
         // 16 - Error
         m_menus[ML_SCREEN_ERROR].setScreen(1, 1, 0);
-        m_menus[ML_SCREEN_ERROR].setSoftkey(Toolkit.SOFTKEY_RIGHT, Toolkit.MENU_EXIT);
+        m_menus[ML_SCREEN_ERROR].setSoftkey(Toolkit.SK_ID_BACK, IMenuVars.SOFTKEY_NEGATIVE);
         m_lastScreens[ML_SCREEN_ERROR] = ML_SCREEN_MAIN_MENU;
 
         for (int i = ML_SCREEN_ERROR; i >= 0; i--)
@@ -1383,7 +1383,7 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
     private int mlProcessEvents(int[] a_event)
     {
         int retVal = 0;
-        if (a_event[0] == Toolkit.INT_MENU_EXIT)
+        if (a_event[0] == IMenuVars.EVENT_SOFTKEY)
         {
             // The softkey code in a_event[1] is matched against the numbers each menu registered
             // with setSoftkey: 1 advances an explanation screen, 2 and 7 confirm or cancel
@@ -1411,7 +1411,7 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
                     }
                 }
             }
-            else if (a_event[1] == Toolkit.SOFTKEY_RIGHT)
+            else if (a_event[1] == Toolkit.SK_ID_BACK)
             {
                 if (m_intVars[INT_VAR_CURRENT_SCREEN] == ML_SCREEN_LOGIN_EXPLAIN ||
                     m_intVars[INT_VAR_CURRENT_SCREEN] == ML_SCREEN_REGISTER_EXPLAIN)
@@ -1456,7 +1456,7 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
                     m_intVars[INT_VAR_CURRENT_SCREEN] = ML_SCREEN_MAIN_MENU;
                 }
             }
-            else if (a_event[1] == Toolkit.SOFTKEY_CENTER)
+            else if (a_event[1] == Toolkit.SK_ID_CANCEL)
             {
                 // Cancel the pending network request.
                 if (m_intVars[INT_VAR_CURRENT_SCREEN] == ML_SCREEN_LOGIN_PLEASE_WAIT ||
@@ -1487,7 +1487,7 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
                 }
             }
         }
-        else if (a_event[0] == Toolkit.INT_INPUT_CHOICE)
+        else if (a_event[0] == IMenuVars.EVENT_ITEM)
         {
             if (m_intVars[INT_VAR_CURRENT_SCREEN] == ML_SCREEN_LOGIN_INPUT)
             {
@@ -1730,15 +1730,15 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
             {
                 m_menus[0].setItem(i, 0, (m_scoreTableStrings[i])[0], null, i);
             }
-            m_menus[0].setSoftkey(Toolkit.SOFTKEY_LEFT, Toolkit.MENU_SELECT);
-            m_menus[0].setSoftkey(Toolkit.SOFTKEY_RIGHT, Toolkit.MENU_EXIT);
+            m_menus[0].setSoftkey(Toolkit.SK_ID_SELECT, IMenuVars.SOFTKEY_POSITIVE);
+            m_menus[0].setSoftkey(Toolkit.SK_ID_BACK, IMenuVars.SOFTKEY_NEGATIVE);
             m_menus[0].setSize(Toolkit.getScreenWidth(), Toolkit.getScreenHeight());
         }
 
         // Initalize screen 1.
         m_menus[1] = WelbeTixMIDlet.getInstance().getNewMenuObject();
         m_menus[1].setScreen(1, 1, 0);
-        m_menus[1].setSoftkey(Toolkit.SOFTKEY_RIGHT, Toolkit.MENU_EXIT);
+        m_menus[1].setSoftkey(Toolkit.SK_ID_BACK, IMenuVars.SOFTKEY_NEGATIVE);
     }
 
     /// <summary>
@@ -1749,9 +1749,9 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
     private int localProcessEvents(int[] a_event)
     {
         int retVal = 0;
-        if (a_event[0] == Toolkit.INT_MENU_EXIT)
+        if (a_event[0] == IMenuVars.EVENT_SOFTKEY)
         {
-            if (a_event[1] == Toolkit.SOFTKEY_RIGHT)
+            if (a_event[1] == Toolkit.SK_ID_BACK)
             {
                 m_intVars[INT_VAR_CURRENT_SCREEN] = m_lastScreens[m_intVars[INT_VAR_CURRENT_SCREEN]];
                 if (m_intVars[INT_VAR_CURRENT_SCREEN] == SCREEN_EXIT)
@@ -1766,7 +1766,7 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
             }
         }
         else if
-          (a_event[0] == Toolkit.INT_MENU_SELECT_ITEM &&
+          (a_event[0] == IMenuVars.EVENT_ITEM &&
            m_intVars[INT_VAR_CURRENT_SCREEN] == SCREEN_TABLE_SELECTION)
         {
 
@@ -1824,7 +1824,7 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
 
                     // The service path is chosen by indexing SERVICE_NAME with the request type,
                     // so the COMM_* values must match the array order.
-                    conn = (HttpConnection)Connector.open(Toolkit.getToolkitProperty(Toolkit.HIGHSCORE_REFERENCE_URL)
+                    conn = (HttpConnection)Connector.open(Toolkit.getToolkitProperty(Toolkit.PROPERTY_ID_ML_SERVER)
                                             + "services/hybrid/" + SERVICE_NAME[ m_intVars[ INT_VAR_REQUEST_TYPE ] ]);
 
                     if (Statics.REMOVE_DISPLAYABLE_IN_NETWORK_COMMUNICATIONS &&
@@ -1841,7 +1841,7 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
                     conn.setRequestProperty("Content-Type", ML_CONTENT_TYPE);
                     if (ML_SET_HTTP_HEADERS_MANUALLY)
                     {
-                        conn.setRequestProperty("Accept-Language", Toolkit.getText(Toolkit.HIGHSCORE_ML_HTTP_HEADER_LOCALE));
+                        conn.setRequestProperty("Accept-Language", Toolkit.getText(TextIDsVars.LANGUAGE_CODE));
                     }
 
                     ByteArrayOutputStream outputBytes = new ByteArrayOutputStream();
@@ -1859,7 +1859,7 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
                         case COMM_CREATE_VALIDATED_ACCOUNT:
                             outputStream.writeUTF(m_stringVars[STRING_VAR_MEMBER_NAME]);
                             outputStream.writeUTF(m_stringVars[STRING_VAR_PHONE_NUMBER]);
-                            outputStream.writeUTF(Toolkit.getText(Toolkit.HIGHSCORE_ML_HTTP_HEADER_LOCALE));
+                            outputStream.writeUTF(Toolkit.getText(TextIDsVars.LANGUAGE_CODE));
                             outputStream.writeUTF(m_stringVars[STRING_VAR_LOCALE]);
                             outputStream.writeUTF(m_stringVars[STRING_VAR_DEVICE_ID]);
                             outputStream.writeUTF(m_stringVars[STRING_VAR_SEND_PIN_SMS]);

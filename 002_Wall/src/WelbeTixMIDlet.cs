@@ -587,7 +587,7 @@ public abstract class WelbeTixMIDlet : MIDlet, Runnable {
 	/** Implementation of drawing letter box. Can be overridden by inheritance. */
 	public virtual void drawLetterBox(Graphics g, int width, int height, int position) {
 		if (Statics.USE_LETTER_BOX) {
-			g.setColor(GUIBase.COLOR_BLACK);
+			g.setColor(Statics.COLOR_BLACK);
 			g.fillRect(0, 0, width, height);
 		}
 	}
