@@ -10,4 +10,10 @@ public class IHighScoreVars
    public const int APP_START = 2;
    public const int STATE_NOT_FINISHED = 0;
    public const int STATE_DONE = 1;
+   /// <summary>
+   /// Table 0 holds the brick pile; table 2 holds Ultimate points, as ElneNia.checkHighScore
+   /// inserts them.
+   /// </summary>
+   public const int CATEGORY_BRICKPILE = 0;
+   public const int CATEGORY_ARCADE_POINTS = 2;
 }

@@ -25,6 +25,11 @@ public class MenuObject : IMenu
     public const int ITEM_STATE_NORMAL = 0;
     public const int ITEM_STATE_LOCKED = 1;
 
+    /// <summary>
+    /// Item count of the continue / new game menu, as setScreen gives menus 25 and 28.
+    /// </summary>
+    public const int MENU_TYPE_PAUSE = 2;
+
     // Table column spacing with values that can be actually calculated (used e.g. as the column width divider)
     public const int TABLE_COLUMN_SPACING_COMPACT = -1;
 

@@ -767,6 +767,7 @@ public class Statics
     public static bool DYNAMIC_APP_NAME_AND_ID = false; // BOOLEAN_TYPE
     public static bool USE_FREE_TRIAL = true; // BOOLEAN_TYPE
     public static bool USE_HYBRID_FREE_TRIAL = true; // BOOLEAN_TYPE
+    public static bool USE_GALROTRO_TRIAL; // BOOLEAN_TYPE
     public static bool USE_MENU_ITEM_FOR_HIGH_SCORE_MANAGER = true; // BOOLEAN_TYPE
     public static bool USE_MENU_ITEM_FOR_LICENSE_MANAGER = true; // BOOLEAN_TYPE
     public static bool LICENSE_MANAGER_MENU_ITEM_ON_TOP = true; // BOOLEAN_TYPE
@@ -1063,6 +1064,13 @@ public class Statics
     public static bool USE_LOADING_BAR_FOR_RECORD_STORE; // BOOLEAN_TYPE
     public static bool DRAW_BOSSES_EVERY_250_MS_TICK = true; // BOOLEAN_TYPE
     public static bool DRAW_FPS_METER; // BOOLEAN_TYPE
+    /// <summary>
+    /// Lives of a new game, as every literal 5 in ElneNia; high score tables 3 and 4 as
+    /// ElneNia.updateProfileMenus reads them.
+    /// </summary>
+    public const int DEFAULT_LIVES = 5; // INT_TYPE
+    public const int HIGHSCORE_TABLE_TIMEATTACK = 3; // INT_TYPE
+    public const int HIGHSCORE_TABLE_INFINITETOWER = 4; // INT_TYPE
 
     /// <summary>
     /// Init the variables in the Statics

@@ -302,6 +302,49 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 	public const int SK_POSITION_RIGHT      = 3;
 	public const int SK_POSITION_BACK_KEY   = 4;
 
+	// High score texts. Edit and Back are the soft keys' texts; please wait and the table list
+	// title are those the login wait screen and ReferenceHighScore show for the same thing.
+	public const int HIGHSCORE_LOGOFF                        = 409;
+	public const int HIGHSCORE_DDO_SUBMENU_ITEMS             = 410;
+	public const int HIGHSCORE_ML_TOP                        = 411;
+	public const int HIGHSCORE_ML_CHIP_SCORE                 = 412;
+	public const int HIGHSCORE_ML_YOUR_CHIPS                 = 413;
+	public const int HIGHSCORE_ML_UPLOAD_SCORES_HEADER       = 414;
+	public const int HIGHSCORE_ML_VIEW_MY_SCORES             = 415;
+	public const int HIGHSCORE_ML_OLINE_SCORES               = 416;
+	public const int HIGHSCORE_ML_HELP                       = 417;
+	public const int HIGHSCORE_ML_LOGOFF_WARNING             = 418;
+	public const int HIGHSCORE_ML_NO_REGISTRATION            = 419;
+	public const int HIGHSCORE_ML_REGISTER_LOGIN             = 420;
+	public const int HIGHSCORE_ML_NO_LOGIN                   = 421;
+	public const int HIGHSCORE_ML_REGISTER                   = 422;
+	public const int HIGHSCORE_ML_PERFORM_LOGIN              = 423;
+	public const int HIGHSCORE_ML_REGISTER_EXPLAIN           = 424;
+	public const int HIGHSCORE_ML_MEMBER_NAME                = 425;
+	public const int HIGHSCORE_ML_PHONE_NUMBER               = 426;
+	public const int HIGHSCORE_ML_REGISTER_EXPLAIN_PIN_SMS   = 427;
+	public const int HIGHSCORE_ML_REGISTER_EXPLAIN_PIN_SMS_2 = 428;
+	public const int HIGHSCORE_ML_LOGIN_EXPLAIN              = 429;
+	public const int HIGHSCORE_ML_PIN_CODE                   = 430;
+	public const int HIGHSCORE_ML_VALIDATING_DATA            = 431;
+	public const int HIGHSCORE_ML_GENERAL_ERROR_HEADER       = 432;
+	public const int HIGHSCORE_ML_GENERIC_ERROR              = 433;
+	public const int HIGHSCORE_ML_UNSENT_CHIPS               = 434;
+	public const int HIGHSCORE_ML_USERRANK_USERS             = 435;
+	public const int HIGHSCORE_ML_USERNAME                   = 436;
+	public const int HIGHSCORE_ML_OVERALL_CHIPS              = 437;
+	public const int HIGHSCORE_ML_UPLOADING_HIGHSCORES       = 438;
+	public const int HIGHSCORE_ML_REFRESHING_HIGHSCORES      = 439;
+	public const int HIGHSCORE_ML_UPDATE_COMPLETED           = 440;
+	public const int HIGHSCORE_ML_PLEASE_WAIT                = 341;
+	public const int HIGHSCORE_SUBMENU_TITLE                 = 349;
+	public const int COMMAND_EDIT                            = 307;
+	public const int COMMAND_BACK                            = 309;
+	// An entry state after IHighScoreVars' 0 to 2; input lengths as the phone number field's (20)
+	public const int HIGHSCORE_FROM_HELP                     = 3;
+	public const int TEXT_INPUT                              = 20;
+	public const int NUMBER_INPUT                            = 20;
+
 	private static int FIXED_INDEX = 1000;
 	private static bool[] sm_prevoiusControllerEvents;
 	#endregion
