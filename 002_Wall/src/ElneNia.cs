@@ -483,7 +483,7 @@ public partial class ElneNia : WelbeTixMIDlet
     private static bool smSoundSettingFetched = false;
 
     // Powerup effect textbox TIDs
-    private static int[] POWERUP_MENU_TIDS = new int[]
+    public static int[] POWERUP_MENU_TIDS = new int[]
     {
 		EffectData.TID_MENU_LASER,
 		EffectData.TID_MENU_NUKE,
