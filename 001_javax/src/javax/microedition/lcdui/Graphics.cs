@@ -83,6 +83,8 @@ namespace javax.microedition.lcdui
 			m_font = font == null ? Font.getDefaultFont() : font;
 		}
 
+		public void translate(int x, int y) { m_translateX += x; m_translateY += y; }
+
 		public void setColor(int red, int green, int blue)
 		{
 			setColor((red << 16) | (green << 8) | blue);
