@@ -130,17 +130,20 @@ public class VisualEngine
 
 	public static void reinitialize(int screenWidth, int screenHeight)
 	{
-		sm_width = screenWidth;
-		sm_height = screenHeight;
 		// The HUD takes the top row of the playfield, above the upper paddle's row
 		sm_hudHeight = GameEngine.playfieldToScreenY(1);
-		sm_background = Image.createImage(screenWidth, screenHeight);
-		sm_backgroundGraphics = sm_background.getGraphics();
-		if (Statics.BUFFERED_HUD_IMAGE)
+		if (sm_background == null || screenWidth != sm_width || screenHeight != sm_height)
 		{
-			sm_hud = Image.createImage(screenWidth, sm_hudHeight);
-			sm_hudGraphics = sm_hud.getGraphics();
+			sm_background = Image.createImage(screenWidth, screenHeight);
+			sm_backgroundGraphics = sm_background.getGraphics();
+			if (Statics.BUFFERED_HUD_IMAGE)
+			{
+				sm_hud = Image.createImage(screenWidth, sm_hudHeight);
+				sm_hudGraphics = sm_hud.getGraphics();
+			}
 		}
+		sm_width = screenWidth;
+		sm_height = screenHeight;
 		sm_redraw = sm_redrawHud = true;
 	}
 
@@ -727,15 +730,7 @@ public class VisualEngine
 		{
 			// Rises from where the box was caught
 			int x = GameEngine.worldToScreenX(sm_namePopup[1]), y = GameEngine.worldToScreenY(sm_namePopup[2]) - (POPUP_TIME - sm_namePopup[3]) / 50;
-			if (Statics.USE_RECT_FONT_FOR_POWERUP_NAMES)
-			{
-				drawText(g, sm_rectFontLarge, (string)name, x, y, 256, 1);
-			}
-			else
-			{
-				g.setFont(Font.getFont(Statics.POWERUP_SYSTEM_FONT_FACE, Statics.POWERUP_SYSTEM_FONT_STYLE, Statics.POWERUP_SYSTEM_FONT_SIZE));
-				g.drawString(name, x, y, Graphics.HCENTER | Graphics.BASELINE);
-			}
+			drawText(g, sm_rectFontLarge, (string)name, x, y, 256, 1);
 		}
 		if (sm_timePopup[3] > 0)
 		{
