@@ -754,4 +754,8 @@ public partial class ElneNia : WelbeTixMIDlet
 		}
 		
 	}
+	// Read by GameEngine: the first ball of smBalls, and the launch angle band 64~76 (ANGLE_90 + 0..12).
+	public const int BALL_1 = 0;
+	public const int ANGLE_RANDOM_RANGE = 13;
+	public const int ANGLE_RANDOM_DIVIDER = 1;
 }

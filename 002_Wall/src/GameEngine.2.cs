@@ -86,7 +86,7 @@ public partial class GameEngine
         smPoints += addedPoints;
         // The score is capped at nine digits.
         smPoints = Math.Min(smPoints, 999999999);
-        if (VisualEngine.BUFFERED_HUD_IMAGE) {
+        if (Statics.BUFFERED_HUD_IMAGE) {
             addEvent(EVENT_UPDATE_HUD, 0, 0);
         }
     }
@@ -661,9 +661,9 @@ public partial class GameEngine
             initTower(ElneNia.sm_currentSegmentHeight);
         }
         if (Statics.USE_SOUND && Statics.PLAY_INGAME_MUSIC) {
-            // Math.Abs keeps the modulo non-negative. Math.Abs throws on int.MinValue, but
-            // Random.Next never returns a negative value.
-            smSelectedIngameMusic = INGAME_MUSIC_RIDS[Math.Abs(smRand.Next()) % INGAME_MUSIC_RIDS.Length];
+            // Math.Abs keeps the modulo non-negative. It throws on int.MinValue, which nextInt()
+            // returns once in 2^32 draws.
+            smSelectedIngameMusic = INGAME_MUSIC_RIDS[Math.Abs(smRand.nextInt()) % INGAME_MUSIC_RIDS.Length];
             smCurrentIngameMusic = -1;
         }
         

@@ -1,5 +1,4 @@
 using System;
-using Genie.Foundation;
 public partial class GameEngine
 {
 /// <summary>

@@ -34,13 +34,13 @@ public partial class GameEngine
 			if (removeResult == 0)
 			{
 				int tileVectorValue = smTileVector[a_ref];
-				if (Statics.INCLUDE_ULTIMATE_MODE && ElneNia.sm_currentGameMode != ElneNia.GAME_MODE_SURVIVAL && smPlayfieldType == 0)
+				if (Statics.INCLUDE_ULTIMATE_MODE && ElneNia.sm_currentGameMode != ElneNia.GAME_MODE_CLASSIC && smPlayfieldType == 0)
 					Generator.updateStatistics(smLayersMetadata[smSOI][5], getTileSimplexSize(tileVectorValue), getTileSimplexType(tileVectorValue), getTileSimplexXPos(tileVectorValue), getTileSimplexYPos(tileVectorValue));
 				addEvent(EVENT_DESTRUCTION_TILE, a_ref, cause);
 
 				// Reuses the EVENT_STATE_CHANGE_EXTRA_LIFE constant as a percentage threshold: a
 				// roll in 0..100 below it spawns a power-up box.
-				if (Math.Abs(smRand.Next() % 101) < EVENT_STATE_CHANGE_EXTRA_LIFE)
+				if (Math.Abs(smRand.nextInt() % 101) < EVENT_STATE_CHANGE_EXTRA_LIFE)
 				{
 					// Boxes are only dropped when this layer's metadata field 2 is above 1.
 					if (smLayersMetadata[smSOI][2] > 1)
@@ -61,10 +61,10 @@ public partial class GameEngine
 
 			        switch (ElneNia.sm_difficulty)
 			        {
-			            case ElneNia.DIFFICULTY_EASY: difficultyIndex = 0; break;
-			            case ElneNia.DIFFICULTY_AVERAGE: difficultyIndex = 1; break;
-			            case ElneNia.DIFFICULTY_HARD: difficultyIndex = 2; break;
-			            case ElneNia.DIFFICULTY_ULTIMATE: difficultyIndex = 3; break;
+			            case ElneNia.GAME_DIFFICULTY_EASY: difficultyIndex = 0; break;
+			            case ElneNia.GAME_DIFFICULTY_MEDIUM: difficultyIndex = 1; break;
+			            case ElneNia.GAME_DIFFICULTY_HARD: difficultyIndex = 2; break;
+			            case ElneNia.GAME_DIFFICULTY_EXPERT: difficultyIndex = 3; break;
 			        }
 
 			        tempScore = smScores[simplexType][difficultyIndex];
@@ -72,7 +72,7 @@ public partial class GameEngine
 
 				switch (simplexType)
 				{
-					case ElneNia.TYPE_BRICK_BASIC:
+					case TILE_TYPE_BLOCKER:
 					case 7:
 					case 8:
 					case 9:
@@ -83,39 +83,39 @@ public partial class GameEngine
 					case 14:
 						scoreValue = 100;
 						sm_basicBricksDestroyed++;
-						checkAndAddAchievement(ElneNia.ACHV_ID_DESTROYED_100_BRICKS);
+						checkAndAddAchievement(ElneNia.ACHIEVENT_TYPE_BASIC_BRICKS);
 						break;
-					case ElneNia.TYPE_BRICK_ROCK:
+					case TILE_TYPE_BLOCKER_2:
 						scoreValue = 200;
 						sm_rockBricksDestroyed++;
-						checkAndAddAchievement(ElneNia.ACHV_ID_DESTROYED_30_ROCK_BRICKS);
+						checkAndAddAchievement(ElneNia.ACHIEVENT_TYPE_ROCK_BRICKS);
 						break;
-					case ElneNia.TYPE_BRICK_METAL:
+					case TILE_TYPE_BLOCKER_4:
 						scoreValue = 300;
 						sm_metalBricksDestroyed++;
-						checkAndAddAchievement(ElneNia.ACHV_ID_DESTROYED_20_METAL_BRICKS);
+						checkAndAddAchievement(ElneNia.ACHIEVENT_TYPE_METAL_BRICKS);
 						break;
-					case ElneNia.TYPE_BRICK_INFINITY:
+					case TILE_TYPE_UNBREAKABLE:
 						scoreValue = 1000;
 						sm_unbreakableBricksDestroyed++;
-						checkAndAddAchievement(ElneNia.ACHV_ID_DESTROYED_30_UNBREAKABLE_BRICKS);
+						checkAndAddAchievement(ElneNia.ACHIEVENT_TYPE_UNBREAKABLE_BRICKS);
 						break;
 				}
 
 			    // Outside survival the per-difficulty table score replaces the fixed per-type
 			    // score; in survival the fixed score is used.
 			    if (Statics.INCLUDE_ULTIMATE_MODE)
-			        multiplier = ElneNia.sm_currentGameMode != ElneNia.GAME_MODE_SURVIVAL ? tempScore : scoreValue;
+			        multiplier = ElneNia.sm_currentGameMode != ElneNia.GAME_MODE_CLASSIC ? tempScore : scoreValue;
 			    else
                     multiplier = scoreValue;
 
-                if (cause == ElneNia.TILE_DESTROYED_BY_BALL)
+                if (cause == TILE_DESTROYED_BY_BALL)
 				{
 					int multiplierColor = getTileSimplexColor(tileVectorValue);
 
 					// The helper-paddle power-up tile never breaks a combo, even when its colour
 					// differs.
-					if (multiplierColor != smCurrentMultiplierColor && simplexType != ElneNia.TYPE_POWERUP_HELPER_PADDLE)
+					if (multiplierColor != smCurrentMultiplierColor && simplexType != TILE_TYPE_KEY)
 					{
 						smCurrentMultiplierColor = multiplierColor;
 						smCurrentMultiplier = 1;
@@ -148,78 +148,78 @@ public partial class GameEngine
 
 				if (ElneNia.USE_ACHIEVEMENTS)
 				{
-				    if (ElneNia.sm_currentGameMode != ElneNia.GAME_MODE_SURVIVAL)
-				        checkAndAddAchievement(ElneNia.ACHV_ID_SCORE_15000);
+				    if (ElneNia.sm_currentGameMode != ElneNia.GAME_MODE_CLASSIC)
+				        checkAndAddAchievement(ElneNia.ACHIEVENT_TYPE_REVOLUTION_POINTS);
 				    else
-				        checkAndAddAchievement(ElneNia.ACHV_ID_SCORE_20000);
+				        checkAndAddAchievement(ElneNia.ACHIEVENT_TYPE_CLASSIC_POINTS);
 				}
 
-			    if (Statics.INCLUDE_ULTIMATE_MODE && ElneNia.sm_currentGameMode != ElneNia.GAME_MODE_SURVIVAL)
+			    if (Statics.INCLUDE_ULTIMATE_MODE && ElneNia.sm_currentGameMode != ElneNia.GAME_MODE_CLASSIC)
 			    {
-			        if (getTileSimplexType(smTileVector[a_ref]) == ElneNia.TYPE_POWERUP_HELPER_PADDLE)
+			        if (getTileSimplexType(smTileVector[a_ref]) == TILE_TYPE_KEY)
 			        {
 			            addSecondaryPaddle();
-			            smPlayfieldState = ElneNia.PLAYFIELD_STATE_SECOND_PADDLE;
-			            ElneNia.setTutorialTextBox(ElneNia.TUTORIAL_NEW_POWERUP_SECOND_PADDLE);
+			            smPlayfieldState = PLAYFIELD_STATE_OPENED;
+			            ElneNia.setTutorialTextBox(ElneNia.TUTORIAL_ID_KEY);
 			        }
-			        else if (smBonusCheat || getTileSimplexType(smTileVector[a_ref]) == ElneNia.TYPE_POWERUP_BONUS)
+			        else if (smBonusCheat || getTileSimplexType(smTileVector[a_ref]) == TILE_TYPE_BONUS)
 			        {
 			            smBonusCheat = false;
-			            smPlayfieldScrollingState = ElneNia.PLAYFIELD_SCROLLING_SHIFT_RIGHT;
-			            smMinigameState = smMinigameStateDeferred = ElneNia.MINIGAME_STATE_NONE;
+			            smPlayfieldScrollingState = PLAYFIELD_SCROLL_LEFT;
+			            smMinigameState = smMinigameStateDeferred = MINIGAME_STATE_CHANGE_PLAYFIELD;
 			            smStateDuration = smStateDurationDeferred = 250;
 			            smStateTime = 0;
-			            ElneNia.setTutorialTextBox(ElneNia.TUTORIAL_NEW_POWERUP_BONUS);
+			            ElneNia.setTutorialTextBox(ElneNia.TUTORIAL_ID_BONUS_BRICK);
 			        }
 
 			        // A boss ends when the snake tail reaches the last snake tile; a bonus field
 			        // ends when no tiles remain. Both give 10000 and defer to the time-extended
 			        // state.
-			        if (smPlayfieldType == ElneNia.PLAYFIELD_TYPE_BOSS && smSnakeTailIndex == smNumOfSnakeTiles - 1
+			        if (smPlayfieldType == PLAYFIELD_TYPE_SNAKE && smSnakeTailIndex == smNumOfSnakeTiles - 1
 			            ||
-			            smPlayfieldType == ElneNia.PLAYFIELD_TYPE_BONUS && smNumOfTilesInSOI == 0)
+			            smPlayfieldType == PLAYFIELD_TYPE_SPACE_INVADERS && smNumOfTilesInSOI == 0)
 			    // boss levels or bonus levels
 			        {
 			            sm_bossesDestroyed++;
 			            addPoints(10000);
-			            smMinigameState = ElneNia.MINIGAME_STATE_GAME_OVER;
+			            smMinigameState = MINIGAME_STATE_PLAYFIELD_CLEARED;
 			            smStateDuration = 2500;
 			            smStateTime = 0;
-			            smMinigameStateDeferred = ElneNia.MINIGAME_STATE_TIME_EXTENDED;
+			            smMinigameStateDeferred = MINIGAME_STATE_TOWER_SEGMENT_ACCOMPLISHED;
 			            smStateDurationDeferred = 0;
-			            checkAndAddAchievement(ElneNia.ACHV_ID_DESTROYED_ALL_BOSSES);
+			            checkAndAddAchievement(ElneNia.ACHIEVENT_TYPE_BOSS_SNAKES);
 			        }
-			        else if (smPlayfieldType == ElneNia.PLAYFIELD_TYPE_BONUS_1UP && smNumOfTilesInSOI == 0
-			                 && simplexType != ElneNia.TYPE_BRICK_INFINITY)
+			        else if (smPlayfieldType == PLAYFIELD_TYPE_BONUS && smNumOfTilesInSOI == 0
+			                 && simplexType != TILE_TYPE_UNBREAKABLE)
 			    // 1 up level
 			        {
 			            addPoints(7500);
 			            sm_bonusLevelsCompleted++;
 			            if (!TEST_MODE_ON || smTestModeManualOverride)
 			                smLives++;
-			            smMinigameState = ElneNia.MINIGAME_STATE_GAME_OVER;
+			            smMinigameState = MINIGAME_STATE_PLAYFIELD_CLEARED;
 			            smStateDuration = 2500;
 			            smStateTime = 0;
-			            smPlayfieldScrollingState = ElneNia.PLAYFIELD_SCROLLING_SHIFT_LEFT;
-			            smMinigameStateDeferred = ElneNia.MINIGAME_STATE_NONE;
+			            smPlayfieldScrollingState = PLAYFIELD_SCROLL_RIGHT;
+			            smMinigameStateDeferred = MINIGAME_STATE_CHANGE_PLAYFIELD;
 			            smStateDurationDeferred = 250;
 			            addEvent(EVENT_STATE_CHANGE_EXTRA_LIFE, -1, -1);
 			        }
-			        else if (smNumOfTilesInSOI == 0 && simplexType != ElneNia.TYPE_BRICK_INFINITY)
+			        else if (smNumOfTilesInSOI == 0 && simplexType != TILE_TYPE_UNBREAKABLE)
 			    // normal
 			        {
 			            addPoints(5000);
-			            smMinigameState = ElneNia.MINIGAME_STATE_GAME_OVER;
+			            smMinigameState = MINIGAME_STATE_PLAYFIELD_CLEARED;
 			            smStateDuration = 2800;
 			            smStateTime = 0;
 			            // When a bonus scroll was just started by the same hit, the deferred state
 			            // set there is kept rather than replaced.
-			            if (smPlayfieldScrollingState != ElneNia.PLAYFIELD_SCROLLING_SHIFT_RIGHT)
+			            if (smPlayfieldScrollingState != PLAYFIELD_SCROLL_LEFT)
 			            {
 			                smMinigameStateDeferred = 4;
 			                smStateDurationDeferred = 0;
 			            }
-			            if (smMinigameType == ElneNia.MINIGAME_TIME_ATTACK)
+			            if (smMinigameType == MINIGAME_TYPE_TIME_ATTACK)
 			            {
 			                smTimeDelta += smTimeExtensionForClearingLevel;
 			                // The colour fade starts halfway through the state, e.g. at 1400 of
@@ -229,26 +229,26 @@ public partial class GameEngine
 			            }
 
 			            if (TEST_MODE_ON && !smTestModeManualOverride)
-			                smPaddle[ElneNia.PADDLE_2][ElneNia.INDEX_OBJECT_STATE] = 0;
+			                smPaddle[OBJ_SECONDARY_PADDLE_INDEX][OBJ_STATE_OFFSET] = 0;
 			        }
 			    }
 			    else if (Statics.USE_SNAKE
-			        && smPlayfieldType == ElneNia.PLAYFIELD_TYPE_BOSS 
+			        && smPlayfieldType == PLAYFIELD_TYPE_SNAKE 
 			        && smSnakeTailIndex == smNumOfSnakeTiles - 1) // boss levels
 			    {
 				    sm_bossesDestroyed++;
-				    smMinigameState = ElneNia.MINIGAME_STATE_GAME_OVER;
+				    smMinigameState = MINIGAME_STATE_PLAYFIELD_CLEARED;
 				    smStateDuration = 2500;
 				    smStateTime = 0;
-				    smMinigameStateDeferred = ElneNia.MINIGAME_STATE_TIME_EXTENDED;
+				    smMinigameStateDeferred = MINIGAME_STATE_TOWER_SEGMENT_ACCOMPLISHED;
 				    smStateDurationDeferred = 1000;
 			    }
 			    else if (smNumOfTilesInSOI == 0) // normal
 			    {
-				    smMinigameState = ElneNia.MINIGAME_STATE_GAME_OVER;
+				    smMinigameState = MINIGAME_STATE_PLAYFIELD_CLEARED;
 				    smStateDuration = 2500;
 				    smStateTime = 0;
-				    smMinigameStateDeferred = ElneNia.MINIGAME_STATE_TIME_EXTENDED;
+				    smMinigameStateDeferred = MINIGAME_STATE_TOWER_SEGMENT_ACCOMPLISHED;
 				    smStateDurationDeferred = 1000;
 			    }
 			}
@@ -263,13 +263,13 @@ public partial class GameEngine
 	private static void handlePowerUpClear(bool a_afterDeath, bool a_bossLevel, bool a_snake, bool a_segmentChanged)
 	{
 		// The loop covers only the first paddle.
-		for (int paddle = ElneNia.PADDLE_1; paddle < 1; paddle++)
+		for (int paddle = OBJ_PRIMARY_PADDLE_INDEX; paddle < 1; paddle++)
 		{
 			int powerUpVectorShiftCount = 0;
-			int powerUpVector = smPaddle[paddle][ElneNia.INDEX_POWER_UP];
+			int powerUpVector = smPaddle[paddle][OBJ_SUBSTATE_OFFSET];
 			// Walks the power-up bit vector from bit 0; the local copy is shifted while the
 			// paddle's own vector is rechecked after each update.
-			while (powerUpVectorShiftCount < ElneNia.BIT_COUNT_POWER_UP_VECTOR)
+			while (powerUpVectorShiftCount < MAX_NUM_OF_POWER_UP)
 			{
 				if ((powerUpVector & 1) == 1)
 				{
@@ -277,16 +277,16 @@ public partial class GameEngine
 					for (int powerUpElementsShiftCount = 0; powerUpElementsShiftCount < powerUpElements; powerUpElementsShiftCount++)
 					{
 						int event_ = 0;
-						if ((event_ = clearPowerUps(powerUpVectorShiftCount, powerUpElementsShiftCount, a_afterDeath, a_bossLevel, a_snake, a_segmentChanged)) != ElneNia.TYPE_POWERUP_NONE)
+						if ((event_ = clearPowerUps(powerUpVectorShiftCount, powerUpElementsShiftCount, a_afterDeath, a_bossLevel, a_snake, a_segmentChanged)) != EVENT_NONE)
 						{
 							addEvent(event_, powerUpVectorShiftCount, powerUpElementsShiftCount);
 						}
 						updatePowerUps(powerUpVectorShiftCount, powerUpElementsShiftCount, 0);
 
 						// in case some power-up just finishd
-						if ((smPaddle[paddle][ElneNia.INDEX_POWER_UP] & (1 << powerUpVectorShiftCount)) == 0)
+						if ((smPaddle[paddle][OBJ_SUBSTATE_OFFSET] & (1 << powerUpVectorShiftCount)) == 0)
 						{
-							if (!a_afterDeath || (powerUpVectorShiftCount != 17 && powerUpVectorShiftCount != ElneNia.TYPE_TORPEDO))
+							if (!a_afterDeath || (powerUpVectorShiftCount != 17 && powerUpVectorShiftCount != OBJ_SMALL_PADDLE))
 							{
 								addEvent(EVENT_STATE_CHANGE_POWER_UP_INACTIVATED, powerUpVectorShiftCount, powerUpElementsShiftCount);
 							}
@@ -333,10 +333,10 @@ public partial class GameEngine
 		// though a power-up type is still drawn for each slot checked.
 		for (int verify = 0; verify < smNumOfPowerUpBoxes; verify++)
 		{
-			int powerUpType = ElneNia.TYPE_POWERUP_NONE;
+			int powerUpType = EVENT_NONE;
 			if (idle)
 			{
-				powerUpType = !TEST_MODE_ON || smTestModeManualOverride ? Tuner.IDLE_POWERUP_TYPE : ElneNia.IDLE_POWERUP_DEFAULT_TYPE;
+				powerUpType = !TEST_MODE_ON || smTestModeManualOverride ? Tuner.IDLE_POWERUP_TYPE : OBJ_UNSTOPPABLE;
 			}
 			else
 			{
@@ -349,7 +349,7 @@ public partial class GameEngine
 				powerUpType = Tuner.FORCED_POWERUP_TYPE;
 			}
 
-			if (smBoxes[verify][ElneNia.INDEX_OBJECT_STATE] == 0)
+			if (smBoxes[verify][OBJ_STATE_OFFSET] == 0)
 			{
 				// X is clamped to keep the box at least two box widths from each side of the
 				// playfield.
@@ -365,17 +365,17 @@ public partial class GameEngine
 		int powerUpType = 10;
 		do
 		{
-			if (Statics.INCLUDE_ULTIMATE_MODE && ElneNia.sm_currentGameMode != ElneNia.GAME_MODE_SURVIVAL)
+			if (Statics.INCLUDE_ULTIMATE_MODE && ElneNia.sm_currentGameMode != ElneNia.GAME_MODE_CLASSIC)
 			{
                 // In original mode the weighted draw is skipped until smUnstoppableUsed is set,
                 // always giving type 10 first.
-                if (smUnstoppableUsed || ElneNia.sm_currentGameMode != ElneNia.GAME_MODE_ORIGINAL)
+                if (smUnstoppableUsed || ElneNia.sm_currentGameMode != ElneNia.GAME_MODE_ULTIMATE)
 				{
 					int total = 0;
 					// Picks a point in 0..total-1 and walks the cumulative weights; if the
 					// matching entry fails validation, later entries may still be picked, and if
 					// none qualify the type stays 10.
-					int val = Math.Abs(smRand.Next() % smTotalPowerupProbability);
+					int val = Math.Abs(smRand.nextInt() % smTotalPowerupProbability);
 
 					for (int i = 0; i < POWERUP_PROBABILITIES.Length; ++i)
 					{
@@ -403,7 +403,7 @@ public partial class GameEngine
 				{
 					// A random candidate is tried first; otherwise the last valid entry seen in
 					// order is kept, falling back to the first list entry.
-					candidate = sm_possiblePowerUps[(Math.Abs(smRand.Next())) % sm_numOfPowerUps];
+					candidate = sm_possiblePowerUps[(Math.Abs(smRand.nextInt())) % sm_numOfPowerUps];
 					if (validatePowerUp(candidate))
 					{
 						powerUpType = candidate;
@@ -420,7 +420,7 @@ public partial class GameEngine
 				{
 					// Loops until an available type is drawn, so at least one POWERUP_AVAILABLE
 					// entry must be true.
-					powerUpType = (Math.Abs(smRand.Next())) % POWERUP_AVAILABLE.Length;
+					powerUpType = (Math.Abs(smRand.nextInt())) % POWERUP_AVAILABLE.Length;
 				}
 				while (!POWERUP_AVAILABLE[powerUpType]);
 			}
@@ -436,13 +436,13 @@ public partial class GameEngine
 		// Multi-ball, time stop and big paddle are refused on boss and bonus fields; extra life
 		// and switch in time attack; helper paddle on boss fields; and any power-up the first
 		// paddle already has.
-		if (a_powerUp != ElneNia.TYPE_MULTI_BALL && a_powerUp != ElneNia.TYPE_TIME_STOP && a_powerUp != ElneNia.TYPE_BIG_PADDLE || smPlayfieldType != ElneNia.PLAYFIELD_TYPE_BOSS && smPlayfieldType != ElneNia.PLAYFIELD_TYPE_BONUS)
+		if (a_powerUp != OBJ_MULTI_BALL && a_powerUp != OBJ_FREEZE_SHOT && a_powerUp != OBJ_BIG_PADDLE || smPlayfieldType != PLAYFIELD_TYPE_SNAKE && smPlayfieldType != PLAYFIELD_TYPE_SPACE_INVADERS)
 		{
-			if (a_powerUp != OBJ_EXTRA_LIFE && a_powerUp != ElneNia.TYPE_SWITCH || smMinigameType != ElneNia.MINIGAME_TIME_ATTACK)
+			if (a_powerUp != OBJ_EXTRA_LIFE && a_powerUp != OBJ_MIRROR || smMinigameType != MINIGAME_TYPE_TIME_ATTACK)
 			{
-				if ((smPaddle[ElneNia.PADDLE_1][ElneNia.INDEX_POWER_UP] & (1 << a_powerUp)) == 0)
+				if ((smPaddle[OBJ_PRIMARY_PADDLE_INDEX][OBJ_SUBSTATE_OFFSET] & (1 << a_powerUp)) == 0)
 				{
-					if (a_powerUp != ElneNia.TYPE_HELPER_PADDLE || smPlayfieldType != ElneNia.PLAYFIELD_TYPE_BOSS)
+					if (a_powerUp != OBJ_UNSTOPPABLE || smPlayfieldType != PLAYFIELD_TYPE_SNAKE)
 					{
 						ret = true;
 					}
@@ -456,33 +456,33 @@ public partial class GameEngine
 	{
 		// The second paddle copies the first paddle's X and speed and sits a fixed offset below
 		// this layer's top.
-		setObject(smPaddle[ElneNia.PADDLE_2], OBJ_TYPE_PADDLE, 1, 0, smPaddle[ElneNia.PADDLE_1][4], smLayersMetadata[smSOI][4] + PHYSICS_BLOCK_HEIGHT * PADDLE_OFFSET_Y, smPaddle[ElneNia.PADDLE_1][ElneNia.INDEX_SPEED_X], 0, smPaddle[ElneNia.PADDLE_1][ElneNia.INDEX_RADIUS], smPaddle[ElneNia.PADDLE_1][ElneNia.INDEX_COLLISION_WIDTH], smPaddle[ElneNia.PADDLE_1][ElneNia.INDEX_COLLISION_HEIGHT]);
+		setObject(smPaddle[OBJ_SECONDARY_PADDLE_INDEX], OBJ_TYPE_PADDLE, 1, 0, smPaddle[OBJ_PRIMARY_PADDLE_INDEX][4], smLayersMetadata[smSOI][4] + PHYSICS_BLOCK_HEIGHT * PADDLE_OFFSET_Y, smPaddle[OBJ_PRIMARY_PADDLE_INDEX][OBJ_VX_OFFSET], 0, smPaddle[OBJ_PRIMARY_PADDLE_INDEX][OBJ_RADIUS_OFFSET], smPaddle[OBJ_PRIMARY_PADDLE_INDEX][OBJ_COL_RECT_WIDTH_OFFSET], smPaddle[OBJ_PRIMARY_PADDLE_INDEX][OBJ_COL_RECT_HEIGHT_OFFSET]);
 	}
 
 	private static void initObjects(int a_poi, bool a_preserveSubstates, bool a_initPowerUpBox)
 	{
         {
-	        if (ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_ORIGINAL && Statics.CHANGE_ONLY_REVOLUTION_MODE_FIELD_AND_PADDLE)
+	        if (ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_ULTIMATE && Statics.CHANGE_ONLY_REVOLUTION_MODE_FIELD_AND_PADDLE)
 	        {
-	            setObject(smPaddle[ElneNia.PADDLE_1], OBJ_TYPE_PADDLE, 1, a_preserveSubstates ? smPaddle[ElneNia.PADDLE_1][ElneNia.INDEX_POWER_UP] : 0, (PHYSICS_BLOCK_WIDTH * PLAYFIELD_W - PADDLE_WIDTH) / 2, smLayersMetadata[a_poi][4] + PHYSICS_BLOCK_HEIGHT * (PLAYFIELD_H - PADDLE_OFFSET_Y) + LOWER_PADDLE_Y_OFFSET, PADDLE_DEFAULT_SPEED, 0, 0, PADDLE_WIDTH, PADDLE_HEIGHT);
+	            setObject(smPaddle[OBJ_PRIMARY_PADDLE_INDEX], OBJ_TYPE_PADDLE, 1, a_preserveSubstates ? smPaddle[OBJ_PRIMARY_PADDLE_INDEX][OBJ_SUBSTATE_OFFSET] : 0, (PHYSICS_BLOCK_WIDTH * PLAYFIELD_W - PADDLE_WIDTH) / 2, smLayersMetadata[a_poi][4] + PHYSICS_BLOCK_HEIGHT * (PLAYFIELD_H - PADDLE_OFFSET_Y) + LOWER_PADDLE_Y_OFFSET, PADDLE_DEFAULT_SPEED, 0, 0, PADDLE_WIDTH, PADDLE_HEIGHT);
 	        }
 	        else
 	        {
-	            setObject(smPaddle[ElneNia.PADDLE_1], OBJ_TYPE_PADDLE, 1, a_preserveSubstates ? smPaddle[ElneNia.PADDLE_1][ElneNia.INDEX_POWER_UP] : 0, (PHYSICS_BLOCK_WIDTH * PLAYFIELD_W - PADDLE_WIDTH) / 2, smLayersMetadata[a_poi][4] + PHYSICS_BLOCK_HEIGHT * (PLAYFIELD_H - PADDLE_OFFSET_Y) + LOWER_PADDLE_Y_OFFSET, PADDLE_DEFAULT_SPEED, 0, 0, PADDLE_WIDTH, PADDLE_HEIGHT);
+	            setObject(smPaddle[OBJ_PRIMARY_PADDLE_INDEX], OBJ_TYPE_PADDLE, 1, a_preserveSubstates ? smPaddle[OBJ_PRIMARY_PADDLE_INDEX][OBJ_SUBSTATE_OFFSET] : 0, (PHYSICS_BLOCK_WIDTH * PLAYFIELD_W - PADDLE_WIDTH) / 2, smLayersMetadata[a_poi][4] + PHYSICS_BLOCK_HEIGHT * (PLAYFIELD_H - PADDLE_OFFSET_Y) + LOWER_PADDLE_Y_OFFSET, PADDLE_DEFAULT_SPEED, 0, 0, PADDLE_WIDTH, PADDLE_HEIGHT);
 	        }
         }
 		// The second paddle starts with state 0, so it stays inactive until addSecondaryPaddle.
-		setObject(smPaddle[ElneNia.PADDLE_2], OBJ_TYPE_PADDLE, 0, a_preserveSubstates ? smPaddle[ElneNia.PADDLE_2][ElneNia.INDEX_POWER_UP] : 0, smPaddle[ElneNia.PADDLE_1][4], smLayersMetadata[a_poi][4] + PHYSICS_BLOCK_HEIGHT * PADDLE_OFFSET_Y, smPaddle[ElneNia.PADDLE_1][ElneNia.INDEX_SPEED_X], 0, 0, PADDLE_WIDTH, PADDLE_HEIGHT);
+		setObject(smPaddle[OBJ_SECONDARY_PADDLE_INDEX], OBJ_TYPE_PADDLE, 0, a_preserveSubstates ? smPaddle[OBJ_SECONDARY_PADDLE_INDEX][OBJ_SUBSTATE_OFFSET] : 0, smPaddle[OBJ_PRIMARY_PADDLE_INDEX][4], smLayersMetadata[a_poi][4] + PHYSICS_BLOCK_HEIGHT * PADDLE_OFFSET_Y, smPaddle[OBJ_PRIMARY_PADDLE_INDEX][OBJ_VX_OFFSET], 0, 0, PADDLE_WIDTH, PADDLE_HEIGHT);
 
-        if (ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_ORIGINAL && Statics.CHANGE_ONLY_REVOLUTION_MODE_FIELD_AND_PADDLE)
+        if (ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_ULTIMATE && Statics.CHANGE_ONLY_REVOLUTION_MODE_FIELD_AND_PADDLE)
         {
             for (int i = 0; i < 1; ++i)
-                setObject(smBalls[i], OBJ_TYPE_BALL, 18, 0, smPaddle[ElneNia.PADDLE_1][4] + smPaddle[ElneNia.PADDLE_1][ElneNia.INDEX_COLLISION_WIDTH] / 2, smLayersMetadata[a_poi][4] + PHYSICS_BLOCK_HEIGHT * (PLAYFIELD_H - PADDLE_OFFSET_Y) + LOWER_PADDLE_Y_OFFSET - PHYSICS_BLOCK_HEIGHT / 2, 0, 0, BALL_RADIUS, BALL_WIDTH, BALL_HEIGHT);
+                setObject(smBalls[i], OBJ_TYPE_BALL, 18, 0, smPaddle[OBJ_PRIMARY_PADDLE_INDEX][4] + smPaddle[OBJ_PRIMARY_PADDLE_INDEX][OBJ_COL_RECT_WIDTH_OFFSET] / 2, smLayersMetadata[a_poi][4] + PHYSICS_BLOCK_HEIGHT * (PLAYFIELD_H - PADDLE_OFFSET_Y) + LOWER_PADDLE_Y_OFFSET - PHYSICS_BLOCK_HEIGHT / 2, 0, 0, BALL_RADIUS, BALL_WIDTH, BALL_HEIGHT);
         }
         else
         {
             for (int i = 0; i < 1; ++i)
-                setObject(smBalls[i], OBJ_TYPE_BALL, 18, 0, smPaddle[ElneNia.PADDLE_1][4] + smPaddle[ElneNia.PADDLE_1][ElneNia.INDEX_COLLISION_WIDTH] / 2, smLayersMetadata[a_poi][4] + PHYSICS_BLOCK_HEIGHT * (PLAYFIELD_H - PADDLE_OFFSET_Y) + LOWER_PADDLE_Y_OFFSET - PHYSICS_BLOCK_HEIGHT / 2, 0, 0, BALL_RADIUS, BALL_WIDTH, BALL_HEIGHT);
+                setObject(smBalls[i], OBJ_TYPE_BALL, 18, 0, smPaddle[OBJ_PRIMARY_PADDLE_INDEX][4] + smPaddle[OBJ_PRIMARY_PADDLE_INDEX][OBJ_COL_RECT_WIDTH_OFFSET] / 2, smLayersMetadata[a_poi][4] + PHYSICS_BLOCK_HEIGHT * (PLAYFIELD_H - PADDLE_OFFSET_Y) + LOWER_PADDLE_Y_OFFSET - PHYSICS_BLOCK_HEIGHT / 2, 0, 0, BALL_RADIUS, BALL_WIDTH, BALL_HEIGHT);
         }
 
 		if (a_initPowerUpBox)
@@ -497,7 +497,7 @@ public partial class GameEngine
 	{
 		int ballSpeed = 0;
 
-		if (ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_SURVIVAL)
+		if (ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_CLASSIC)
 		{
 			ballSpeed = 13;
 		}
@@ -505,16 +505,16 @@ public partial class GameEngine
 		{
 			switch (ElneNia.sm_currentGameMode)
 			{
-				case ElneNia.GAME_MODE_ORIGINAL:
-					if (ElneNia.sm_difficulty == ElneNia.DIFFICULTY_EASY)
+				case ElneNia.GAME_MODE_ULTIMATE:
+					if (ElneNia.sm_difficulty == ElneNia.GAME_DIFFICULTY_EASY)
 					{
 						ballSpeed = 12;
 					}
-					else if (ElneNia.sm_difficulty == ElneNia.DIFFICULTY_AVERAGE)
+					else if (ElneNia.sm_difficulty == ElneNia.GAME_DIFFICULTY_MEDIUM)
 					{
 						ballSpeed = 13;
 					}
-					else if (ElneNia.sm_difficulty == ElneNia.DIFFICULTY_HARD)
+					else if (ElneNia.sm_difficulty == ElneNia.GAME_DIFFICULTY_HARD)
 					{
 						ballSpeed = 14;
 					}
@@ -523,16 +523,16 @@ public partial class GameEngine
 						ballSpeed = 15;
 					}
 					break;
-				case ElneNia.GAME_MODE_MINI_GAMES:
-					if (ElneNia.sm_difficulty == ElneNia.DIFFICULTY_EASY)
+				case ElneNia.GAME_MODE_INFINITE:
+					if (ElneNia.sm_difficulty == ElneNia.GAME_DIFFICULTY_EASY)
 					{
 						ballSpeed = 13;
 					}
-					else if (ElneNia.sm_difficulty == ElneNia.DIFFICULTY_AVERAGE)
+					else if (ElneNia.sm_difficulty == ElneNia.GAME_DIFFICULTY_MEDIUM)
 					{
 						ballSpeed = 14;
 					}
-					else if (ElneNia.sm_difficulty == ElneNia.DIFFICULTY_HARD)
+					else if (ElneNia.sm_difficulty == ElneNia.GAME_DIFFICULTY_HARD)
 					{
 						ballSpeed = 15;
 					}
@@ -542,15 +542,15 @@ public partial class GameEngine
 					}
 					break;
 				case ElneNia.GAME_MODE_TIME_ATTACK:
-					if (ElneNia.sm_difficulty == ElneNia.DIFFICULTY_EASY)
+					if (ElneNia.sm_difficulty == ElneNia.GAME_DIFFICULTY_EASY)
 					{
 						ballSpeed = 13;
 					}
-					else if (ElneNia.sm_difficulty == ElneNia.DIFFICULTY_AVERAGE)
+					else if (ElneNia.sm_difficulty == ElneNia.GAME_DIFFICULTY_MEDIUM)
 					{
 						ballSpeed = 14;
 					}
-					else if (ElneNia.sm_difficulty == ElneNia.DIFFICULTY_HARD)
+					else if (ElneNia.sm_difficulty == ElneNia.GAME_DIFFICULTY_HARD)
 					{
 						ballSpeed = 15;
 					}
@@ -593,7 +593,7 @@ public partial class GameEngine
 
 	public static int worldToScreenY(int a_value)
 	{
-        if (ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_ORIGINAL && Statics.CHANGE_ONLY_REVOLUTION_MODE_FIELD_AND_PADDLE)
+        if (ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_ULTIMATE && Statics.CHANGE_ONLY_REVOLUTION_MODE_FIELD_AND_PADDLE)
             return (a_value - smCameraY) / (PHYSICS_GRAPHICS_UNIT_RATIO);
         else
 		    return (a_value - smCameraY) / (PHYSICS_GRAPHICS_UNIT_RATIO);
@@ -606,7 +606,7 @@ public partial class GameEngine
 
 	public static int playfieldToScreenY(int a_value)
 	{
-	    if (ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_ORIGINAL && Statics.CHANGE_ONLY_REVOLUTION_MODE_FIELD_AND_PADDLE)
+	    if (ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_ULTIMATE && Statics.CHANGE_ONLY_REVOLUTION_MODE_FIELD_AND_PADDLE)
             return a_value * UNIT_HEIGHT_IN_PXL;
         else
 		    return a_value * UNIT_HEIGHT_IN_PXL;
@@ -614,29 +614,29 @@ public partial class GameEngine
 
 	public static void setObject(int[] a_obj, int a_type, int a_state, int a_subState, int a_x, int a_y, int a_vx, int a_vy, int a_r, int a_colWidth, int a_colHeight)
 	{
-        a_obj[ElneNia.INDEX_OBJECT_TYPE] = a_type;
-        a_obj[ElneNia.INDEX_OBJECT_STATE] = a_state;
-        a_obj[ElneNia.INDEX_SUB_STATE] = a_subState;
-        a_obj[ElneNia.INDEX_TIME_IN_CURRENT_STATE] = 0;
-        a_obj[ElneNia.INDEX_POS_X] = a_x;
-        a_obj[ElneNia.INDEX_POS_Y] = a_y;
-        a_obj[ElneNia.INDEX_SPEED_X] = a_vx;
-        a_obj[ElneNia.INDEX_SPEED_Y] = a_vy;
-        a_obj[ElneNia.INDEX_ROTATION_ANGLE] = 0;
-        a_obj[ElneNia.INDEX_ROTATION_SPEED] = 0;
-        a_obj[ElneNia.INDEX_RADIUS] = a_r;
-        a_obj[ElneNia.INDEX_COLLISION_WIDTH] = a_colWidth;
-        a_obj[ElneNia.INDEX_COLLISION_HEIGHT] = a_colHeight;
-        a_obj[ElneNia.INDEX_LAST_INTERSECTED_RESTRICTED_OBJECT_TYPE] = -1;
+        a_obj[OBJ_TYPE_OFFSET] = a_type;
+        a_obj[OBJ_STATE_OFFSET] = a_state;
+        a_obj[OBJ_SUBSTATE_OFFSET] = a_subState;
+        a_obj[OBJ_TIMER_OFFSET] = 0;
+        a_obj[OBJ_X_OFFSET] = a_x;
+        a_obj[OBJ_Y_OFFSET] = a_y;
+        a_obj[OBJ_VX_OFFSET] = a_vx;
+        a_obj[OBJ_VY_OFFSET] = a_vy;
+        a_obj[OBJ_ANGLE_OFFSET] = 0;
+        a_obj[OBJ_TEMP_OFFSET] = 0;
+        a_obj[OBJ_RADIUS_OFFSET] = a_r;
+        a_obj[OBJ_COL_RECT_WIDTH_OFFSET] = a_colWidth;
+        a_obj[OBJ_COL_RECT_HEIGHT_OFFSET] = a_colHeight;
+        a_obj[OBJ_COL_OBJ_OFFSET] = -1;
 	}
 
 	private static void setImpulse(int[] a_obj, int a_type, int a_duration, int a_parameter)
 	{
-        a_obj[ElneNia.IMPULSE_TYPE] = a_type;
+        a_obj[OBJ_IMPULSE_OFFSET] = a_type;
         // Stores the duration in the high 16 bits and resets elapsed time in the low 16 bits to
         // zero, the layout that moveImpulsePointer reads back.
-        a_obj[ElneNia.TIME_PASSED_SINCE_LAST_IMPULSE] = a_duration << 16;
-        a_obj[ElneNia.IMPULSE_PARAMETER] = a_parameter;
+        a_obj[OBJ_IMPULSE_TIME_OFFSET] = a_duration << 16;
+        a_obj[OBJ_IMPULSE_PARM_OFFSET] = a_parameter;
 	}
 
 	public static void giveImpulse(int[] a_obj, int a_type, int a_deltaTime)
@@ -647,19 +647,19 @@ public partial class GameEngine
 
         switch (a_type)
 		{
-			case ElneNia.IMPULSE_COLLIDING:
+			case IMPULSE_SIMPLE:
 			{
 				// The result stays within a fixed band of angles, per the trailing note; exactly
 				// 64 is swapped for 63 below before the table lookup.
-				angle = (Math.Abs(smRand.Next())) % ElneNia.ANGLE_RANDOM_RANGE / ElneNia.ANGLE_RANDOM_DIVIDER + ElneNia.ANGLE_RANDOM_OFFSET;	// 64~76
+				angle = (Math.Abs(smRand.nextInt())) % ElneNia.ANGLE_RANDOM_RANGE / ElneNia.ANGLE_RANDOM_DIVIDER + ANGLE_90;	// 64~76
 
 				sinVal = getSin(angle == 64 ? 63 : angle) >> 8;
 				cosVal = getCos(angle == 64 ? 63 : angle) >> 8;
 
 				// Both products are shifted right by 11 after multiplying, so smBallSpeed times
 				// the scale factor times the sine must fit in an int before the shift.
-				a_obj[ElneNia.INDEX_SPEED_Y] -= smBallSpeed * smBallSpeedScaleFactor * sinVal >> 11;
-				a_obj[ElneNia.INDEX_SPEED_X] += smBallSpeed * smBallSpeedScaleFactor * cosVal >> 11;
+				a_obj[OBJ_VY_OFFSET] -= smBallSpeed * smBallSpeedScaleFactor * sinVal >> 11;
+				a_obj[OBJ_VX_OFFSET] += smBallSpeed * smBallSpeedScaleFactor * cosVal >> 11;
 			}
 			break;
 		}
@@ -669,21 +669,21 @@ public partial class GameEngine
 	{
         // The word packs two 16-bit fields: the impulse's total duration in the high half and the
         // elapsed time in the low half, so each must stay within 0..65535.
-        int total = a_obj[ElneNia.TIME_PASSED_SINCE_LAST_IMPULSE] >> 16;
-        int current = a_obj[ElneNia.TIME_PASSED_SINCE_LAST_IMPULSE] & 0xFFFF;
+        int total = a_obj[OBJ_IMPULSE_TIME_OFFSET] >> 16;
+        int current = a_obj[OBJ_IMPULSE_TIME_OFFSET] & 0xFFFF;
 
         // Elapsed time saturates at the total; for example total 300, current 280 and delta 40
         // gives 300, not 320.
         current = current + a_deltaTime > total ? total : current + a_deltaTime;
 
-        a_obj[ElneNia.TIME_PASSED_SINCE_LAST_IMPULSE] = ((total << 16) | (current & 0xFFFF));
+        a_obj[OBJ_IMPULSE_TIME_OFFSET] = ((total << 16) | (current & 0xFFFF));
 	}
 
 	public static void update(int[] a_obj, int a_index, int a_deltaTime)
 	{
-        if (a_obj[ElneNia.INDEX_OBJECT_STATE] != ElneNia.OBJ_STATE_INVISIBLE)
+        if (a_obj[OBJ_STATE_OFFSET] != OBJ_STATE_INACTIVE)
         {
-            switch (a_obj[ElneNia.INDEX_OBJECT_TYPE])
+            switch (a_obj[OBJ_TYPE_OFFSET])
             {
                 case OBJ_TYPE_PADDLE:
                     updatePaddle(a_obj, a_index, a_deltaTime);
@@ -699,63 +699,63 @@ public partial class GameEngine
 
         // Cleared every frame even for invisible objects, so restricted-area intersections only
         // last one update.
-        a_obj[ElneNia.INDEX_LAST_INTERSECTED_RESTRICTED_OBJECT_TYPE] = -1;
+        a_obj[OBJ_COL_OBJ_OFFSET] = -1;
 	}
 
 	public static void updatePaddle(int[] a_obj, int a_index, int a_deltaTime)
 	{
 
 		// Saved before any movement so this frame's start position is kept.
-		a_obj[ElneNia.INDEX_POS_ON_PREVIOUS_FRAME] = a_obj[ElneNia.INDEX_POS_X];
+		a_obj[OBJ_TEMP_OFFSET] = a_obj[OBJ_X_OFFSET];
 
-		if (a_index == ElneNia.PADDLE_1)
+		if (a_index == OBJ_PRIMARY_PADDLE_INDEX)
 		{
 			if (!TEST_MODE_ON || smTestModeManualOverride)
 			{
-				bool rotateSwitches = (smPaddle[ElneNia.PADDLE_1][ElneNia.INDEX_POWER_UP] & (1 << ElneNia.TYPE_SWITCH)) != 0;
+				bool rotateSwitches = (smPaddle[OBJ_PRIMARY_PADDLE_INDEX][OBJ_SUBSTATE_OFFSET] & (1 << OBJ_MIRROR)) != 0;
 				// While switch is active left and right controls are swapped.
 				bool switch1 = rotateSwitches ? KEY_RIGHT : KEY_LEFT;
 				bool switch2 = rotateSwitches ? KEY_LEFT : KEY_RIGHT;
 
 				if (Statics.USE_GAME_TOUCH_SCREEN_IMPLEMENTATION)
 				{
-					if (sm_pointerVars[0] == ElneNia.POINTER_STATE_POINTERED
-						|| sm_pointerVars[0] == ElneNia.POINTER_STATE_SUSTAINED
-						|| sm_pointerVars[0] == ElneNia.POINTER_STATE_DEPOINTERED)
+					if (sm_pointerVars[0] == POINTER_STATUS_PADDLE_CLICKED
+						|| sm_pointerVars[0] == POINTER_STATUS_PADDLE_DRAGGED
+						|| sm_pointerVars[0] == POINTER_STATUS_SCREEN_PRESSED)
 					{
 						switch1 = rotateSwitches ? POINTER_RIGHT : POINTER_LEFT;
 						switch2 = rotateSwitches ? POINTER_LEFT : POINTER_RIGHT;
 					}
 				}
 
-				switch (a_obj[ElneNia.INDEX_OBJECT_STATE])
+				switch (a_obj[OBJ_STATE_OFFSET])
 				{
-					case ElneNia.PAD_NORMAL:
+					case OBJ_STATE_ACTIVE:
 						{
 							// Reversing direction resets speed to the minimum instead of
 							// decelerating through zero.
-							if (switch1 && a_obj[ElneNia.INDEX_SPEED_X] > 0)
+							if (switch1 && a_obj[OBJ_VX_OFFSET] > 0)
 							{
 								smPaddleAcceleration = -PADDLE_DEFAULT_ACCELERATION;
-								a_obj[ElneNia.INDEX_SPEED_X] = -PADDLE_MIN_SPEED;
+								a_obj[OBJ_VX_OFFSET] = -PADDLE_MIN_SPEED;
 							}
-							if (switch2 && a_obj[ElneNia.INDEX_SPEED_X] < 0)
+							if (switch2 && a_obj[OBJ_VX_OFFSET] < 0)
 							{
 								smPaddleAcceleration = PADDLE_DEFAULT_ACCELERATION;
-								a_obj[ElneNia.INDEX_SPEED_X] = PADDLE_MIN_SPEED;
+								a_obj[OBJ_VX_OFFSET] = PADDLE_MIN_SPEED;
 							}
 
 							if (switch1 || switch2)
 							{
 								// Speed is scaled by the frame time with a shift of 10, i.e.
 								// divided by 1024.
-								int deltaPxl = a_obj[ElneNia.INDEX_SPEED_X] * a_deltaTime >> 10;
+								int deltaPxl = a_obj[OBJ_VX_OFFSET] * a_deltaTime >> 10;
 
-								int targetDelta = screenToWorldX(sm_pointerVars[2]) - (smPaddle[ElneNia.PADDLE_1][ElneNia.INDEX_POS_X] + smPaddle[ElneNia.PADDLE_1][ElneNia.INDEX_COLLISION_WIDTH] / 2);
+								int targetDelta = screenToWorldX(sm_pointerVars[2]) - (smPaddle[OBJ_PRIMARY_PADDLE_INDEX][OBJ_X_OFFSET] + smPaddle[OBJ_PRIMARY_PADDLE_INDEX][OBJ_COL_RECT_WIDTH_OFFSET] / 2);
 
-								if (sm_pointerVars[0] == ElneNia.POINTER_STATE_POINTERED
-									|| sm_pointerVars[0] == ElneNia.POINTER_STATE_SUSTAINED
-									|| sm_pointerVars[0] == ElneNia.POINTER_STATE_DEPOINTERED)
+								if (sm_pointerVars[0] == POINTER_STATUS_PADDLE_CLICKED
+									|| sm_pointerVars[0] == POINTER_STATUS_PADDLE_DRAGGED
+									|| sm_pointerVars[0] == POINTER_STATUS_SCREEN_PRESSED)
 								{
 									// With touch input the step is replaced by the distance to the
 									// pointer whenever that exceeds the speed-based step, jumping
@@ -766,9 +766,9 @@ public partial class GameEngine
 									}
 								}
 
-								if (sm_pointerVars[0] == ElneNia.POINTER_STATE_POINTERED
-									|| sm_pointerVars[0] == ElneNia.POINTER_STATE_SUSTAINED
-									|| sm_pointerVars[0] == ElneNia.POINTER_STATE_DEPOINTERED)
+								if (sm_pointerVars[0] == POINTER_STATUS_PADDLE_CLICKED
+									|| sm_pointerVars[0] == POINTER_STATUS_PADDLE_DRAGGED
+									|| sm_pointerVars[0] == POINTER_STATUS_SCREEN_PRESSED)
 								{
 									if (switch2 && targetDelta < deltaPxl)
 									{
@@ -786,8 +786,8 @@ public partial class GameEngine
 								bool paddleOnLeftInNextFrame = isObjectInRestrictedArea(a_obj, false, deltaPxl, false, true);
 								bool paddleOnRightInNextFrame = isObjectInRestrictedArea(a_obj, false, deltaPxl, false, false);
 
-								bool has2Paddles = smPaddle[ElneNia.PADDLE_2][ElneNia.INDEX_OBJECT_STATE] == 1;
-								bool ballIsHelp = smBalls[ElneNia.BALL_1][ElneNia.INDEX_OBJECT_STATE] == ElneNia.OBJ_TYPE_BALL2;
+								bool has2Paddles = smPaddle[OBJ_SECONDARY_PADDLE_INDEX][OBJ_STATE_OFFSET] == 1;
+								bool ballIsHelp = smBalls[ElneNia.BALL_1][OBJ_STATE_OFFSET] == OBJ_STATE_BALL_MAGNET_ACTIVATED;
 								bool ballOnLeftIn1stFrame = isBallInRestrictedArea(true, true, deltaPxl);
 								bool ballOnRightIn1stFrame = isBallInRestrictedArea(true, false, deltaPxl);
 								bool ballOnHelpLeftIn1stFrame = isBallInRestrictedArea(false, true, deltaPxl);
@@ -796,111 +796,111 @@ public partial class GameEngine
 								// Moves freely unless a ball or helper ball sits in the restricted
 								// side area the paddle is heading into; otherwise the branches
 								// below pin the paddle short of that ball.
-								if (a_obj[ElneNia.INDEX_SPEED_X] < 0 && (!paddleOnLeftInNextFrame && !ballIsHelp || (!has2Paddles && !ballIsHelp && !ballOnHelpLeft || !ballIsHelp && !ballOnLeft && !ballOnHelpLeft)) ||
-									a_obj[ElneNia.INDEX_SPEED_X] > 0 && (!paddleOnRightInNextFrame && !ballIsHelp || (!has2Paddles && !ballIsHelp && !ballOnHelpRight || !ballIsHelp && !ballOnRight && !ballOnHelpRight)))
+								if (a_obj[OBJ_VX_OFFSET] < 0 && (!paddleOnLeftInNextFrame && !ballIsHelp || (!has2Paddles && !ballIsHelp && !ballOnHelpLeft || !ballIsHelp && !ballOnLeft && !ballOnHelpLeft)) ||
+									a_obj[OBJ_VX_OFFSET] > 0 && (!paddleOnRightInNextFrame && !ballIsHelp || (!has2Paddles && !ballIsHelp && !ballOnHelpRight || !ballIsHelp && !ballOnRight && !ballOnHelpRight)))
 								{
-									a_obj[ElneNia.INDEX_POS_X] += deltaPxl;
-									a_obj[ElneNia.INDEX_SPEED_X] += smPaddleAcceleration * a_deltaTime >> 10;
+									a_obj[OBJ_X_OFFSET] += deltaPxl;
+									a_obj[OBJ_VX_OFFSET] += smPaddleAcceleration * a_deltaTime >> 10;
 								}
 								else
 								{
-									if (a_obj[ElneNia.INDEX_SPEED_X] < 0 && paddleOnLeftInNextFrame && !ballIsHelp
+									if (a_obj[OBJ_VX_OFFSET] < 0 && paddleOnLeftInNextFrame && !ballIsHelp
 										&& (has2Paddles && ballOnLeft || ballOnHelpLeft))
 									{
 										// Keeps a ball-width gap plus 30 between the paddle and
 										// the left wall.
-										a_obj[ElneNia.INDEX_POS_X] = BALL_WIDTH + 30;	// not a typo: it's based on the ball width
+										a_obj[OBJ_X_OFFSET] = BALL_WIDTH + 30;	// not a typo: it's based on the ball width
 									}
-									else if (a_obj[ElneNia.INDEX_SPEED_X] > 0 && paddleOnRightInNextFrame && !ballIsHelp
+									else if (a_obj[OBJ_VX_OFFSET] > 0 && paddleOnRightInNextFrame && !ballIsHelp
 										&& (has2Paddles && ballOnRight || ballOnHelpRight))
 									{
-										a_obj[ElneNia.INDEX_POS_X] = PLAYFIELD_W * PHYSICS_BLOCK_WIDTH - a_obj[ElneNia.INDEX_COLLISION_WIDTH] - BALL_WIDTH - 30;	// not a typo: it's based on the ball width
+										a_obj[OBJ_X_OFFSET] = PLAYFIELD_W * PHYSICS_BLOCK_WIDTH - a_obj[OBJ_COL_RECT_WIDTH_OFFSET] - BALL_WIDTH - 30;	// not a typo: it's based on the ball width
 									}
-									else if (a_obj[ElneNia.INDEX_SPEED_X] < 0 && ballIsHelp
+									else if (a_obj[OBJ_VX_OFFSET] < 0 && ballIsHelp
 										&& (ballOnHelpLeftIn1stFrame || has2Paddles && ballOnLeftIn1stFrame))
 									{
-										a_obj[ElneNia.INDEX_POS_X] = smBalls[ElneNia.BALL_1][ElneNia.INDEX_RADIUS] - smBalls[ElneNia.BALL_1][ElneNia.INDEX_POS_ON_PREVIOUS_FRAME] + 60;
+										a_obj[OBJ_X_OFFSET] = smBalls[ElneNia.BALL_1][OBJ_RADIUS_OFFSET] - smBalls[ElneNia.BALL_1][OBJ_TEMP_OFFSET] + 60;
 									}
-									else if (a_obj[ElneNia.INDEX_SPEED_X] > 0 && ballIsHelp
+									else if (a_obj[OBJ_VX_OFFSET] > 0 && ballIsHelp
 										&& (ballOnHelpRightIn1stFrame || has2Paddles && ballOnRightIn1stFrame))
 									{
-										a_obj[ElneNia.INDEX_POS_X] = PLAYFIELD_W * PHYSICS_BLOCK_WIDTH - (smBalls[ElneNia.BALL_1][ElneNia.INDEX_RADIUS] + smBalls[ElneNia.BALL_1][ElneNia.INDEX_POS_ON_PREVIOUS_FRAME] + 60);
+										a_obj[OBJ_X_OFFSET] = PLAYFIELD_W * PHYSICS_BLOCK_WIDTH - (smBalls[ElneNia.BALL_1][OBJ_RADIUS_OFFSET] + smBalls[ElneNia.BALL_1][OBJ_TEMP_OFFSET] + 60);
 									}
-									else if (a_obj[ElneNia.INDEX_SPEED_X] < 0 && (!paddleOnLeftInNextFrame && ballIsHelp != false || (!has2Paddles && ballIsHelp != false && !ballOnHelpLeftIn1stFrame || ballIsHelp && !ballOnLeftIn1stFrame && !ballOnHelpLeftIn1stFrame)) ||
-										a_obj[ElneNia.INDEX_SPEED_X] > 0 && (!paddleOnRightInNextFrame && ballIsHelp != false || (!has2Paddles && ballIsHelp != false && !ballOnHelpRightIn1stFrame || ballIsHelp && !ballOnRightIn1stFrame && !ballOnHelpRightIn1stFrame)))
+									else if (a_obj[OBJ_VX_OFFSET] < 0 && (!paddleOnLeftInNextFrame && ballIsHelp != false || (!has2Paddles && ballIsHelp != false && !ballOnHelpLeftIn1stFrame || ballIsHelp && !ballOnLeftIn1stFrame && !ballOnHelpLeftIn1stFrame)) ||
+										a_obj[OBJ_VX_OFFSET] > 0 && (!paddleOnRightInNextFrame && ballIsHelp != false || (!has2Paddles && ballIsHelp != false && !ballOnHelpRightIn1stFrame || ballIsHelp && !ballOnRightIn1stFrame && !ballOnHelpRightIn1stFrame)))
 									{
-										a_obj[ElneNia.INDEX_POS_X] += deltaPxl;
-										a_obj[ElneNia.INDEX_SPEED_X] += smPaddleAcceleration * a_deltaTime >> 10;
+										a_obj[OBJ_X_OFFSET] += deltaPxl;
+										a_obj[OBJ_VX_OFFSET] += smPaddleAcceleration * a_deltaTime >> 10;
 									}
 								}
 							}
 							else
 							{
-								a_obj[ElneNia.INDEX_SPEED_X] = ((a_obj[ElneNia.INDEX_SPEED_X] > 0) ? 1 : -1) * PADDLE_MIN_SPEED;
+								a_obj[OBJ_VX_OFFSET] = ((a_obj[OBJ_VX_OFFSET] > 0) ? 1 : -1) * PADDLE_MIN_SPEED;
 							}
 
 							if (switch1)
 							{
-								addEvent(EVENT_PADDLE_MOVE, ElneNia.PADDLE_MOVE_LEFT, 0);
+								addEvent(EVENT_PADDLE_MOVE, PADDLE_MOVE_LEFT, 0);
 							}
 							else if (switch2)
 							{
-								addEvent(EVENT_PADDLE_MOVE, ElneNia.PADDLE_MOVE_RIGHT, 0);
+								addEvent(EVENT_PADDLE_MOVE, PADDLE_MOVE_RIGHT, 0);
 							}
 							else
 							{
-								addEvent(EVENT_PADDLE_MOVE, ElneNia.PADDLE_MOVE_STOP, 0);
+								addEvent(EVENT_PADDLE_MOVE, PADDLE_MOVE_NONE, 0);
 							}
 
-						int balanceFromLeft = a_obj[ElneNia.INDEX_COLLISION_WIDTH] / 2;
-						int balanceFromRight = a_obj[ElneNia.INDEX_COLLISION_WIDTH] / 2;
+						int balanceFromLeft = a_obj[OBJ_COL_RECT_WIDTH_OFFSET] / 2;
+						int balanceFromRight = a_obj[OBJ_COL_RECT_WIDTH_OFFSET] / 2;
 
 						// While a ball is launching, the paddle may reach the left wall fully but
 						// must stop a paddle width plus 30 from the right edge.
 						for (int i = 0; i < 1; ++i)
 						{
-							if (smBalls[i][ElneNia.INDEX_OBJECT_STATE] == ElneNia.OBJ_STATE_LAUNCHING
-								|| smBalls[i][ElneNia.INDEX_OBJECT_STATE] == ElneNia.OBJ_TYPE_BALL2)
+							if (smBalls[i][OBJ_STATE_OFFSET] == OBJ_STATE_BALL_FOLLOWS_PADDLE
+								|| smBalls[i][OBJ_STATE_OFFSET] == OBJ_STATE_BALL_MAGNET_ACTIVATED)
 							{
 								smIdlePowerUpTimer = 0;
 							}
 
-							if (smBalls[i][ElneNia.INDEX_OBJECT_STATE] == ElneNia.OBJ_STATE_LAUNCHING)
+							if (smBalls[i][OBJ_STATE_OFFSET] == OBJ_STATE_BALL_FOLLOWS_PADDLE)
 							{
 								balanceFromLeft = 0;
-								balanceFromRight = a_obj[ElneNia.INDEX_COLLISION_WIDTH] + 30;
+								balanceFromRight = a_obj[OBJ_COL_RECT_WIDTH_OFFSET] + 30;
 								break;
 							}
 						}
 
 						// Otherwise half the paddle may overhang either side.
-						if (a_obj[ElneNia.INDEX_POS_X] < -balanceFromLeft)
+						if (a_obj[OBJ_X_OFFSET] < -balanceFromLeft)
 						{
-							a_obj[ElneNia.INDEX_POS_X] = -balanceFromLeft;
+							a_obj[OBJ_X_OFFSET] = -balanceFromLeft;
 						}
-						else if (a_obj[ElneNia.INDEX_POS_X] > PHYSICS_BLOCK_WIDTH * PLAYFIELD_W - balanceFromRight)
+						else if (a_obj[OBJ_X_OFFSET] > PHYSICS_BLOCK_WIDTH * PLAYFIELD_W - balanceFromRight)
 						{
-							a_obj[ElneNia.INDEX_POS_X] = PHYSICS_BLOCK_WIDTH * PLAYFIELD_W - balanceFromRight;
+							a_obj[OBJ_X_OFFSET] = PHYSICS_BLOCK_WIDTH * PLAYFIELD_W - balanceFromRight;
 						}
 
 						// Speed is clamped to the default speed in either direction.
-						if (Math.Abs(a_obj[ElneNia.INDEX_SPEED_X]) > PADDLE_DEFAULT_SPEED)
+						if (Math.Abs(a_obj[OBJ_VX_OFFSET]) > PADDLE_DEFAULT_SPEED)
 						{
-							a_obj[ElneNia.INDEX_SPEED_X] = ((a_obj[ElneNia.INDEX_SPEED_X] > 0) ? 1 : -1) * PADDLE_DEFAULT_SPEED;
+							a_obj[OBJ_VX_OFFSET] = ((a_obj[OBJ_VX_OFFSET] > 0) ? 1 : -1) * PADDLE_DEFAULT_SPEED;
 						}
 					}
 					break;
-				case ElneNia.PAD_EXPANDING:
+				case OBJ_STATE_PADDLE_HIT_ON_THE_SIDE:
 					{
 						// Leaves the expanding state only once the elapsed time exceeds
 						// TIME_OF_EXPAND_COLLAPSE, then restarts at minimum speed.
-						if (a_obj[ElneNia.INDEX_TIME_IN_CURRENT_STATE] > ElneNia.TIME_OF_EXPAND_COLLAPSE)
+						if (a_obj[OBJ_TIMER_OFFSET] > Tuner.BALL_HIT_ANIMATION_TIME)
 						{
-							a_obj[ElneNia.INDEX_OBJECT_STATE] = ElneNia.OBJ_STATE_ALIVE;
-							a_obj[ElneNia.INDEX_SPEED_X] = ((a_obj[ElneNia.INDEX_SPEED_X] > 0) ? 1 : -1) * PADDLE_MIN_SPEED;
+							a_obj[OBJ_STATE_OFFSET] = OBJ_STATE_ACTIVE;
+							a_obj[OBJ_VX_OFFSET] = ((a_obj[OBJ_VX_OFFSET] > 0) ? 1 : -1) * PADDLE_MIN_SPEED;
 						}
 						else
-							a_obj[ElneNia.INDEX_TIME_IN_CURRENT_STATE] += a_deltaTime;
+							a_obj[OBJ_TIMER_OFFSET] += a_deltaTime;
 					}
 					break;
 			}
@@ -908,14 +908,14 @@ public partial class GameEngine
 			else
 			{
 				// In test mode without override the paddle centres under the first ball.
-				a_obj[ElneNia.INDEX_POS_X] = smBalls[ElneNia.BALL_1][ElneNia.INDEX_POS_X] - a_obj[ElneNia.INDEX_COLLISION_WIDTH] / 2;
+				a_obj[OBJ_X_OFFSET] = smBalls[ElneNia.BALL_1][OBJ_X_OFFSET] - a_obj[OBJ_COL_RECT_WIDTH_OFFSET] / 2;
 			}
 		}
 		else
 		{
 			// The second paddle always mirrors the first paddle's position and speed.
-			a_obj[ElneNia.INDEX_POS_X] = smPaddle[ElneNia.PADDLE_1][ElneNia.INDEX_POS_X];
-			a_obj[ElneNia.INDEX_SPEED_X] = smPaddle[ElneNia.PADDLE_1][ElneNia.INDEX_SPEED_X];
+			a_obj[OBJ_X_OFFSET] = smPaddle[OBJ_PRIMARY_PADDLE_INDEX][OBJ_X_OFFSET];
+			a_obj[OBJ_VX_OFFSET] = smPaddle[OBJ_PRIMARY_PADDLE_INDEX][OBJ_VX_OFFSET];
 		}
 	}
 }

@@ -248,7 +248,7 @@ public partial class GameEngine
 			smPhysicsCirclePoints[5] = -offsetX;
 			for (int j = 0; j < 3; j++)
 			{
-				hit = collides(smPhysicsColPoints[j], a_objA[4] + smPhysicsCirclePoints[2 * j], a_objA[5] + smPhysicsCirclePoints[2 * j + 1], nextX + smPhysicsCirclePoints[2 * j], nextY + smPhysicsCirclePoints[2 * j + 1], a_preserveMin: true);
+				hit = collides(smPhysicsColPoints[j], a_objA[4] + smPhysicsCirclePoints[2 * j], a_objA[5] + smPhysicsCirclePoints[2 * j + 1], nextX + smPhysicsCirclePoints[2 * j], nextY + smPhysicsCirclePoints[2 * j + 1], true);
 				if (hit && (minDist == -1 || minDist > smPhysicsColPoints[j][0]))
 				{
 					minIndex = j;
@@ -704,7 +704,7 @@ public partial class GameEngine
 				smLives++;
 				sm_extraPaddles++;
 				checkAndAddAchievement(7);
-				if (VisualEngine.BUFFERED_HUD_IMAGE)
+				if (Statics.BUFFERED_HUD_IMAGE)
 				{
 					addEvent(82, 0, 0);
 				}

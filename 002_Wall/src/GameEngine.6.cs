@@ -1,40 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 
-using Blue.BlackBerry.Configuration;
-using Blue.BlackBerry.Graphics;
-using Blue.BlackBerry.Input;
-using Blue.BlackBerry;
-
-using Blue.BlackBerry.DarkCode;
-using Blue.BlackBerry.DarkCode2D;
-using Blue.BlackBerry.DarkCode3D;
-using Blue.BlackBerry.DarkCodeUI;
-
-using Blue.BlackBerry.MathOps;
-using Blue.BlackBerry.MathOps.Block;
-using Blue.BlackBerry.MathOps.BigFloat;
-using Blue.BlackBerry.MathOps.Zip;
-
-using Blue.BlackBerry.FileIO;
-using Blue.BlackBerry.Database;
-using Blue.BlackBerry.Media;
-
-using Blue.Core.Resource;
-using Blue.Core.AnimationPlayer;
-using Blue.Core.StateMachine;
-
-using Blue.BlackBerry.SkeletalAnimation;
-using Blue.BlackBerry.ParticleEffects;
-using Blue.BlackBerry.JSON;
-using Blue.Core.Resource.ResourceArchiveFormats;
-using Blue.BlackBerry.UI.Skinning;
-using Blue.BlackBerry.UI;
-using Blue.BlackBerry.Application;
-using Blue.BlackBerry.Device;
-
-using Blue.Core.Screens;
-
 public partial class GameEngine
 {
     public static int clearPowerUps(int a_powerUp, int a_powerUpIndex, bool a_afterDeath, bool a_bossLevel, bool a_snake, bool a_segmentChanged)
@@ -44,7 +10,7 @@ public partial class GameEngine
         int l_stateChangeEvent = 0;
         switch (a_powerUp)
         {
-            case PowerUpController.POWER_UP_TYPE_SHOT_LASER:
+            case GameEngine.OBJ_LASER:
                 if (Statics.USE_POWERUP_LASER)
                 {
                     if ((smLasers[a_powerUpIndex][0] >> 31 & GameEngine.LASER_ACTV_MASK) != 0)
@@ -53,7 +19,7 @@ public partial class GameEngine
                     }
                 }
                 break;
-            case PowerUpController.POWER_UP_TYPE_MINE:
+            case GameEngine.OBJ_MINE:
                 if (Statics.USE_POWERUP_MINE)
                 {
                     if ((smMines[a_powerUpIndex][0] >> 31 & GameEngine.MINE_ACTV_MASK) == 1)
@@ -67,12 +33,12 @@ public partial class GameEngine
 
                         smMines[a_powerUpIndex][0] = l_mineState1;
 
-                        l_stateChangeEvent = Constants.EVENT_STATE_CHANGE_OBJECT_DESTROYED;
+                        l_stateChangeEvent = GameEngine.EVENT_STATE_CHANGE_OBJECT_DESTROYED;
                     }
                 }
                 break;
 
-            case PowerUpController.POWER_UP_TYPE_ROCKET:
+            case GameEngine.OBJ_ROCKET:
                 if (Statics.USE_POWERUP_ROCKET)
                 {
                     // A rocket is only forced to status 2 while it is flying (status 1) and the
@@ -82,18 +48,18 @@ public partial class GameEngine
                         smRockets[a_powerUpIndex][0] = smRockets[a_powerUpIndex][0] & GameEngine.ROCKET_STAT_NEG_MASK |
                             (0x00000002 & GameEngine.ROCKET_STAT_MASK) << 16;
 
-                        l_stateChangeEvent = Constants.EVENT_STATE_CHANGE_OBJECT_DESTROYED;
+                        l_stateChangeEvent = GameEngine.EVENT_STATE_CHANGE_OBJECT_DESTROYED;
                     }
                 }
                 break;
-            case PowerUpController.POWER_UP_TYPE_MAGNET:
+            case GameEngine.OBJ_MAGNET:
                 if (Statics.USE_POWERUP_MAGNET)
                 {
                     smMagnetOn = false;
                 }
                 break;
-            case PowerUpController.POWER_UP_TYPE_SLOWDOWN:
-            case PowerUpController.POWER_UP_TYPE_SPEEDUP:
+            case GameEngine.OBJ_SLOW_DOWN:
+            case GameEngine.OBJ_SPEED_UP:
                 if (Statics.USE_POWERUP_SLOWDOWN || Statics.USE_POWERUP_SPEEDUP)
                 {
                     // A scale factor of 8 is neutral in fixed point with 3 fractional bits: (8 *
@@ -106,19 +72,19 @@ public partial class GameEngine
                     }
                 }
                 break;
-            case PowerUpController.POWER_UP_TYPE_UP:
+            case GameEngine.OBJ_BIG_PADDLE:
                 if (Statics.USE_POWERUP_BIG_PADDLE)
                 {
                     smPaddleSizeChangeTime = 0;
                 }
                 break;
-            case PowerUpController.POWER_UP_TYPE_DOWN:
+            case GameEngine.OBJ_SMALL_PADDLE:
                 if (Statics.USE_POWERUP_SMALL_PADDLE)
                 {
                     smPaddleSizeChangeTime = 0;
                 }
                 break;
-            case PowerUpController.POWER_UP_TYPE_UNSTOPPABLE:
+            case GameEngine.OBJ_UNSTOPPABLE:
                 if (Statics.USE_POWERUP_UNSTOPPABLE)
                 {
                     if (a_bossLevel)
@@ -130,7 +96,7 @@ public partial class GameEngine
                     }
                 }
                 break;
-            case PowerUpController.POWER_UP_TYPE_SMART_BOMB:
+            case GameEngine.OBJ_SMART_BOMB:
                 if (Statics.USE_POWERUP_SMART_BOMB)
                 {
                     if (a_bossLevel)
@@ -144,7 +110,7 @@ public partial class GameEngine
                     }
                 }
                 break;
-            case PowerUpController.POWER_UP_TYPE_FREEZE_SHOT:
+            case GameEngine.OBJ_FREEZE_SHOT:
                 if (Statics.USE_POWERUP_FREEZE_SHOT)
                 {
                     if (a_bossLevel)
@@ -153,7 +119,7 @@ public partial class GameEngine
                     }
                 }
                 break;
-            case PowerUpController.POWER_UP_TYPE_MIX:
+            case GameEngine.OBJ_MIX:
                 if (Statics.USE_POWERUP_MIX)
                 {
                     smMixTime = 0;
@@ -169,13 +135,13 @@ public partial class GameEngine
         {
             switch (a_powerUp)
             {
-                case PowerUpController.POWER_UP_TYPE_SHOT_LASER:
+                case GameEngine.OBJ_LASER:
                     if (Statics.USE_POWERUP_LASER)
                     {
                         smLaserPowerUpTime = 0;
                     }
                     break;
-                case PowerUpController.POWER_UP_TYPE_MINE:
+                case GameEngine.OBJ_MINE:
                     if (Statics.USE_POWERUP_MINE)
                     {
                         int l_mineState1 = smMines[a_powerUpIndex][0];
@@ -194,7 +160,7 @@ public partial class GameEngine
                     }
                     break;
 
-                case PowerUpController.POWER_UP_TYPE_ROCKET:
+                case GameEngine.OBJ_ROCKET:
                     if (Statics.USE_POWERUP_ROCKET)
                     {
                         // Only rockets still sitting on the paddle are retired here. A rocket in
@@ -206,7 +172,7 @@ public partial class GameEngine
                         }
                     }
                     break;
-                case PowerUpController.POWER_UP_TYPE_GRENADE:
+                case GameEngine.OBJ_GRENADE:
                     if (Statics.USE_POWERUP_GRENADE)
                     {
                         if ((smGrenades[a_powerUpIndex][0] >> 16 & GameEngine.GRENADE_STAT_MASK) == 0)
@@ -218,25 +184,25 @@ public partial class GameEngine
                         }
                     }
                     break;
-                case PowerUpController.POWER_UP_TYPE_MIRROR:
+                case GameEngine.OBJ_MIRROR:
                     if (Statics.USE_POWERUP_MIRROR)
                     {
                         smReverseTime = 0;
                     }
                     break;
-                case PowerUpController.POWER_UP_TYPE_UNSTOPPABLE:
+                case GameEngine.OBJ_UNSTOPPABLE:
                     if (Statics.USE_POWERUP_UNSTOPPABLE)
                     {
                         smUnstoppableTime = 0;
                     }
                     break;
-                case PowerUpController.POWER_UP_TYPE_BALL_CONTROL:
+                case GameEngine.OBJ_BALL_CONTROL:
                     if (Statics.USE_POWERUP_BALL_CONTROL)
                     {
                         smBallControlTime = 0;
                     }
                     break;
-                case PowerUpController.POWER_UP_TYPE_SMART_BOMB:
+                case GameEngine.OBJ_SMART_BOMB:
                     if (Statics.USE_POWERUP_SMART_BOMB || Statics.USE_POWERUP_FREEZE_SHOT)
                     {
                         int l_smartBombState1 = smSmartBombs[a_powerUpIndex][0];
@@ -247,14 +213,14 @@ public partial class GameEngine
                         smSmartBombs[a_powerUpIndex][0] = l_smartBombState1;
                     }
                     break;
-                case PowerUpController.POWER_UP_TYPE_FREEZE_SHOT:
+                case GameEngine.OBJ_FREEZE_SHOT:
                     if (Statics.USE_POWERUP_SMART_BOMB || Statics.USE_POWERUP_FREEZE_SHOT)
                     {
                         smSmartBombs[a_powerUpIndex][0] = smSmartBombs[a_powerUpIndex][0] & GameEngine.SMART_BOMB_STAT_NEG_MASK |
                             (0x00000003 & GameEngine.SMART_BOMB_STAT_MASK) << 24;
                     }
                     break;
-                case PowerUpController.POWER_UP_TYPE_NUKE:
+                case GameEngine.OBJ_NUKE:
                     if (Statics.USE_POWERUP_NUKE)
                     {
                         smNukes[a_powerUpIndex][0] = smNukes[a_powerUpIndex][0] & GameEngine.NUKE_STAT_NEG_MASK |
@@ -262,13 +228,13 @@ public partial class GameEngine
                         smNumOfNukes = 0;
                     }
                     break;
-                case PowerUpController.POWER_UP_TYPE_2X:
+                case GameEngine.OBJ_2X:
                     if (Statics.USE_POWERUP_2X)
                     {
                         smNxTime = 0;
                     }
                     break;
-                case PowerUpController.POWER_UP_TYPE_4X:
+                case GameEngine.OBJ_4X:
                     {
                         if (Statics.USE_POWERUP_4X)
                         {
@@ -291,7 +257,7 @@ public partial class GameEngine
         bool l_updatePowerUp = true;
         switch (a_powerUp)
         {
-            case PowerUpController.POWER_UP_TYPE_SHOT_LASER:
+            case GameEngine.OBJ_LASER:
                 if (Statics.USE_POWERUP_LASER)
                 {
                     if (smPowerUpsActivated)
@@ -300,7 +266,7 @@ public partial class GameEngine
                     }
                 }
                 break;
-            case PowerUpController.POWER_UP_TYPE_MINE:
+            case GameEngine.OBJ_MINE:
                 if (Statics.USE_POWERUP_MINE)
                 {
                     if (smPowerUpsActivated)
@@ -317,7 +283,7 @@ public partial class GameEngine
                             // paddle's top edge. The previous x starts out equal to it, and the
                             // sideways velocity starts at 0.
                             smMines[a_powerUpIndex][1] = smPaddle[0][4] + (smPaddle[0][14] / 2);
-                            smMines[a_powerUpIndex][3] = smPaddle[0][5] - Constants.PHYSICS_BLOCK_HEIGHT;
+                            smMines[a_powerUpIndex][3] = smPaddle[0][5] - GameEngine.PHYSICS_BLOCK_HEIGHT;
                             smMines[a_powerUpIndex][2] = smMines[a_powerUpIndex][1];
                             smMines[a_powerUpIndex][4] = 0;
 
@@ -328,7 +294,7 @@ public partial class GameEngine
                     }
                 }
                 break;
-            case PowerUpController.POWER_UP_TYPE_ROCKET:
+            case GameEngine.OBJ_ROCKET:
                 if (Statics.USE_POWERUP_ROCKET)
                 {
                     if (smPowerUpsActivated)
@@ -339,18 +305,18 @@ public partial class GameEngine
                             smRockets[a_powerUpIndex][0] |= (1 & GameEngine.ROCKET_STAT_MASK) << 16;
 
                             smRockets[a_powerUpIndex][1] = smPaddle[0][4] + (smPaddle[0][14] / 2);
-                            smRockets[a_powerUpIndex][2] = smPaddle[0][5] - Constants.PHYSICS_BLOCK_HEIGHT;
+                            smRockets[a_powerUpIndex][2] = smPaddle[0][5] - GameEngine.PHYSICS_BLOCK_HEIGHT;
 
 
                             smRockets[a_powerUpIndex][3] = smRockets[a_powerUpIndex][2];
-                            smRockets[a_powerUpIndex][4] = Constants.ROCKET_SPEED_UP;
+                            smRockets[a_powerUpIndex][4] = GameEngine.ROCKET_SPEED_UP;
 
                             l_updatePowerUp = false;
                         }
                     }
                 }
                 break;
-            case PowerUpController.POWER_UP_TYPE_GRENADE:
+            case GameEngine.OBJ_GRENADE:
                 if (Statics.USE_POWERUP_GRENADE)
                 {
                     if (smPowerUpsActivated)
@@ -368,7 +334,7 @@ public partial class GameEngine
                     }
                 }
                 break;
-            case PowerUpController.POWER_UP_TYPE_NUKE:
+            case GameEngine.OBJ_NUKE:
                 if (smPowerUpsActivated)
                 {
                     // The newest nuke is armed at index smNumOfNukes - 1, so smNumOfNukes must be
@@ -378,12 +344,12 @@ public partial class GameEngine
                         (0x00000001 & GameEngine.NUKE_STAT_MASK) << 16;
 
                     l_nukeState = l_nukeState & GameEngine.NUKE_TIME_NEG_MASK |
-                        PowerUpController.POWER_UP_NUKE_WARNING_TIME_IN_mS & GameEngine.NUKE_TIME_MASK;
+                        GameEngine.POWER_UP_NUKE_WARNING_TIME_IN_mS & GameEngine.NUKE_TIME_MASK;
                     smNukes[smNumOfNukes - 1][0] = l_nukeState;
                     l_updatePowerUp = false;
                 }
                 break;
-            case PowerUpController.POWER_UP_TYPE_SMART_BOMB:
+            case GameEngine.OBJ_SMART_BOMB:
                 if (Statics.USE_POWERUP_SMART_BOMB)
                 {
                     // A smart bomb puts one charge in the inactive pool. A freeze shot sets the
@@ -391,55 +357,55 @@ public partial class GameEngine
                     smNumOfSmartBombs = smNumOfInactiveSmartBombs = 1;
                 }
                 break;
-            case PowerUpController.POWER_UP_TYPE_FREEZE_SHOT:
+            case GameEngine.OBJ_FREEZE_SHOT:
                 if (Statics.USE_POWERUP_FREEZE_SHOT)
                 {
                     smNumOfSmartBombs = 1;
                     smNumOfInactiveSmartBombs = 0;
                 }
                 break;
-            case PowerUpController.POWER_UP_TYPE_UP:
+            case GameEngine.OBJ_BIG_PADDLE:
                 if (Statics.USE_POWERUP_BIG_PADDLE)
                 {
                     // If the paddle is currently small, it is first restored to normal width
                     // around its centre. The delta below is then computed from the normal width.
-                    if (smPaddle[0][14] == PowerUpController.POWER_UP_SMALL_PADDLE_WIDTH)
+                    if (smPaddle[0][14] == GameEngine.POWER_UP_SMALL_PADDLE_WIDTH)
                     {
-                        smPaddle[0][4] += (PowerUpController.POWER_UP_SMALL_PADDLE_WIDTH - Constants.PADDLE_WIDTH) / 2;
-                        smPaddle[0][14] = Constants.PADDLE_WIDTH;
-                        smPaddle[1][4] += (PowerUpController.POWER_UP_SMALL_PADDLE_WIDTH - Constants.PADDLE_WIDTH) / 2;
-                        smPaddle[1][14] = Constants.PADDLE_WIDTH;
+                        smPaddle[0][4] += (GameEngine.POWER_UP_SMALL_PADDLE_WIDTH - GameEngine.PADDLE_WIDTH) / 2;
+                        smPaddle[0][14] = GameEngine.PADDLE_WIDTH;
+                        smPaddle[1][4] += (GameEngine.POWER_UP_SMALL_PADDLE_WIDTH - GameEngine.PADDLE_WIDTH) / 2;
+                        smPaddle[1][14] = GameEngine.PADDLE_WIDTH;
                     }
 
                     // The growth is split evenly on both sides to keep the paddle centred. For
                     // example, going from 40 to 60 moves x left by 10.
-                    int l_changeDeltaX = (PowerUpController.POWER_UP_BIG_PADDLE_WIDTH - smPaddle[0][14]) / 2;
+                    int l_changeDeltaX = (GameEngine.POWER_UP_BIG_PADDLE_WIDTH - smPaddle[0][14]) / 2;
 
                     smPaddle[0][4] -= l_changeDeltaX;
-                    smPaddle[0][14] = PowerUpController.POWER_UP_BIG_PADDLE_WIDTH;
+                    smPaddle[0][14] = GameEngine.POWER_UP_BIG_PADDLE_WIDTH;
                     smPaddle[1][4] -= l_changeDeltaX;
-                    smPaddle[1][14] = PowerUpController.POWER_UP_BIG_PADDLE_WIDTH;
+                    smPaddle[1][14] = GameEngine.POWER_UP_BIG_PADDLE_WIDTH;
                     smBalls[0][2] = 1;
                 }
                 break;
-            case PowerUpController.POWER_UP_TYPE_DOWN:
+            case GameEngine.OBJ_SMALL_PADDLE:
                 if (Statics.USE_POWERUP_SMALL_PADDLE)
                 {
-                    if (smPaddle[0][14] == PowerUpController.POWER_UP_BIG_PADDLE_WIDTH)
+                    if (smPaddle[0][14] == GameEngine.POWER_UP_BIG_PADDLE_WIDTH)
                     {
-                        smPaddle[0][4] += (PowerUpController.POWER_UP_BIG_PADDLE_WIDTH - Constants.PADDLE_WIDTH) / 2;
-                        smPaddle[0][14] = Constants.PADDLE_WIDTH;
-                        smPaddle[1][4] += (PowerUpController.POWER_UP_BIG_PADDLE_WIDTH - Constants.PADDLE_WIDTH) / 2;
-                        smPaddle[1][14] = Constants.PADDLE_WIDTH;
+                        smPaddle[0][4] += (GameEngine.POWER_UP_BIG_PADDLE_WIDTH - GameEngine.PADDLE_WIDTH) / 2;
+                        smPaddle[0][14] = GameEngine.PADDLE_WIDTH;
+                        smPaddle[1][4] += (GameEngine.POWER_UP_BIG_PADDLE_WIDTH - GameEngine.PADDLE_WIDTH) / 2;
+                        smPaddle[1][14] = GameEngine.PADDLE_WIDTH;
                     }
 
                     // A negative delta when shrinking moves x right, keeping the paddle centred.
-                    int l_changeDeltaX = (PowerUpController.POWER_UP_SMALL_PADDLE_WIDTH - smPaddle[0][14]) / 2;
+                    int l_changeDeltaX = (GameEngine.POWER_UP_SMALL_PADDLE_WIDTH - smPaddle[0][14]) / 2;
 
                     smPaddle[0][4] -= l_changeDeltaX;
-                    smPaddle[0][14] = PowerUpController.POWER_UP_SMALL_PADDLE_WIDTH;
+                    smPaddle[0][14] = GameEngine.POWER_UP_SMALL_PADDLE_WIDTH;
                     smPaddle[1][4] -= l_changeDeltaX;
-                    smPaddle[1][14] = PowerUpController.POWER_UP_SMALL_PADDLE_WIDTH;
+                    smPaddle[1][14] = GameEngine.POWER_UP_SMALL_PADDLE_WIDTH;
                     smBalls[0][2] = 1;
                 }
                 break;
@@ -454,7 +420,7 @@ public partial class GameEngine
         bool l_updatePowerUp = false;
         switch (a_powerUp)
         {
-            case PowerUpController.POWER_UP_TYPE_NUKE:
+            case GameEngine.OBJ_NUKE:
                 if (Statics.USE_POWERUP_NUKE)
                 {
                     smNukes[a_powerUpIndex][0] = smNukes[a_powerUpIndex][0] & GameEngine.NUKE_STAT_NEG_MASK |
@@ -529,7 +495,7 @@ public partial class GameEngine
                     {
                         l_smartBombState0 |= (0x00000001 & GameEngine.SMART_BOMB_ACTV_MASK) << 31;
                         l_smartBombState0 |= 0x00000000 & GameEngine.SMART_BOMB_STAT_MASK;
-                        l_smartBombState0 |= ((((l_paddlePowerUpState & GameEngine.PADDLE_STATE_POWER_UP_SMART_BOMB_MASK) != 0) ? 1 : PowerUpController.FREEZE_SHOT_COUNTER) & GameEngine.SMART_BOMB_COUN_MASK) << 16;
+                        l_smartBombState0 |= ((((l_paddlePowerUpState & GameEngine.PADDLE_STATE_POWER_UP_SMART_BOMB_MASK) != 0) ? 1 : GameEngine.FREEZE_SHOT_COUNTER) & GameEngine.SMART_BOMB_COUN_MASK) << 16;
 
                         smNumOfInactiveSmartBombs--;
 
@@ -590,7 +556,7 @@ public partial class GameEngine
 
         switch (a_powerUpType)
         {
-            case PowerUpController.POWER_UP_TYPE_SHOT_LASER:
+            case GameEngine.OBJ_LASER:
                 if (Statics.USE_POWERUP_LASER)
                 {
                     int l_laserState = smLasers[a_powerUpIndex][0];
@@ -616,13 +582,13 @@ public partial class GameEngine
                         }
                         else if (ElneNia.sm_currentGameMode == 1 && Statics.CHANGE_ONLY_REVOLUTION_MODE_FIELD_AND_PADDLE)
                         {
-                            smLasers[a_powerUpIndex][3] = smLayersMetadata[smSOI][4] + (l_paddleIndex == 0 ? Constants.PHYSICS_BLOCK_HEIGHT * Constants.PADDLE_OFFSET_Y + Constants.LOWER_PADDLE_Y_OFFSET + smPaddle[l_paddleIndex][15] + 1 :
-                                (Constants.PLAYFIELD_H - Constants.PADDLE_OFFSET_Y) * Constants.PHYSICS_BLOCK_HEIGHT - 1 + Constants.LOWER_PADDLE_Y_OFFSET);
+                            smLasers[a_powerUpIndex][3] = smLayersMetadata[smSOI][4] + (l_paddleIndex == 0 ? GameEngine.PHYSICS_BLOCK_HEIGHT * GameEngine.PADDLE_OFFSET_Y + GameEngine.LOWER_PADDLE_Y_OFFSET + smPaddle[l_paddleIndex][15] + 1 :
+                                (GameEngine.PLAYFIELD_H - GameEngine.PADDLE_OFFSET_Y) * GameEngine.PHYSICS_BLOCK_HEIGHT - 1 + GameEngine.LOWER_PADDLE_Y_OFFSET);
                         }
                         else
                         {
-                            smLasers[a_powerUpIndex][3] = smLayersMetadata[smSOI][4] + (l_paddleIndex == 0 ? Constants.PHYSICS_BLOCK_HEIGHT * Constants.PADDLE_OFFSET_Y + Constants.LOWER_PADDLE_Y_OFFSET + smPaddle[l_paddleIndex][15] + 1 :
-                                (Constants.PLAYFIELD_H - Constants.PADDLE_OFFSET_Y) * Constants.PHYSICS_BLOCK_HEIGHT - 1 + Constants.LOWER_PADDLE_Y_OFFSET);
+                            smLasers[a_powerUpIndex][3] = smLayersMetadata[smSOI][4] + (l_paddleIndex == 0 ? GameEngine.PHYSICS_BLOCK_HEIGHT * GameEngine.PADDLE_OFFSET_Y + GameEngine.LOWER_PADDLE_Y_OFFSET + smPaddle[l_paddleIndex][15] + 1 :
+                                (GameEngine.PLAYFIELD_H - GameEngine.PADDLE_OFFSET_Y) * GameEngine.PHYSICS_BLOCK_HEIGHT - 1 + GameEngine.LOWER_PADDLE_Y_OFFSET);
                         }
 
                         l_collision = collides(smPhysicsColPoints[0], smLasers[a_powerUpIndex][1], smLasers[a_powerUpIndex][2], smLasers[a_powerUpIndex][1], smLasers[a_powerUpIndex][3], false);
@@ -639,7 +605,7 @@ public partial class GameEngine
                 }
                 break;
 
-            case PowerUpController.POWER_UP_TYPE_MINE:
+            case GameEngine.OBJ_MINE:
                 if (Statics.USE_POWERUP_MINE)
                 {
                     if ((smMines[a_powerUpIndex][0] >> 31 & GameEngine.MINE_ACTV_MASK) == 1 && (smMines[a_powerUpIndex][0] >> 16 & GameEngine.MINE_STAT_MASK) != 2)
@@ -647,15 +613,15 @@ public partial class GameEngine
                         int p_x0 = smMines[a_powerUpIndex][1];
                         int p_x1 = smMines[a_powerUpIndex][2];
                         int l_deltaX = p_x0;
-                        int l_offset = Constants.PHYSICS_BLOCK_WIDTH;
+                        int l_offset = GameEngine.PHYSICS_BLOCK_WIDTH;
                         // The mine drifts sideways between the previous x (index 1) and the new x
                         // (index 2). Every block-width column along that path is probed, so a fast
                         // drift cannot skip a tile.
                         int l_sign = (p_x1 > p_x0 ? 1 : -1);
                         do
                         {
-                            int l_i = l_deltaX / Constants.PHYSICS_BLOCK_WIDTH;
-                            int l_j = (smMines[a_powerUpIndex][3] - smLayersMetadata[smSOI][4]) / Constants.PHYSICS_BLOCK_HEIGHT;
+                            int l_i = l_deltaX / GameEngine.PHYSICS_BLOCK_WIDTH;
+                            int l_j = (smMines[a_powerUpIndex][3] - smLayersMetadata[smSOI][4]) / GameEngine.PHYSICS_BLOCK_HEIGHT;
 
                             int l_tile = GameEngine.getTileFromCollisionMap(0, l_i, l_j);
                             int l_tileType = GameEngine.getTypeFromCollisionId(l_tile);
@@ -690,7 +656,7 @@ public partial class GameEngine
                 }
                 break;
 
-            case PowerUpController.POWER_UP_TYPE_ROCKET:
+            case GameEngine.OBJ_ROCKET:
                 if (Statics.USE_POWERUP_ROCKET)
                 {
                     int l_rocketState = smRockets[a_powerUpIndex][0];
@@ -710,16 +676,16 @@ public partial class GameEngine
 
                             if (ElneNia.sm_currentGameMode == 1 && Statics.CHANGE_ONLY_REVOLUTION_MODE_FIELD_AND_PADDLE)
                             {
-                                smRockets[a_powerUpIndex][3] = smLayersMetadata[smSOI][4] + Constants.PHYSICS_BLOCK_HEIGHT * Constants.PADDLE_OFFSET_Y + Constants.LOWER_PADDLE_Y_OFFSET + smPaddle[0][15] + 1;
+                                smRockets[a_powerUpIndex][3] = smLayersMetadata[smSOI][4] + GameEngine.PHYSICS_BLOCK_HEIGHT * GameEngine.PADDLE_OFFSET_Y + GameEngine.LOWER_PADDLE_Y_OFFSET + smPaddle[0][15] + 1;
                             }
                             else
                             {
-                                smRockets[a_powerUpIndex][3] = smLayersMetadata[smSOI][4] + Constants.PHYSICS_BLOCK_HEIGHT * Constants.PADDLE_OFFSET_Y + Constants.LOWER_PADDLE_Y_OFFSET + smPaddle[0][15] + 1;
+                                smRockets[a_powerUpIndex][3] = smLayersMetadata[smSOI][4] + GameEngine.PHYSICS_BLOCK_HEIGHT * GameEngine.PADDLE_OFFSET_Y + GameEngine.LOWER_PADDLE_Y_OFFSET + smPaddle[0][15] + 1;
                             }
 
                             // This unconditional assignment overrides the result of the mode
                             // branch above, so both modes use the same top bound.
-                            smRockets[a_powerUpIndex][3] = smLayersMetadata[smSOI][4] + Constants.PHYSICS_BLOCK_HEIGHT * Constants.PADDLE_OFFSET_Y + Constants.LOWER_PADDLE_Y_OFFSET + smPaddle[0][15] + 1;
+                            smRockets[a_powerUpIndex][3] = smLayersMetadata[smSOI][4] + GameEngine.PHYSICS_BLOCK_HEIGHT * GameEngine.PADDLE_OFFSET_Y + GameEngine.LOWER_PADDLE_Y_OFFSET + smPaddle[0][15] + 1;
 
                             l_hit = collides(smPhysicsColPoints[0], smRockets[a_powerUpIndex][1], smRockets[a_powerUpIndex][2], smRockets[a_powerUpIndex][1], smRockets[a_powerUpIndex][3], false);
 
@@ -735,12 +701,12 @@ public partial class GameEngine
                             int l_deltaY = p_y0;
                             // The rocket moves upward, so y decreases. Using Math.Max clamps at
                             // the target, so the exit test is always reached.
-                            int l_offset = -Constants.PHYSICS_BLOCK_WIDTH;
+                            int l_offset = -GameEngine.PHYSICS_BLOCK_WIDTH;
 
                             do
                             {
-                                int l_i = smRockets[a_powerUpIndex][1] / Constants.PHYSICS_BLOCK_WIDTH;
-                                int l_j = (l_deltaY - smLayersMetadata[smSOI][4]) / Constants.PHYSICS_BLOCK_HEIGHT;
+                                int l_i = smRockets[a_powerUpIndex][1] / GameEngine.PHYSICS_BLOCK_WIDTH;
+                                int l_j = (l_deltaY - smLayersMetadata[smSOI][4]) / GameEngine.PHYSICS_BLOCK_HEIGHT;
 
                                 int l_tile = GameEngine.getTileFromCollisionMap(0, l_i, l_j);
                                 int l_tileType = GameEngine.getTypeFromCollisionId(l_tile);
@@ -773,7 +739,7 @@ public partial class GameEngine
                 }
                 break;
 
-            case PowerUpController.POWER_UP_TYPE_GRENADE:
+            case GameEngine.OBJ_GRENADE:
                 if (Statics.USE_POWERUP_GRENADE)
                 {
                     int l_grenadeState = smGrenades[a_powerUpIndex][0];
@@ -793,8 +759,8 @@ public partial class GameEngine
                 }
                 break;
 
-            case PowerUpController.POWER_UP_TYPE_SMART_BOMB:
-            case PowerUpController.POWER_UP_TYPE_FREEZE_SHOT:
+            case GameEngine.OBJ_SMART_BOMB:
+            case GameEngine.OBJ_FREEZE_SHOT:
                 if (Statics.USE_POWERUP_SMART_BOMB || Statics.USE_POWERUP_FREEZE_SHOT)
                 {
                     int l_smartBombState = smSmartBombs[a_powerUpIndex][0];
@@ -839,7 +805,7 @@ public partial class GameEngine
         switch (a_powerUp)
         {
             // Laser power up
-            case PowerUpController.POWER_UP_TYPE_SHOT_LASER:
+            case GameEngine.OBJ_LASER:
                 if (Statics.USE_POWERUP_LASER)
                 {
                     l_stateChangeEvent = updateLaser(a_powerUp, a_powerUpIndex, a_deltaTime);
@@ -847,7 +813,7 @@ public partial class GameEngine
                 break;
 
             // Mine power up
-            case PowerUpController.POWER_UP_TYPE_MINE:
+            case GameEngine.OBJ_MINE:
                 if (Statics.USE_POWERUP_MINE)
                 {
                     l_stateChangeEvent = updateMine(a_powerUp, a_powerUpIndex, a_deltaTime);
@@ -855,7 +821,7 @@ public partial class GameEngine
                 break;
 
             // Rocket power up
-            case PowerUpController.POWER_UP_TYPE_ROCKET:
+            case GameEngine.OBJ_ROCKET:
                 if (Statics.USE_POWERUP_ROCKET)
                 {
                     l_stateChangeEvent = updateRocket(a_powerUp, a_powerUpIndex, a_deltaTime);
@@ -863,7 +829,7 @@ public partial class GameEngine
                 break;
 
             // Grenade power up
-            case PowerUpController.POWER_UP_TYPE_GRENADE:
+            case GameEngine.OBJ_GRENADE:
                 if (Statics.USE_POWERUP_GRENADE)
                 {
                     l_stateChangeEvent = updateGrenade(a_powerUp, a_powerUpIndex, a_deltaTime);
@@ -871,7 +837,7 @@ public partial class GameEngine
                 break;
 
             // Nuke power up
-            case PowerUpController.POWER_UP_TYPE_NUKE:
+            case GameEngine.OBJ_NUKE:
                 if (Statics.USE_POWERUP_NUKE)
                 {
                     l_stateChangeEvent = updateNuke(a_powerUp, a_powerUpIndex, a_deltaTime);
@@ -879,8 +845,8 @@ public partial class GameEngine
                 break;
 
             // Smart Bomb and Freeze Shot power ups
-            case PowerUpController.POWER_UP_TYPE_SMART_BOMB:
-            case PowerUpController.POWER_UP_TYPE_FREEZE_SHOT:
+            case GameEngine.OBJ_SMART_BOMB:
+            case GameEngine.OBJ_FREEZE_SHOT:
                 if (Statics.USE_POWERUP_SMART_BOMB || Statics.USE_POWERUP_FREEZE_SHOT)
                 {
                     l_stateChangeEvent = updateSmartBomb(a_powerUp, a_powerUpIndex, a_deltaTime);
@@ -888,7 +854,7 @@ public partial class GameEngine
                 break;
 
             // Unstoppable balls power up
-            case PowerUpController.POWER_UP_TYPE_UNSTOPPABLE:
+            case GameEngine.OBJ_UNSTOPPABLE:
                 if (Statics.USE_POWERUP_UNSTOPPABLE)
                 {
                     l_stateChangeEvent = updateUnstoppable(a_powerUp, a_powerUpIndex, a_deltaTime);
@@ -896,7 +862,7 @@ public partial class GameEngine
                 break;
 
             // Ball control power up
-            case PowerUpController.POWER_UP_TYPE_BALL_CONTROL:
+            case GameEngine.OBJ_BALL_CONTROL:
                 if (Statics.USE_POWERUP_BALL_CONTROL)
                 {
                     l_stateChangeEvent = updateBallControl(a_powerUp, a_powerUpIndex, a_deltaTime);
@@ -904,7 +870,7 @@ public partial class GameEngine
                 break;
 
             // Magnet power up
-            case PowerUpController.POWER_UP_TYPE_MAGNET:
+            case GameEngine.OBJ_MAGNET:
                 // The magnet bit is XOR-toggled, so calling this twice while smMagnetOn is false
                 // turns it back off.
                 if (Statics.USE_POWERUP_MAGNET && !smMagnetOn)
@@ -914,7 +880,7 @@ public partial class GameEngine
                 break;
 
             // Mix power up
-            case PowerUpController.POWER_UP_TYPE_MIX:
+            case GameEngine.OBJ_MIX:
                 if (Statics.USE_POWERUP_MIX)
                 {
                     l_stateChangeEvent = updateMix(a_powerUp, a_powerUpIndex, a_deltaTime);
@@ -922,8 +888,8 @@ public partial class GameEngine
                 break;
 
             // 2X and 4X score multiplier
-            case PowerUpController.POWER_UP_TYPE_2X:
-            case PowerUpController.POWER_UP_TYPE_4X:
+            case GameEngine.OBJ_2X:
+            case GameEngine.OBJ_4X:
                 if (Statics.USE_POWERUP_2X || Statics.USE_POWERUP_4X)
                 {
                     l_stateChangeEvent = updateNx(a_powerUp, a_powerUpIndex, a_deltaTime);
@@ -931,39 +897,41 @@ public partial class GameEngine
                 break;
             
             // Big paddle
-            case PowerUpController.POWER_UP_TYPE_UP:
+            case GameEngine.OBJ_BIG_PADDLE:
                 if (Statics.USE_POWERUP_BIG_PADDLE)
                 {
                     // A size timer at zero means the effect has expired. The width is set back to
                     // normal and the state bit is toggled.
+                    smPaddleSizeChangeTime = Math.Max(0, smPaddleSizeChangeTime - a_deltaTime);
                     if (smPaddleSizeChangeTime == 0)
                     {
-                        smPaddle[0][4] += (PowerUpController.POWER_UP_BIG_PADDLE_WIDTH - Constants.PADDLE_WIDTH) / 2;
-                        smPaddle[0][14] = Constants.PADDLE_WIDTH;
-                        smPaddle[1][4] += (PowerUpController.POWER_UP_BIG_PADDLE_WIDTH - Constants.PADDLE_WIDTH) / 2;
-                        smPaddle[1][14] = Constants.PADDLE_WIDTH;
+                        smPaddle[0][4] += (GameEngine.POWER_UP_BIG_PADDLE_WIDTH - GameEngine.PADDLE_WIDTH) / 2;
+                        smPaddle[0][14] = GameEngine.PADDLE_WIDTH;
+                        smPaddle[1][4] += (GameEngine.POWER_UP_BIG_PADDLE_WIDTH - GameEngine.PADDLE_WIDTH) / 2;
+                        smPaddle[1][14] = GameEngine.PADDLE_WIDTH;
                         smPaddle[0][2] = smPaddle[0][2] ^ GameEngine.PADDLE_STATE_POWER_UP_BIG_MASK;
                     }
                 }
                 break;
 
             // Small paddle
-            case PowerUpController.POWER_UP_TYPE_DOWN:
+            case GameEngine.OBJ_SMALL_PADDLE:
                 if (Statics.USE_POWERUP_SMALL_PADDLE)
                 {
+                    smPaddleSizeChangeTime = Math.Max(0, smPaddleSizeChangeTime - a_deltaTime);
                     if (smPaddleSizeChangeTime == 0)
                     {
-                        smPaddle[0][4] += (PowerUpController.POWER_UP_SMALL_PADDLE_WIDTH - Constants.PADDLE_WIDTH) / 2;
-                        smPaddle[0][14] = Constants.PADDLE_WIDTH;
-                        smPaddle[1][4] += (PowerUpController.POWER_UP_SMALL_PADDLE_WIDTH - Constants.PADDLE_WIDTH) / 2;
-                        smPaddle[1][14] = Constants.PADDLE_WIDTH;
+                        smPaddle[0][4] += (GameEngine.POWER_UP_SMALL_PADDLE_WIDTH - GameEngine.PADDLE_WIDTH) / 2;
+                        smPaddle[0][14] = GameEngine.PADDLE_WIDTH;
+                        smPaddle[1][4] += (GameEngine.POWER_UP_SMALL_PADDLE_WIDTH - GameEngine.PADDLE_WIDTH) / 2;
+                        smPaddle[1][14] = GameEngine.PADDLE_WIDTH;
                         smPaddle[0][2] = smPaddle[0][2] ^ GameEngine.PADDLE_STATE_POWER_UP_SMALL_MASK;
                     }
                 }
                 break;
 
             // Mirror
-            case PowerUpController.POWER_UP_TYPE_MIRROR:
+            case GameEngine.OBJ_MIRROR:
                 if (Statics.USE_POWERUP_MIRROR)
                 {
                     l_stateChangeEvent = updateMirror(a_powerUp, a_powerUpIndex, a_deltaTime);
@@ -1004,7 +972,7 @@ public partial class GameEngine
                         l_laserState0 = l_laserState0 & GameEngine.LASER_CNTR_NEG_MASK | (GameEngine.LASER_BURNING_TIME_DEFAULT & GameEngine.LASER_CNTR_MASK) << 20;
                     }
 
-                    l_stateChangeEvent = Constants.EVENT_STATE_CHANGE_POWER_UP_COLLIDING;
+                    l_stateChangeEvent = GameEngine.EVENT_STATE_CHANGE_POWER_UP_COLLIDING;
                 }
                 else if (sm250msTick)
                 {
@@ -1021,7 +989,7 @@ public partial class GameEngine
             else if (l_laserStatus == 2)
             {
                 l_laserState0 = l_laserState0 & GameEngine.LASER_STAT_NEG_MASK;
-                l_stateChangeEvent = Constants.EVENT_STATE_CHANGE_POWER_UP_NOT_COLLIDING;
+                l_stateChangeEvent = GameEngine.EVENT_STATE_CHANGE_POWER_UP_NOT_COLLIDING;
             }
 
             // Only laser 0 runs down the shared timer, so the time is spent once per frame rather
@@ -1036,7 +1004,7 @@ public partial class GameEngine
         {
             // Only the last laser toggles the paddle's laser bit, so the bit flips once even
             // though every laser goes inactive.
-            if (a_powerUpIndex == (PowerUpController.POWER_UP_NUM_OF_LASERS - 1))
+            if (a_powerUpIndex == (GameEngine.POWER_UP_NUM_OF_LASERS - 1))
             {
                 smPaddle[0][2] = smPaddle[0][2] ^ GameEngine.PADDLE_STATE_POWER_UP_LASER_MASK;
             }
@@ -1064,7 +1032,7 @@ public partial class GameEngine
             {
                 l_mineState0 &= GameEngine.MINE_ACTV_NEG_MASK;
                 l_mineState0 = l_mineState0 & GameEngine.MINE_STAT_NEG_MASK | (0x00000002 & GameEngine.MINE_STAT_MASK) << 16;
-                l_stateChangeEvent = Constants.EVENT_STATE_CHANGE_POWER_UP_COLLIDING;
+                l_stateChangeEvent = GameEngine.EVENT_STATE_CHANGE_POWER_UP_COLLIDING;
                 ++smNumOfKilledMines;
             }
             else if (l_mineStatus == 0) // flying towards a tile
@@ -1077,13 +1045,13 @@ public partial class GameEngine
                 // The deviation is measured in block widths from the paddle's centre. A quadratic
                 // pull steers the mine back toward it; for example, a deviation of 2 gives 4 *
                 // MINE_K * dt >> 10.
-                int l_deviation = (smMines[a_powerUpIndex][1] - (smPaddle[0][4] + (smPaddle[0][14] / 2))) / Constants.PHYSICS_BLOCK_WIDTH;
+                int l_deviation = (smMines[a_powerUpIndex][1] - (smPaddle[0][4] + (smPaddle[0][14] / 2))) / GameEngine.PHYSICS_BLOCK_WIDTH;
                 smMines[a_powerUpIndex][4] += ((l_deviation > 0 ? -1 : 1) * ((GameEngine.MINE_K * l_deviation * l_deviation * a_deltaTime) >> 10));
             }
         }
 
         // Once every mine has been spent, the paddle's mine bit is toggled off.
-        if (smNumOfKilledMines == PowerUpController.POWER_UP_NUM_OF_MINES)
+        if (smNumOfKilledMines == GameEngine.POWER_UP_NUM_OF_MINES)
         {
             smPaddle[0][2] = smPaddle[0][2] ^ GameEngine.PADDLE_STATE_POWER_UP_MINE_MASK;
         }

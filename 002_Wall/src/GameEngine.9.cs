@@ -15,28 +15,28 @@ public partial class GameEngine {
         int tileChance = 0;
         int moveChance = 0;
         switch (ElneNia.sm_difficulty) {
-        	case DialogMinigame.CHOICE_EASY :
+        	case ElneNia.GAME_DIFFICULTY_EASY :
         		tileChance = 0; // No bombs, 100% normal tiles.
                 moveChance = 0; // No motherships.
                 GameEngine.smSpaceInvadersBottomBorderY = 7; // The farthest you can get to the bottom border.
                 GameEngine.smSpaceInvadersAngryTimeLimit = 360; // Time (in 250 ms ticks) until it moves faster.
             	break;
             	
-        	case DialogMinigame.CHOICE_NORMAL :
+        	case ElneNia.GAME_DIFFICULTY_MEDIUM :
         		tileChance = 50; // 50% bombs, 50% normal tiles.
                 moveChance = 0; // No motherships.
                 GameEngine.smSpaceInvadersBottomBorderY = 6; // The farthest you can get to the bottom border.
                 GameEngine.smSpaceInvadersAngryTimeLimit = 120; // Time (in 250 ms ticks) until it moves faster.
             	break;
             	
-        	case DialogMinigame.CHOICE_HARD :
+        	case ElneNia.GAME_DIFFICULTY_HARD :
         		tileChance = 30; // 30% bombs.
                 moveChance = 30; // 30% motherships.
                 GameEngine.smSpaceInvadersBottomBorderY = 5; // The farthest you can get to the bottom border.
                 GameEngine.smSpaceInvadersAngryTimeLimit = 60; // Time (in 250 ms ticks) until it moves faster.
             	break;
             	
-        	case DialogMinigame.CHOICE_INVINCIBLE :
+        	case ElneNia.GAME_DIFFICULTY_EXPERT :
         		tileChance = 50; // 50% bombs.
                 moveChance = 50; // 50% motherships.
                 GameEngine.smSpaceInvadersBottomBorderY = 4; // The farthest you can get to the bottom border.
@@ -45,7 +45,7 @@ public partial class GameEngine {
         }
 
         int i;
-        GameEngine.smNumOfSpaceInvadersTiles = GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.PHYSICS_ARRAY_SHAPE_NUM_TILES_LAST_RUN];
+        GameEngine.smNumOfSpaceInvadersTiles = GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.LAYER_TOT_NUM_OF_TILES_OFFSET];
         GameEngine.smSpaceInvadersX = GameEngine.PLAYFIELD_W;
         GameEngine.smSpaceInvadersY = GameEngine.PLAYFIELD_H;
 
@@ -68,20 +68,20 @@ public partial class GameEngine {
 
         // Replicating some initializations from initClassicModePlayfield.
 
-        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.PHYSICS_ARRAY_SHAPE_TYPE] = GameEngine.PLAYFIELD_SHAPE_TYPE_SPACE_INVADERS;
+        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.LAYER_ID_OFFSET] = GameEngine.PLAYFIELD_TYPE_SPACE_INVADERS;
 
         // Each playfield is stacked above the previous one, overlapping by
         // PLAYFIELD_OVERLAPPING_HEIGHT rows. Index 0 sits at 0 and index 1 at -(PLAYFIELD_H -
         // overlap) * block height.
-        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.PHYSICS_ARRAY_SHAPE_OFFSET_Y] = a_playfieldIndex * (-GameEngine.PLAYFIELD_H + GameEngine.PLAYFIELD_OVERLAPPING_HEIGHT) * GameEngine.PHYSICS_BLOCK_HEIGHT;
+        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.LAYER_Y_OFFSET] = a_playfieldIndex * (-GameEngine.PLAYFIELD_H + GameEngine.PLAYFIELD_OVERLAPPING_HEIGHT) * GameEngine.PHYSICS_BLOCK_HEIGHT;
 
-        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.PHYSICS_ARRAY_SHAPE_AUXDATA] = 0;
-        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.PHYSICS_ARRAY_SHAPE_VELOCITY_X] = 0;
-        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.PHYSICS_ARRAY_SHAPE_VELOCITY_Y] = 0;
+        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.LAYER_MODEL_INDEX_OFFSET] = 0;
+        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.LAYER_DIFFICULTY_OFFSET] = 0;
+        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.LAYER_TILE_VEC_POS_OFFSET] = 0;
 
         // Width goes in the bits above 8 and height in the low 8 bits, so PLAYFIELD_H must fit in
         // 8 bits.
-        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.PHYSICS_ARRAY_SHAPE_OBJ_INFO] = GameEngine.PLAYFIELD_W << 8 | GameEngine.PLAYFIELD_H;
+        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.LAYER_TILE_AREA_OFFSET] = GameEngine.PLAYFIELD_W << 8 | GameEngine.PLAYFIELD_H;
 
         for (i = 0; i < GameEngine.smNumOfSpaceInvadersTiles; i ++) {
             int tileType = 12; // Simple invader.
@@ -210,7 +210,7 @@ public partial class GameEngine {
         GameEngine.smSnakeTileSize = 3;
         GameEngine.smSnakeBlockWidth = 2; // smSnakeTileSize - 1.
 
-        if ( !Statics.INCLUDE_ULTIMATE_MODE || ElneNia.sm_currentGameMode == ElneNia.MODE_COLLECTOR || ElneNia.sm_difficulty == DialogMinigame.CHOICE_EASY ){
+        if ( !Statics.INCLUDE_ULTIMATE_MODE || ElneNia.sm_currentGameMode == ElneNia.GAME_MODE_CLASSIC || ElneNia.sm_difficulty == ElneNia.GAME_DIFFICULTY_EASY ){
             GameEngine.smNumOfSnakeTiles = 10;
             GameEngine.smBehaviourProbabilityPredefined = 30;
             GameEngine.smBehaviourProbabilityAttack = 10;
@@ -220,7 +220,7 @@ public partial class GameEngine {
             GameEngine.smSnakeHorizontalAttackBottomLimit = 6;
             GameEngine.smSnakeAngryTimeLimit = 360;
         }
-        else if ( ElneNia.sm_difficulty == DialogMinigame.CHOICE_NORMAL ){
+        else if ( ElneNia.sm_difficulty == ElneNia.GAME_DIFFICULTY_MEDIUM ){
             GameEngine.smNumOfSnakeTiles = 14;
             GameEngine.smBehaviourProbabilityPredefined = 20;
             GameEngine.smBehaviourProbabilityAttack = 20;
@@ -230,7 +230,7 @@ public partial class GameEngine {
             GameEngine.smSnakeHorizontalAttackBottomLimit = 7;
             GameEngine.smSnakeAngryTimeLimit = 240;
         }
-        else if ( ElneNia.sm_difficulty == DialogMinigame.CHOICE_HARD ){
+        else if ( ElneNia.sm_difficulty == ElneNia.GAME_DIFFICULTY_HARD ){
             GameEngine.smNumOfSnakeTiles = 18;
             GameEngine.smBehaviourProbabilityPredefined = 20;
             GameEngine.smBehaviourProbabilityAttack = 50;
@@ -240,7 +240,7 @@ public partial class GameEngine {
             GameEngine.smSnakeHorizontalAttackBottomLimit = 8;
             GameEngine.smSnakeAngryTimeLimit = 200;
         }
-        else if ( ElneNia.sm_difficulty == DialogMinigame.CHOICE_INVINCIBLE ){
+        else if ( ElneNia.sm_difficulty == ElneNia.GAME_DIFFICULTY_EXPERT ){
             GameEngine.smNumOfSnakeTiles = 20;
             GameEngine.smBehaviourProbabilityPredefined = 20;
             GameEngine.smBehaviourProbabilityAttack = 60;
@@ -253,17 +253,17 @@ public partial class GameEngine {
         // Keeps the tile count at no more than 20, the largest count any difficulty sets.
         GameEngine.smNumOfSnakeTiles = java.lang.Math.min(GameEngine.smNumOfSnakeTiles, 20);
 
-        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.PHYSICS_ARRAY_SHAPE_TYPE] = GameEngine.PLAYFIELD_SHAPE_TYPE_CLASSIC;
-        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.PHYSICS_ARRAY_SHAPE_NUM_OF_TILES] = GameEngine.smNumOfSnakeTiles;
-        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.PHYSICS_ARRAY_SHAPE_NUM_TILES_LAST_RUN] = GameEngine.smNumOfSnakeTiles;
+        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.LAYER_ID_OFFSET] = GameEngine.PLAYFIELD_TYPE_SNAKE;
+        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.LAYER_NUM_OF_TILES_OFFSET] = GameEngine.smNumOfSnakeTiles;
+        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.LAYER_TOT_NUM_OF_TILES_OFFSET] = GameEngine.smNumOfSnakeTiles;
 
-        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.PHYSICS_ARRAY_SHAPE_OFFSET_Y] = a_playfieldIndex * (-GameEngine.PLAYFIELD_H + GameEngine.PLAYFIELD_OVERLAPPING_HEIGHT) * GameEngine.PHYSICS_BLOCK_HEIGHT;
+        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.LAYER_Y_OFFSET] = a_playfieldIndex * (-GameEngine.PLAYFIELD_H + GameEngine.PLAYFIELD_OVERLAPPING_HEIGHT) * GameEngine.PHYSICS_BLOCK_HEIGHT;
 
-        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.PHYSICS_ARRAY_SHAPE_AUXDATA] = 0;
-        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.PHYSICS_ARRAY_SHAPE_VELOCITY_X] = 0;
-        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.PHYSICS_ARRAY_SHAPE_VELOCITY_Y] = 0;
+        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.LAYER_MODEL_INDEX_OFFSET] = 0;
+        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.LAYER_DIFFICULTY_OFFSET] = 0;
+        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.LAYER_TILE_VEC_POS_OFFSET] = 0;
 
-        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.PHYSICS_ARRAY_SHAPE_OBJ_INFO] = GameEngine.PLAYFIELD_W << 8 | GameEngine.PLAYFIELD_H;
+        GameEngine.smLayersMetadata[a_playfieldIndex][GameEngine.LAYER_TILE_AREA_OFFSET] = GameEngine.PLAYFIELD_W << 8 | GameEngine.PLAYFIELD_H;
 
         int rowType = 0;
         int headX = 0;
@@ -773,14 +773,14 @@ public partial class GameEngine {
         // Callers may pass null to test for a hit without collecting contact data.
         // COLLISION_ARRAY_OTHER_ENTITY is always set to -1 here, marking a tile contact.
         if (a_col != null) {
-            a_col[GameEngine.COLLISION_ARRAY_DISTANCE] = a_dist2;
-            a_col[GameEngine.COLLISION_ARRAY_CONTACT_POINT_X] = a_x;
-            a_col[GameEngine.COLLISION_ARRAY_CONTACT_POINT_Y] = a_y;
-            a_col[GameEngine.COLLISION_ARRAY_NORMAL_X] = a_normX;
-            a_col[GameEngine.COLLISION_ARRAY_NORMAL_Y] = a_normY;
-            a_col[GameEngine.COLLISION_ARRAY_LIFT_VELOCITY_X] = a_liftX;
-            a_col[GameEngine.COLLISION_ARRAY_LIFT_VELOCITY_Y] = a_liftY;
-            a_col[GameEngine.COLLISION_ARRAY_OTHER_ENTITY] = -1;
+            a_col[GameEngine.COL_DISTANCE_2_OFFSET] = a_dist2;
+            a_col[GameEngine.COL_POINT_X_OFFSET] = a_x;
+            a_col[GameEngine.COL_POINT_Y_OFFSET] = a_y;
+            a_col[GameEngine.COL_NORMAL_X_OFFSET] = a_normX;
+            a_col[GameEngine.COL_NORMAL_Y_OFFSET] = a_normY;
+            a_col[GameEngine.COL_LIFT_X_OFFSET] = a_liftX;
+            a_col[GameEngine.COL_LIFT_Y_OFFSET] = a_liftY;
+            a_col[GameEngine.COL_ID_OFFSET] = -1;
         }
     }
 
@@ -1027,11 +1027,11 @@ public partial class GameEngine {
     }
 
 	public static void setupClassicModeLevel(int levelIndex) {
-        Debugger.verbose( "Setting "+levelIndex+' '+NUM_OF_ULTIMATE_MODE_LEVELS+' '+NUM_OF_CLASSIC_MODE_LEVELS );
+        Debugger.verbose( "Setting "+levelIndex+' '+Tuner.NUM_OF_CLASSIC_MODE_LEVELS_WITHOUT_SNAKE+' '+NUM_OF_CLASSIC_MODE_LEVELS );
         
-        // Indices below NUM_OF_ULTIMATE_MODE_LEVELS load a classic level into playfield 0; higher
+        // Indices below NUM_OF_CLASSIC_MODE_LEVELS_WITHOUT_SNAKE load a classic level into playfield 0; higher
         // ones build the snake playfield instead.
-        if( levelIndex < NUM_OF_ULTIMATE_MODE_LEVELS ){ // /Classic/
+        if( levelIndex < Tuner.NUM_OF_CLASSIC_MODE_LEVELS_WITHOUT_SNAKE ){ // /Classic/
         	loadLevel( Toolkit.getResourceStream( 65538 ), levelIndex, 0, 0, false );
         } else { // /Ultimate/ Modes.
         	if( Statics.USE_SNAKE ){

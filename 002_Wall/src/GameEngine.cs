@@ -7,6 +7,7 @@ public partial class GameEngine
     public const int NUM_OF_COLLISION_POINTS = 3;
     public const int PHYSICS_TIME_UNIT_PRECISION = 10;
     public const int PHYSICS_UNIT_PRECISION = 8;
+    public static int HIP_INT_PRECISION(int a_value) { return a_value << PHYSICS_UNIT_PRECISION; }
     // -----------------<EVENT_LIST>-----------------
     public const int EVENT_NONE 								= 0;
     // SYSTEM
@@ -137,15 +138,9 @@ public partial class GameEngine
     public static int sm_extraPaddles = 0;
     // MUSIC
     public static int[] INGAME_MUSIC_RIDS = new int[] { 
-			R.raw.ingame_1_ogg, 
-			R.raw.ingame_2_ogg, 
-			R.raw.ingame_3_ogg, 
-			R.raw.ingame_4_ogg, 
-			R.raw.ingame_5_ogg, 
-			R.raw.ingame_6_ogg, 
-			R.raw.ingame_7_ogg, 
-			R.raw.ingame_8_ogg, 
-			R.raw.ingame_9_ogg 
+			ResourceIDsVars.RID_SND_INGAMEMUSIC1, 
+			ResourceIDsVars.RID_SND_INGAMEMUSIC2, 
+			ResourceIDsVars.RID_SND_INGAMEMUSIC3 
 		};
     private static int smSelectedIngameMusic = 0;
     public static int smCurrentIngameMusic = 0;
@@ -250,6 +245,10 @@ public partial class GameEngine
     public const int MINIGAME_TYPE_ULTIMATE = 1;
     public const int MINIGAME_TYPE_TIME_ATTACK = 2;
     public const int MINIGAME_TYPE_INFINITE_TOWER = 3;
+    public const int GAME_MODE_3DIFF = ElneNia.GAME_MODE_ULTIMATE;
+    public const int GAME_MODE_CLASSIC = ElneNia.GAME_MODE_CLASSIC;
+    public const int GAME_MODE_TIME_ATTACK_HUMONGO = ElneNia.GAME_MODE_TIME_ATTACK;
+    public const int GAME_MODE_INFINITE_TOWER = ElneNia.GAME_MODE_INFINITE;
     public const int MINIGAME_STATE_BEGIN = 0;
     public const int MINIGAME_STATE_START = 1;
     public const int MINIGAME_STATE_START_NEW_TOWER_SEGMENT = 2;
@@ -452,6 +451,14 @@ public partial class GameEngine
     public const int OBJ_MIRROR = 20;
     public const int OBJ_RANDOM = 21;
     public const int NUMBER_OF_POWERUP_TYPES = 22;
+    // Bits of a paddle's power-up word (OBJ_SUBSTATE_OFFSET), one per OBJ_* type.
+    public const int PADDLE_STATE_POWER_UP_MAGNET_MASK = 1 << OBJ_MAGNET;
+    public const int PADDLE_STATE_POWER_UP_LASER_MASK = 1 << OBJ_LASER;
+    public const int PADDLE_STATE_POWER_UP_MINE_MASK = 1 << OBJ_MINE;
+    public const int PADDLE_STATE_POWER_UP_SMART_BOMB_MASK = 1 << OBJ_SMART_BOMB;
+    public const int PADDLE_STATE_POWER_UP_FREEZE_SHOT_MASK = 1 << OBJ_FREEZE_SHOT;
+    public const int PADDLE_STATE_POWER_UP_BIG_MASK = 1 << OBJ_BIG_PADDLE;
+    public const int PADDLE_STATE_POWER_UP_SMALL_MASK = 1 << OBJ_SMALL_PADDLE;
     public const int OBJ_STATE_INACTIVE = 0;
     public const int OBJ_STATE_ACTIVE = 1;
     public const int OBJ_STATE_PADDLE_HIT_ON_THE_SIDE = 2;
@@ -1013,7 +1020,7 @@ public partial class GameEngine
     public const int POINTER_STATUS_PADDLE_DRAGGED = 2;
     public const int POINTER_STATUS_SCREEN_PRESSED = 3;
 
-    public static bool smDrawPointer = GameInfo.TOUCH_PHONE;
+    public static bool smDrawPointer = Statics.USE_TOUCH_SCREEN;
 
     /// <summary>
     /// One HIP_INT_PRECISION unit serves as the touch tolerance around the paddle, so a pointer

@@ -512,13 +512,13 @@ public class Generator
 		
 		switch(ElneNia.sm_difficulty)
 		{
-		case ElneNia.EASY:
+		case ElneNia.GAME_DIFFICULTY_EASY:
 				
-		case ElneNia.MEDIUM:
+		case ElneNia.GAME_DIFFICULTY_MEDIUM:
 				
-		case ElneNia.HARD:
+		case ElneNia.GAME_DIFFICULTY_HARD:
 				
-		case ElneNia.EXPERT:
+		case ElneNia.GAME_DIFFICULTY_EXPERT:
 				// Every difficulty case falls through to the same EASY thresholds.
 				thresholdMin = Tuner.EASY_THRESHOLD_MIN_VALUE * smPlayerPerformance/100;
 				thresholdMax = Tuner.EASY_THRESHOLD_MAX_VALUE * smPlayerPerformance/100;
@@ -557,28 +557,28 @@ public class Generator
 
 		switch(ElneNia.sm_difficulty)
 		{
-			case ElneNia.EASY:
+			case ElneNia.GAME_DIFFICULTY_EASY:
 				thresholdMinPerformance = Tuner.EASY_MIN_VALUE;
 				thresholdMaxPerformance = Tuner.EASY_MAX_VALUE;
 				thresholdMinLevel = 30000;
 				thresholdMaxLevel = 45000;
 				break;
 				
-			case ElneNia.MEDIUM:
+			case ElneNia.GAME_DIFFICULTY_MEDIUM:
 				thresholdMinPerformance = Tuner.MEDIUM_MIN_VALUE;
 				thresholdMaxPerformance = Tuner.MEDIUM_MAX_VALUE;
 				thresholdMinLevel = 40000;
 				thresholdMaxLevel = 60000;
 				break;
 				
-			case ElneNia.HARD:
+			case ElneNia.GAME_DIFFICULTY_HARD:
 				thresholdMinPerformance = Tuner.HARD_MIN_VALUE;
 				thresholdMaxPerformance = Tuner.HARD_MAX_VALUE;
 				thresholdMinLevel = 50000;
 				thresholdMaxLevel = 100000;
 				break;
 				
-			case ElneNia.EXPERT:
+			case ElneNia.GAME_DIFFICULTY_EXPERT:
 				thresholdMinPerformance = Tuner.EXPERT_MIN_VALUE;
 				thresholdMaxPerformance = Tuner.EXPERT_MAX_VALUE;
 				thresholdMinLevel = 80000;
@@ -626,7 +626,7 @@ public class Generator
 
 		int pfIndex = -1;
 
-		if(ElneNia.sm_difficulty == ElneNia.EXPERT) {
+		if(ElneNia.sm_difficulty == ElneNia.GAME_DIFFICULTY_EXPERT) {
 			// The loop retries until it picks a point field whose model index is not -1. Field C
 			// starts at -1 and becomes usable only once it has been computed.
 			while(pfIndex == -1) {
@@ -897,7 +897,7 @@ public class Generator
 			templates = smTemplates4x8;
 		}
 
-		if(ElneNia.sm_difficulty != ElneNia.EXPERT &&
+		if(ElneNia.sm_difficulty != ElneNia.GAME_DIFFICULTY_EXPERT &&
 			Math.abs(GameEngine.smRand.nextInt())%100 <= PROBABILITY_OF_USING_TEMPLATES &&
 			templates != null) {
 			
@@ -1016,12 +1016,12 @@ public class Generator
 						int type = 0;
 						int kind = 0;
 						int color = 0;
-						if(kindValue <= unbreakableRatio || ElneNia.sm_difficulty == ElneNia.EASY) {
+						if(kindValue <= unbreakableRatio || ElneNia.sm_difficulty == ElneNia.GAME_DIFFICULTY_EASY) {
 							type = 3;
 							color = unicolor || unicolorArea ? colorParm : Math.abs(GameEngine.smRand.nextInt())%NUM_OF_COLOR_SCHEMES;
 							kind = 1;
 						}
-						else if(kindValue <= twoBranchRatio || ElneNia.sm_difficulty == ElneNia.MEDIUM) {
+						else if(kindValue <= twoBranchRatio || ElneNia.sm_difficulty == ElneNia.GAME_DIFFICULTY_MEDIUM) {
 							type = 4;
 							color = COLOR_OF_BLOCKER_2;
 							kind = 2;
@@ -1099,14 +1099,14 @@ public class Generator
 									// between the merged value and the separate values.
 									precision = pointSum/windowBudget;
 									switch(ElneNia.sm_difficulty) {
-										case ElneNia.EASY:
+										case ElneNia.GAME_DIFFICULTY_EASY:
 											precision = Math.min(precision, 1);
 											break;
-										case ElneNia.MEDIUM:
+										case ElneNia.GAME_DIFFICULTY_MEDIUM:
 											precision = Math.min(precision, 2);
 											break;
-										case ElneNia.HARD:
-										case ElneNia.EXPERT:
+										case ElneNia.GAME_DIFFICULTY_HARD:
+										case ElneNia.GAME_DIFFICULTY_EXPERT:
 											precision = Math.min(precision, 4);
 											break;
 									}
@@ -1135,14 +1135,14 @@ public class Generator
 								windowBudget = minOfDifficultyPoints(a_pointField, xAreaPos, yAreaPos, k, i, 2, 2);
 								precision = pointSum/windowBudget;
 								switch(ElneNia.sm_difficulty) {
-									case ElneNia.EASY:
+									case ElneNia.GAME_DIFFICULTY_EASY:
 										precision = Math.min(precision, 1);
 										break;
-									case ElneNia.MEDIUM:
+									case ElneNia.GAME_DIFFICULTY_MEDIUM:
 										precision = Math.min(precision, 2);
 										break;
-									case ElneNia.HARD:
-									case ElneNia.EXPERT:
+									case ElneNia.GAME_DIFFICULTY_HARD:
+									case ElneNia.GAME_DIFFICULTY_EXPERT:
 										precision = Math.min(precision, 4);
 										break;
 								}
@@ -1293,7 +1293,7 @@ public class Generator
 			a_type,
 			a_color,
 			0,
-			0, 0, 0,
+			0, 0,
 			a_areaX+a_x,
 			a_areaY+a_y+GENERATION_AREA_OFFSET_Y);
 	}
