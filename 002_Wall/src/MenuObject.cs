@@ -25,6 +25,11 @@ public class MenuObject : IMenu
     public const int ITEM_STATE_NORMAL = 0;
     public const int ITEM_STATE_LOCKED = 1;
 
+    /// <summary>
+    /// Item count of the continue / new game menu, as setScreen gives menus 25 and 28.
+    /// </summary>
+    public const int MENU_TYPE_PAUSE = 2;
+
     // Table column spacing with values that can be actually calculated (used e.g. as the column width divider)
     public const int TABLE_COLUMN_SPACING_COMPACT = -1;
 
@@ -374,7 +379,7 @@ public class MenuObject : IMenu
     {
         if (!ENABLE_DAVINCI_SCROLL_ARROWS && smScrollImage == null)
         {
-            smScrollImage = Toolkit.getImage(Resource.MENU_SCROLL_ARROWS);
+            smScrollImage = Toolkit.getImage(ResourceIDsVars.RID_GFX_MENU_SCROLL);
         }
 
         releaseScreen();
@@ -2019,7 +2024,7 @@ public class MenuObject : IMenu
             int nShadowColor = Tuner.TEXTBOX_IN_MENU_SHADOW_COLOR;
             // The shadow is drawn before the clip is set to the menu, so the 6 px offset may
             // extend outside the menu bounds.
-            if (ElneNia.smGameState == ElneNia.GAME_IN_GAME_MENU)
+            if (ElneNia.smGameState == ElneNia.GS_PLAY)
             {
                 nShadowColor = VisualEngine.sm_colorProfiles[VisualEngine.sm_currentColorProfile][Tuner.TEXTBOX_IN_GAME_SHADOW_COLOR_INDEX];
             }
@@ -4512,7 +4517,7 @@ public class MenuObject : IMenu
     {
         // default color profile
         int nColor = Tuner.TEXTBOX_IN_MENU_COLOR;
-        if (ElneNia.smGameState == ElneNia.GAME_IN_GAME_MENU)
+        if (ElneNia.smGameState == ElneNia.GS_PLAY)
         {
             nColor = VisualEngine.sm_colorProfiles[VisualEngine.sm_currentColorProfile][Tuner.TEXTBOX_IN_GAME_COLOR_INDEX];
         }

@@ -302,6 +302,49 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 	public const int SK_POSITION_RIGHT      = 3;
 	public const int SK_POSITION_BACK_KEY   = 4;
 
+	// High score texts. Edit and Back are the soft keys' texts; please wait and the table list
+	// title are those the login wait screen and ReferenceHighScore show for the same thing.
+	public const int HIGHSCORE_LOGOFF                        = 409;
+	public const int HIGHSCORE_DDO_SUBMENU_ITEMS             = 410;
+	public const int HIGHSCORE_ML_TOP                        = 411;
+	public const int HIGHSCORE_ML_CHIP_SCORE                 = 412;
+	public const int HIGHSCORE_ML_YOUR_CHIPS                 = 413;
+	public const int HIGHSCORE_ML_UPLOAD_SCORES_HEADER       = 414;
+	public const int HIGHSCORE_ML_VIEW_MY_SCORES             = 415;
+	public const int HIGHSCORE_ML_OLINE_SCORES               = 416;
+	public const int HIGHSCORE_ML_HELP                       = 417;
+	public const int HIGHSCORE_ML_LOGOFF_WARNING             = 418;
+	public const int HIGHSCORE_ML_NO_REGISTRATION            = 419;
+	public const int HIGHSCORE_ML_REGISTER_LOGIN             = 420;
+	public const int HIGHSCORE_ML_NO_LOGIN                   = 421;
+	public const int HIGHSCORE_ML_REGISTER                   = 422;
+	public const int HIGHSCORE_ML_PERFORM_LOGIN              = 423;
+	public const int HIGHSCORE_ML_REGISTER_EXPLAIN           = 424;
+	public const int HIGHSCORE_ML_MEMBER_NAME                = 425;
+	public const int HIGHSCORE_ML_PHONE_NUMBER               = 426;
+	public const int HIGHSCORE_ML_REGISTER_EXPLAIN_PIN_SMS   = 427;
+	public const int HIGHSCORE_ML_REGISTER_EXPLAIN_PIN_SMS_2 = 428;
+	public const int HIGHSCORE_ML_LOGIN_EXPLAIN              = 429;
+	public const int HIGHSCORE_ML_PIN_CODE                   = 430;
+	public const int HIGHSCORE_ML_VALIDATING_DATA            = 431;
+	public const int HIGHSCORE_ML_GENERAL_ERROR_HEADER       = 432;
+	public const int HIGHSCORE_ML_GENERIC_ERROR              = 433;
+	public const int HIGHSCORE_ML_UNSENT_CHIPS               = 434;
+	public const int HIGHSCORE_ML_USERRANK_USERS             = 435;
+	public const int HIGHSCORE_ML_USERNAME                   = 436;
+	public const int HIGHSCORE_ML_OVERALL_CHIPS              = 437;
+	public const int HIGHSCORE_ML_UPLOADING_HIGHSCORES       = 438;
+	public const int HIGHSCORE_ML_REFRESHING_HIGHSCORES      = 439;
+	public const int HIGHSCORE_ML_UPDATE_COMPLETED           = 440;
+	public const int HIGHSCORE_ML_PLEASE_WAIT                = 341;
+	public const int HIGHSCORE_SUBMENU_TITLE                 = 349;
+	public const int COMMAND_EDIT                            = 307;
+	public const int COMMAND_BACK                            = 309;
+	// An entry state after IHighScoreVars' 0 to 2; input lengths as the phone number field's (20)
+	public const int HIGHSCORE_FROM_HELP                     = 3;
+	public const int TEXT_INPUT                              = 20;
+	public const int NUMBER_INPUT                            = 20;
+
 	private static int FIXED_INDEX = 1000;
 	private static bool[] sm_prevoiusControllerEvents;
 	#endregion
@@ -417,7 +460,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 					int selY = getScreenHeight() + sm_softkeyAreaHeight + VIRTUAL_KEY_ICON_HEIGHT;
 					if(x < VIRTUAL_KEY_ICON_WIDTH && y > selY && y < selY + VIRTUAL_KEY_ICON_HEIGHT)
 					{
-						keyRepeated(WelbeTixMIDlet.GAMEPAD_FIRE);
+						keyRepeated(KEY_ACTION);
 					}
 					else if(x < VIRTUAL_KEY_ICON_WIDTH && y > selY + VIRTUAL_KEY_ICON_HEIGHT)
 					{
@@ -553,11 +596,11 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 				int selY = getScreenHeight() + sm_softkeyAreaHeight + VIRTUAL_KEY_ICON_HEIGHT;
 				if(x < VIRTUAL_KEY_ICON_WIDTH && y < selY)
 				{
-					keyPressed(GAMEPAD_LSK);
+					keyPressed(Statics.KEYCODE_LEFT_SOFTKEY);
 				}
 				else if(x < VIRTUAL_KEY_ICON_WIDTH && y > selY && y < selY + VIRTUAL_KEY_ICON_HEIGHT)
 				{
-					keyPressed(WelbeTixMIDlet.GAMEPAD_FIRE);
+					keyPressed(KEY_ACTION);
 				}
 				else if(x < VIRTUAL_KEY_ICON_WIDTH && y > selY + VIRTUAL_KEY_ICON_HEIGHT)
 				{
@@ -602,7 +645,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 
 				if(x > 4 * VIRTUAL_KEY_ICON_WIDTH && y < selY)
 				{
-					keyPressed(GAMEPAD_RSK);
+					keyPressed(Statics.KEYCODE_RIGHT_SOFTKEY);
 				}
 				else if(x > 4 * VIRTUAL_KEY_ICON_WIDTH && y > selY && y < selY + VIRTUAL_KEY_ICON_HEIGHT)
 				{
@@ -745,7 +788,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 		}
 		else
 		{
-			if(a_keyCode == GAMEPAD_LSK)
+			if(a_keyCode == Statics.KEYCODE_LEFT_SOFTKEY)
 			{
 				if(!Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 				{
@@ -755,7 +798,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 					}
 				}
 			}
-			else if(a_keyCode == GAMEPAD_RSK)
+			else if(a_keyCode == Statics.KEYCODE_RIGHT_SOFTKEY)
 			{
 				if(!Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 				{
@@ -765,7 +808,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 					}
 				}
 			}
-			else if(Statics.USE_BACK_KEY_FUNCTIONALITY && a_keyCode == KEY_BACK)
+			else if(Statics.USE_BACK_KEY_FUNCTIONALITY && a_keyCode == Statics.KEYCODE_KEY_BACK)
 			{
 				// Back-key fallback order: the explicit back soft key, then the default side's
 				// opposite soft key, then the other one. Nothing is sent when no soft key is set.
@@ -839,7 +882,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 		}
 		else
 		{
-			if (a_keyCode == GAMEPAD_LSK)
+			if (a_keyCode == Statics.KEYCODE_LEFT_SOFTKEY)
 			{
 				if(Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 				{
@@ -849,7 +892,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 					}
 				}
 			}
-			else if(a_keyCode == GAMEPAD_RSK)
+			else if(a_keyCode == Statics.KEYCODE_RIGHT_SOFTKEY)
 			{
 				if(Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 				{
@@ -1114,7 +1157,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 			{
 				if(sm_currentMusic != null)
 				{
-					if(sm_currentMusic.getState() != javax.microedition.media.Player.CLOSED)
+					if(sm_currentMusic.getState() != javax.microedition.media.PlayerVars.CLOSED)
 					{
 						// Calls getMediaTime on each logic update while music plays and ignores
 						// the result.
@@ -1215,7 +1258,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 			}
 		}
 		
-		if(a_keyCode != GAMEPAD_LSK && a_keyCode != GAMEPAD_RSK)
+		if(a_keyCode != Statics.KEYCODE_LEFT_SOFTKEY && a_keyCode != Statics.KEYCODE_RIGHT_SOFTKEY)
 		{
 			if(Statics.BUFFER_KEY_AND_APP_EVENTS)
 			{
@@ -1699,14 +1742,14 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 				if(Statics.LANDSCAPE_MODE_NOT_SUPPORTED && sm_screenWidth * 100 / sm_screenHeight > 110)
 				{
 					// Notify app
-					sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_LANDSCAPE);
+					sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_PAUSE);
 					sm_screenRatioNotSupportedText = Toolkit.splitText(Toolkit.replaceParameters(Toolkit.getText(TextIDsVars.SCREEN_RATIO_NOT_SUPPORTED), new String[]{Toolkit.getText(TextIDsVars.FLIP_YOUR_DEVICE)}), sm_screenWidth - (sm_screenWidth / 6), sm_softKeyFont);
 					sm_screenRatioNotSupported = true;
 				}
 				if(Statics.PORTRAIT_MODE_NOT_SUPPORTED && sm_screenWidth < sm_screenHeight)
 				{
 					// Notify app
-					sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_LANDSCAPE);
+					sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_PAUSE);
 					sm_screenRatioNotSupportedText = Toolkit.splitText(Toolkit.replaceParameters(Toolkit.getText(TextIDsVars.SCREEN_RATIO_NOT_SUPPORTED), new String[]{Toolkit.getText(TextIDsVars.FLIP_YOUR_DEVICE)}), sm_screenWidth - (sm_screenWidth / 6), sm_softKeyFont);
 					sm_screenRatioNotSupported = true;
 				}
@@ -1720,7 +1763,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 				{
 					if(sm_screenWidth * 100 / sm_screenHeight > 110)
 					{
-						sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_LANDSCAPE);
+						sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_PAUSE);
 						sm_listener.skipLogicUpdate(true);
 
 						sm_screenRatioNotSupportedText = Toolkit.splitText(Toolkit.replaceParameters(Toolkit.getText(TextIDsVars.SCREEN_RATIO_NOT_SUPPORTED), new String[]{Toolkit.getText(TextIDsVars.FLIP_YOUR_DEVICE)}), sm_screenWidth - (sm_screenWidth / 6), sm_softKeyFont);
@@ -1728,7 +1771,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 					}
 					else
 					{
-						sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_PORTRAIT);
+						sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_RESUME);
 						sm_listener.skipLogicUpdate(false);
 
 						sm_screenRatioNotSupported = false;
@@ -1738,7 +1781,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 				{
 					if(sm_screenWidth < sm_screenHeight)
 					{
-						sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_LANDSCAPE);
+						sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_PAUSE);
 
 						sm_listener.skipLogicUpdate(true);
 
@@ -1747,7 +1790,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 					}
 					else
 					{
-						sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_PORTRAIT);
+						sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_RESUME);
 
 						sm_listener.skipLogicUpdate(false);
 
@@ -1756,7 +1799,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 				}
 				else
 				{
-					sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_ORIENTATION_CHANGED);
+					sm_listener.appEventOccurred(WelbeTixMIDlet.APP_EVENT_SCREEN_SIZE_CHANGED);
 					return;
 				}
 			}
@@ -1938,7 +1981,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 					int selY = getScreenHeight() + sm_softkeyAreaHeight + VIRTUAL_KEY_ICON_HEIGHT;
 					if(x < VIRTUAL_KEY_ICON_WIDTH && y > selY && y < selY + VIRTUAL_KEY_ICON_HEIGHT)
 					{
-						keyReleased(WelbeTixMIDlet.GAMEPAD_FIRE);
+						keyReleased(KEY_ACTION);
 					}
 					else if(x < VIRTUAL_KEY_ICON_WIDTH && y > selY + VIRTUAL_KEY_ICON_HEIGHT)
 					{
@@ -2530,7 +2573,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 			{
 				player = (javax.microedition.media.Player) sm_sounds.get(new java.lang.Integer(a_rid));
 
-				if(player == null || player.getState() == javax.microedition.media.Player.CLOSED)
+				if(player == null || player.getState() == javax.microedition.media.PlayerVars.CLOSED)
 				{
 					player = createPlayer(a_rid);
 				}
@@ -2540,7 +2583,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 				player = createPlayer(a_rid);
 			}
 
-			if(player.getState() != javax.microedition.media.Player.PREFETCHED)
+			if(player.getState() != javax.microedition.media.PlayerVars.PREFETCHED)
 			{
 				player.prefetch();
 			}
@@ -2625,9 +2668,9 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 
 		if(Statics.USE_GMG_MULTI_LINK_FLOW || Statics.USE_NETWORK_USAGE_TERMS)
 		{
-			int[][] tmpTerms = new int[][] {{TextIDsVars.UNDEFINED_INT, TextIDsVars.TID_NETWORK_TERM_CONNECTION_QUERY_SHORT_STANDARD_CHARGE, TextIDsVars.TID_NETWORK_TERM_FREE_CHARGE, TextIDsVars.TID_NETWORK_TERM_CONNECTION_QUERY_SHORT_THREE_UK_IT, TextIDsVars.TID_NETWORK_TERM_CONNECTION_QUERY_SHORT_O2_UK},
-											   {TextIDsVars.UNDEFINED_INT, TextIDsVars.TID_NETWORK_TERM_CONNECTION_QUERY_LONG_STANDARD_CHARGE, TextIDsVars.TID_NETWORK_TERM_FREE_CHARGE, TextIDsVars.TID_NETWORK_TERM_CONNECTION_QUERY_LONG_THREE_UK_IT, TextIDsVars.UNDEFINED_INT},
-											   {TextIDsVars.UNDEFINED_INT, TextIDsVars.TID_NETWORK_TERM_GET_MORE_GAMES_QUERY_STANDARD_CHARGE, TextIDsVars.TID_NETWORK_TERM_FREE_CHARGE, TextIDsVars.TID_NETWORK_TERM_GET_MORE_GAMES_QUERY_THREE_UK_IT, TextIDsVars.TID_NETWORK_TERM_GET_MORE_GAMES_QUERY_O2_UK}};
+			int[][] tmpTerms = new int[][] {new int[] {TextIDsVars.UNDEFINED_INT, TextIDsVars.TID_NETWORK_TERM_CONNECTION_QUERY_SHORT_STANDARD_CHARGE, TextIDsVars.TID_NETWORK_TERM_FREE_CHARGE, TextIDsVars.TID_NETWORK_TERM_CONNECTION_QUERY_SHORT_THREE_UK_IT, TextIDsVars.TID_NETWORK_TERM_CONNECTION_QUERY_SHORT_O2_UK},
+											   new int[] {TextIDsVars.UNDEFINED_INT, TextIDsVars.TID_NETWORK_TERM_CONNECTION_QUERY_LONG_STANDARD_CHARGE, TextIDsVars.TID_NETWORK_TERM_FREE_CHARGE, TextIDsVars.TID_NETWORK_TERM_CONNECTION_QUERY_LONG_THREE_UK_IT, TextIDsVars.UNDEFINED_INT},
+											   new int[] {TextIDsVars.UNDEFINED_INT, TextIDsVars.TID_NETWORK_TERM_GET_MORE_GAMES_QUERY_STANDARD_CHARGE, TextIDsVars.TID_NETWORK_TERM_FREE_CHARGE, TextIDsVars.TID_NETWORK_TERM_GET_MORE_GAMES_QUERY_THREE_UK_IT, TextIDsVars.TID_NETWORK_TERM_GET_MORE_GAMES_QUERY_O2_UK}};
 
 			String tmpNetworkCodeStr = getToolkitProperty(PROPERTY_ID_NETWORK_COST_TERMS_ID);
 
@@ -2699,7 +2742,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 
 				int keyCode = sm_bufferedPressedKeys[i];
 
-				if(keyCode == GAMEPAD_LSK)
+				if(keyCode == Statics.KEYCODE_LEFT_SOFTKEY)
 				{
 					if(!Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 					{
@@ -2709,7 +2752,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 						}
 					}
 				}
-				else if(keyCode == GAMEPAD_RSK)
+				else if(keyCode == Statics.KEYCODE_RIGHT_SOFTKEY)
 				{
 					if(!Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 					{
@@ -2719,7 +2762,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 						}
 					}
 				}
-				else if(Statics.USE_BACK_KEY_FUNCTIONALITY && keyCode == KEY_BACK)
+				else if(Statics.USE_BACK_KEY_FUNCTIONALITY && keyCode == Statics.KEYCODE_KEY_BACK)
 				{
 					int key;
 
@@ -2773,7 +2816,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 				}
 				sm_lastPressedKeyIndex -= invalidatedEventsCount;
 
-				if(keyCode == GAMEPAD_LSK)
+				if(keyCode == Statics.KEYCODE_LEFT_SOFTKEY)
 				{
 					if(Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 					{
@@ -2783,7 +2826,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 						}
 					}
 				}
-				else if(keyCode == GAMEPAD_RSK)
+				else if(keyCode == Statics.KEYCODE_RIGHT_SOFTKEY)
 				{
 					if(Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 					{
@@ -3025,48 +3068,48 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 			}
 			WelbeTixMIDlet midlet = WelbeTixMIDlet.getInstance();
 
-			if (sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_RIGHT + FIXED_INDEX)] && value1 > -200)
+			if (sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_RIGHT + FIXED_INDEX)] && value1 > -200)
 			{
-				midlet.keyEventOccurred(WelbeTixMIDlet.CONTROLLER_LINK3_RIGHT, EVENT_KEY_RELEASED);
-				sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_RIGHT + FIXED_INDEX)] = false;
+				midlet.keyEventOccurred(IControllerVars.CONTROLLER_EVENT_RIGHT, EVENT_KEY_RELEASED);
+				sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_RIGHT + FIXED_INDEX)] = false;
 			}
-			else if (!sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_RIGHT + FIXED_INDEX)] && value1 < -200)
+			else if (!sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_RIGHT + FIXED_INDEX)] && value1 < -200)
 			{
-				midlet.keyEventOccurred(WelbeTixMIDlet.CONTROLLER_LINK3_RIGHT, EVENT_KEY_PRESSED);
-				sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_RIGHT + FIXED_INDEX)] = true;
-			}
-
-			if (sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_LEFT + FIXED_INDEX)] && value1 < 200)
-			{
-				midlet.keyEventOccurred(WelbeTixMIDlet.CONTROLLER_LINK3_LEFT, EVENT_KEY_RELEASED);
-				sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_LEFT + FIXED_INDEX)] = false;
-			}
-			else if (!sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_LEFT + FIXED_INDEX)] && value1 > 200)
-			{
-				midlet.keyEventOccurred(WelbeTixMIDlet.CONTROLLER_LINK3_LEFT, EVENT_KEY_PRESSED);
-				sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_LEFT + FIXED_INDEX)] = true;
+				midlet.keyEventOccurred(IControllerVars.CONTROLLER_EVENT_RIGHT, EVENT_KEY_PRESSED);
+				sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_RIGHT + FIXED_INDEX)] = true;
 			}
 
-			if (sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_DOWN + FIXED_INDEX)] && value2 < 200)
+			if (sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_LEFT + FIXED_INDEX)] && value1 < 200)
 			{
-				midlet.keyEventOccurred(WelbeTixMIDlet.CONTROLLER_LINK3_DOWN, EVENT_KEY_RELEASED);
-				sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_DOWN + FIXED_INDEX)] = false;
+				midlet.keyEventOccurred(IControllerVars.CONTROLLER_EVENT_LEFT, EVENT_KEY_RELEASED);
+				sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_LEFT + FIXED_INDEX)] = false;
 			}
-			else if (!sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_DOWN + FIXED_INDEX)] && value2 > 200)
+			else if (!sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_LEFT + FIXED_INDEX)] && value1 > 200)
 			{
-				midlet.keyEventOccurred(WelbeTixMIDlet.CONTROLLER_LINK3_DOWN, EVENT_KEY_PRESSED);
-				sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_DOWN + FIXED_INDEX)] = true;
+				midlet.keyEventOccurred(IControllerVars.CONTROLLER_EVENT_LEFT, EVENT_KEY_PRESSED);
+				sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_LEFT + FIXED_INDEX)] = true;
 			}
 
-			if (sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_UP + FIXED_INDEX)] && value2 > -200)
+			if (sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_DOWN + FIXED_INDEX)] && value2 < 200)
 			{
-				midlet.keyEventOccurred(WelbeTixMIDlet.CONTROLLER_LINK3_UP, EVENT_KEY_RELEASED);
-				sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_UP + FIXED_INDEX)] = false;
+				midlet.keyEventOccurred(IControllerVars.CONTROLLER_EVENT_DOWN, EVENT_KEY_RELEASED);
+				sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_DOWN + FIXED_INDEX)] = false;
 			}
-			else if (!sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_UP + FIXED_INDEX)] && value2 < -200)
+			else if (!sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_DOWN + FIXED_INDEX)] && value2 > 200)
 			{
-				midlet.keyEventOccurred(WelbeTixMIDlet.CONTROLLER_LINK3_UP, EVENT_KEY_PRESSED);
-				sm_prevoiusControllerEvents[-(WelbeTixMIDlet.CONTROLLER_LINK3_UP + FIXED_INDEX)] = true;
+				midlet.keyEventOccurred(IControllerVars.CONTROLLER_EVENT_DOWN, EVENT_KEY_PRESSED);
+				sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_DOWN + FIXED_INDEX)] = true;
+			}
+
+			if (sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_UP + FIXED_INDEX)] && value2 > -200)
+			{
+				midlet.keyEventOccurred(IControllerVars.CONTROLLER_EVENT_UP, EVENT_KEY_RELEASED);
+				sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_UP + FIXED_INDEX)] = false;
+			}
+			else if (!sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_UP + FIXED_INDEX)] && value2 < -200)
+			{
+				midlet.keyEventOccurred(IControllerVars.CONTROLLER_EVENT_UP, EVENT_KEY_PRESSED);
+				sm_prevoiusControllerEvents[-(IControllerVars.CONTROLLER_EVENT_UP + FIXED_INDEX)] = true;
 			}
 		}
 	}
@@ -3118,7 +3161,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 		{
 			if(Statics.SKIP_SIMULTANEOUS_SOUND_EFFECTS && sm_currentSoundEffect != null)
 			{
-				if(sm_currentSoundEffect.getState() == javax.microedition.media.Player.STARTED)
+				if(sm_currentSoundEffect.getState() == javax.microedition.media.PlayerVars.STARTED)
 				{
 					return;
 				}
@@ -3169,7 +3212,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 			{
 				try
 				{
-					if(sm_currentMusic.getState() == javax.microedition.media.Player.CLOSED)
+					if(sm_currentMusic.getState() == javax.microedition.media.PlayerVars.CLOSED)
 					{
 						sm_currentMusic = playMidi(sm_currentMusicRID, sm_musicLoopsLeft, sm_musicVolume);
 					}
@@ -3620,7 +3663,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 			{
 				if(a_event == javax.microedition.media.PlayerListenerVars.DEVICE_UNAVAILABLE)
 				{
-					if(a_player.getState() != javax.microedition.media.Player.CLOSED)
+					if(a_player.getState() != javax.microedition.media.PlayerVars.CLOSED)
 					{
 						Toolkit.pauseMusic();
 					}
@@ -3628,7 +3671,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 
 				if(a_event == javax.microedition.media.PlayerListenerVars.DEVICE_AVAILABLE)
 				{
-					if(a_player.getState() != javax.microedition.media.Player.CLOSED)
+					if(a_player.getState() != javax.microedition.media.PlayerVars.CLOSED)
 					{
 						if(sm_musicVolume != 0)
 						{
@@ -3927,7 +3970,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 			int tmpHeight = getScreenHeight() - 2;
 			int tmpSKBorder = 2;
 
-			if(Platform.hasQuirk(Platform.Quirk.LARGER_SOFTKEY_MARGIN))
+			if(Platform.hasQuirk(Platform.Quirk.SOFTKEY_BUTTONS_INSET_TOWARDS_MIDDLE))
 			{
 				tmpSKBorder = getScreenWidth() / 6;
 			}
@@ -3969,7 +4012,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 				int width = getScreenWidth();
 				int tmpSKBorder = 2;
 				
-				if(Platform.hasQuirk(Platform.Quirk.LARGER_SOFTKEY_MARGIN))
+				if(Platform.hasQuirk(Platform.Quirk.SOFTKEY_BUTTONS_INSET_TOWARDS_MIDDLE))
 				{
 					tmpSKBorder = getScreenWidth() / 6;
 				}
