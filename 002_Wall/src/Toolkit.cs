@@ -596,7 +596,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 				int selY = getScreenHeight() + sm_softkeyAreaHeight + VIRTUAL_KEY_ICON_HEIGHT;
 				if(x < VIRTUAL_KEY_ICON_WIDTH && y < selY)
 				{
-					keyPressed(Statics.KEYCODE_LEFT_SOFTKEY);
+					keyPressed(Statics.KEY_CODE_LEFT_SOFTKEY);
 				}
 				else if(x < VIRTUAL_KEY_ICON_WIDTH && y > selY && y < selY + VIRTUAL_KEY_ICON_HEIGHT)
 				{
@@ -645,7 +645,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 
 				if(x > 4 * VIRTUAL_KEY_ICON_WIDTH && y < selY)
 				{
-					keyPressed(Statics.KEYCODE_RIGHT_SOFTKEY);
+					keyPressed(Statics.KEY_CODE_RIGHT_SOFTKEY);
 				}
 				else if(x > 4 * VIRTUAL_KEY_ICON_WIDTH && y > selY && y < selY + VIRTUAL_KEY_ICON_HEIGHT)
 				{
@@ -788,7 +788,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 		}
 		else
 		{
-			if(a_keyCode == Statics.KEYCODE_LEFT_SOFTKEY)
+			if(a_keyCode == Statics.KEY_CODE_LEFT_SOFTKEY)
 			{
 				if(!Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 				{
@@ -798,7 +798,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 					}
 				}
 			}
-			else if(a_keyCode == Statics.KEYCODE_RIGHT_SOFTKEY)
+			else if(a_keyCode == Statics.KEY_CODE_RIGHT_SOFTKEY)
 			{
 				if(!Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 				{
@@ -882,7 +882,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 		}
 		else
 		{
-			if (a_keyCode == Statics.KEYCODE_LEFT_SOFTKEY)
+			if (a_keyCode == Statics.KEY_CODE_LEFT_SOFTKEY)
 			{
 				if(Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 				{
@@ -892,7 +892,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 					}
 				}
 			}
-			else if(a_keyCode == Statics.KEYCODE_RIGHT_SOFTKEY)
+			else if(a_keyCode == Statics.KEY_CODE_RIGHT_SOFTKEY)
 			{
 				if(Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 				{
@@ -1258,7 +1258,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 			}
 		}
 		
-		if(a_keyCode != Statics.KEYCODE_LEFT_SOFTKEY && a_keyCode != Statics.KEYCODE_RIGHT_SOFTKEY)
+		if(a_keyCode != Statics.KEY_CODE_LEFT_SOFTKEY && a_keyCode != Statics.KEY_CODE_RIGHT_SOFTKEY)
 		{
 			if(Statics.BUFFER_KEY_AND_APP_EVENTS)
 			{
@@ -2742,7 +2742,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 
 				int keyCode = sm_bufferedPressedKeys[i];
 
-				if(keyCode == Statics.KEYCODE_LEFT_SOFTKEY)
+				if(keyCode == Statics.KEY_CODE_LEFT_SOFTKEY)
 				{
 					if(!Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 					{
@@ -2752,7 +2752,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 						}
 					}
 				}
-				else if(keyCode == Statics.KEYCODE_RIGHT_SOFTKEY)
+				else if(keyCode == Statics.KEY_CODE_RIGHT_SOFTKEY)
 				{
 					if(!Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 					{
@@ -2816,7 +2816,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 				}
 				sm_lastPressedKeyIndex -= invalidatedEventsCount;
 
-				if(keyCode == Statics.KEYCODE_LEFT_SOFTKEY)
+				if(keyCode == Statics.KEY_CODE_LEFT_SOFTKEY)
 				{
 					if(Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 					{
@@ -2826,7 +2826,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 						}
 					}
 				}
-				else if(keyCode == Statics.KEYCODE_RIGHT_SOFTKEY)
+				else if(keyCode == Statics.KEY_CODE_RIGHT_SOFTKEY)
 				{
 					if(Statics.SOFTKEY_EVENT_ON_KEY_RELEASED)
 					{
