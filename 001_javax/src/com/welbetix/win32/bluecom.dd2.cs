@@ -42,6 +42,7 @@ namespace com.welbetix.win32 {
         public static void PumpMessages() {    
             while(PeekMessage(ref sm_message, 0, 0, 0, PeekMessageOption.Remove))
                 DispatchMessage(ref sm_message);
+            Application.DoEvents();
         }
 
         /// <summary>
