@@ -1,7 +1,8 @@
 /* Stand-in for Windows CE's coredll on this Linux/Mono host: only the functions the program calls.
    Windows are X11's; the message queue is this library's own; waveOut plays each buffer in real time
    on a thread of its own, with no sound device: the PCM it plays is appended to the file named by
-   COREDLL_WAVE_OUT when that is set. Layouts follow the managed declarations in 001_javax. */
+   COREDLL_WAVE_OUT when that is set. Layouts follow the managed declarations in 001_javax.
+   Linked with -z nodelete: Mono unloads it at exit while a waveOut thread may still run in it. */
 #include <X11/Xlib.h>
 #include <X11/Xutil.h>
 #include <dlfcn.h>

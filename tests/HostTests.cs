@@ -1,0 +1,79 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using com.welbetix.blue;
+using com.welbetix.win32;
+using java.io;
+using javax.microedition.media;
+using Xunit;
+using JString = java.lang.String;
+
+public class HostTests
+{
+	[Fact]
+	public void SecondCopyFindsTheOpenWindowAndEnds()
+	{
+		using (Form form = new Form { Text = "HostTests window" })
+		{
+			form.Show();
+			Application.DoEvents();
+			Assert.False(MIDP.SetTitleBarText("HostTests window"));
+			Assert.Equal(-1, MIDP.ExitStatus);
+			Assert.True(MIDP.SetTitleBarText("HostTests, no such window"));
+		}
+	}
+
+	class Listener : PlayerListener
+	{
+		public string Events = "";
+		public void playerUpdate(Player player, JString e, java.lang.Object data)
+		{
+			if (e != PlayerListenerVars.VOLUME_CHANGED)
+				Events += (string)e + " ";
+		}
+	}
+
+	static void Pump(Func<bool> until, int ms)
+	{
+		for (Stopwatch w = Stopwatch.StartNew(); !until() && w.ElapsedMilliseconds < ms; System.Threading.Thread.Sleep(5))
+			Kernel.PumpMessages();
+	}
+
+	[Fact(Skip = "WaveOutPlayer (runtime) ends a loop when it reads the end, not when the device has played it: "
+		+ "END_OF_MEDIA comes early and the last pause cuts off the queued buffers, or the player never stops")]
+	public void WavPlaysThroughWaveOutByteForByteWithStopStartAndLoops()
+	{
+		string played = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "wave-out.pcm");
+		System.IO.File.Delete(played);
+		Environment.SetEnvironmentVariable("COREDLL_WAVE_OUT", played);
+		// 96 kHz 16-bit stereo, 384000 bytes a second: twice 80000 bytes outlast the four 32 KiB buffers.
+		byte[] pcm = Enumerable.Range(0, 80000).Select(i => (byte)(i * 7 + i / 251)).ToArray();
+		MemoryStream wav = new MemoryStream();
+		BinaryWriter w = new BinaryWriter(wav);
+		w.Write(0x46464952); w.Write(36 + pcm.Length); w.Write(0x45564157); w.Write(0x20746D66); w.Write(16);
+		w.Write((short)1); w.Write((short)2); w.Write(96000); w.Write(384000); w.Write((short)4); w.Write((short)16);
+		w.Write(0x61746164); w.Write(pcm.Length); w.Write(pcm);
+		Player player = Manager.createPlayer(new ByteArrayInputStream(Array.ConvertAll(wav.ToArray(), b => unchecked((sbyte)b))), "audio/wav");
+		Listener listener = new Listener();
+		player.addPlayerListener(listener);
+		player.setLoopCount(2);
+		Kernel.PumpMessages();
+		player.start();
+		Pump(() => new FileInfo(played).Exists && new FileInfo(played).Length > 50000, 2000);
+		player.stop();
+		Assert.Equal(PlayerVars.PREFETCHED, player.getState());
+		long stopped = new FileInfo(played).Length;
+		Pump(() => false, 200);
+		Assert.Equal(stopped, new FileInfo(played).Length);
+		player.start();
+		Pump(() => player.getState() == PlayerVars.PREFETCHED, 3000);
+		Assert.Equal("started stopped started endOfMedia started endOfMedia ", listener.Events);
+		byte[] bytes = System.IO.File.ReadAllBytes(played);
+		Assert.Equal(pcm.Concat(pcm), bytes.Take(2 * pcm.Length));
+		Assert.All(bytes.Skip(2 * pcm.Length), b => Assert.Equal(0, b));
+		player.close();
+		Environment.SetEnvironmentVariable("COREDLL_WAVE_OUT", null);
+	}
+}
