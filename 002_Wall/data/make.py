@@ -3,10 +3,10 @@
 Art is flat fills of the sizes the code expects, sounds are silence. Formats: shared/GAME.md."""
 import os, re, struct, zlib
 
-MAX_TID = 400
+MAX_TID = 440
 LANGUAGE_NAME, LANGUAGE_CODE, LANGUAGE_REAL_NAME = 368, 369, 370
 TEXTS = {LANGUAGE_NAME: "English", LANGUAGE_CODE: "en", LANGUAGE_REAL_NAME: "English"}
-PARAMS = {210: 1, 259: 1, 260: 3, 265: 4, 360: 1, **{t: 1 for t in range(261, 275) if t not in (264, 265)}}
+PARAMS = {210: 1, 259: 1, 260: 3, 265: 4, 360: 1, 373: 1, 379: 1, 381: 1, 435: 2, **{t: 1 for t in range(261, 275) if t not in (264, 265)}}
 BRICK, PADDLE, BALL, POWERUP, EFFECT, SHADOW, MENU, FONT = (
     0xF08000, 0xE000E0, 0xF0F000, 0x00C000, 0x8080F0, 0x303030, 0x005080, 0x102030)
 HERE = os.path.dirname(os.path.abspath(__file__))
