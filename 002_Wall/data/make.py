@@ -80,7 +80,7 @@ def level(w, h, tiles):  # tiles: {(x, y): code}; one segment: colour profile 0,
             + be("hBBB", 1, 0, 0, len(pu)) + bytes(pu))
 
 def levels(recs):  # entry i: bytes to skip from its end to record i
-    hdr, pos, out = 1 + 4 * len(recs), 1 + 4 * len(recs), b"\0"
+    pos, out = 1 + 4 * len(recs), b"\0"
     for i, r in enumerate(recs):
         out += be("I", pos - (1 + 4 * (i + 1))); pos += len(r)
     return out + b"".join(recs)
