@@ -29,6 +29,7 @@ namespace com.welbetix.blue.backends {
                 // screen's bounds without a border.
                 if(value) {
                     FormBorderStyle = FormBorderStyle.None;
+                    StartPosition = FormStartPosition.Manual;
                     Bounds = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
                 }
                 WindowState = value ? FormWindowState.Maximized : FormWindowState.Normal;
