@@ -1,8 +1,4 @@
 using System;
-using System.Collections;
-using System.Reflection;
-using com.welbetix.blue;
-using com.welbetix.blue.backends;
 using javax.microedition.lcdui;
 using Xunit;
 
@@ -11,24 +7,15 @@ using Xunit;
 
 public class DataTests
 {
-	static DataTests()
-	{
-		try { MIDP.Backend = new DotNetBackend(); } catch (InvalidOperationException) { }
-	}
-
 	[Fact]
 	public void LoadingReachesTheFirstScreenWithEveryPackAndText()
 	{
-		// Start as MIDP.Run does and run its queued passes of the main loop until loading is done
-		Queue queue = new Queue();
-		typeof(MIDP).GetField("sm_callbacks", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, queue);
-		ElneNia game = new ElneNia();
-		game.startApp();
-		for (int i = 0; i < 200 && ElneNia.smGameState != 1; i++)
-		{
-			((java.lang.Runnable)queue.Dequeue()).run();
-			System.Threading.Thread.Sleep(30);
-		}
+		GameRun.Play(FirstScreen);
+	}
+
+	static System.Collections.IEnumerable FirstScreen(GameRun g)
+	{
+		foreach (object o in g.Until(() => ElneNia.smGameState == 1)) yield return o;
 		// No demo URL and one language: the first screen is the sound query, menu 1
 		Assert.Equal(1, ElneNia.smGameState); // GS_MENU
 		Assert.Equal(1, ElneNia.smCurrentMenu);
@@ -43,7 +30,7 @@ public class DataTests
 
 		// The first screen draws its frame corners, icon and image-font text
 		Image image = Image.createImage(Toolkit.getScreenWidth(), Toolkit.getScreenHeight());
-		game.doDraw(image.getGraphics());
+		g.doDraw(image.getGraphics());
 		int[] rgb = new int[image.getWidth() * image.getHeight()];
 		image.getRGB(rgb, 0, image.getWidth(), 0, 0, image.getWidth(), image.getHeight());
 		Assert.Contains(unchecked((int)0xFF005080), rgb);

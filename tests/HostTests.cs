@@ -25,6 +25,36 @@ public class HostTests
 		}
 	}
 
+	static int MainMenuSelection()
+	{
+		object menus = typeof(ElneNia).GetField("smMenu", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+		return ((MenuObject[])menus)[2].getSelectedItem();
+	}
+
+	[Fact]
+	public void KeysTypedInTheWindowReachTheGameAndItsExitEndsTheRun()
+	{
+		int before = -1, after = -1;
+		GameRun.Play(g => Keys(g, s => before = s, s => after = s));
+		Assert.NotEqual(before, after);
+		Assert.False(MIDP.Running);
+		Assert.False(GameRun.Canvas.isShown());
+	}
+
+	static System.Collections.IEnumerable Keys(GameRun g, Action<int> before, Action<int> after)
+	{
+		foreach (object o in g.ToMainMenu()) yield return o;
+		before(MainMenuSelection());
+		g.Type("Down");
+		foreach (object o in g.Wait(300)) yield return o;
+		after(MainMenuSelection());
+		// F2 is the right soft key, Exit; F1 the left, yes: the game ends itself
+		g.Type("F2");
+		foreach (object o in g.Until(() => ElneNia.smCurrentMenu == 3)) yield return o;
+		g.Type("F1");
+		foreach (object o in g.Until(() => false)) yield return o;
+	}
+
 	class Listener : PlayerListener
 	{
 		public string Events = "";
