@@ -40,6 +40,10 @@ public class GameRun : ElneNia
 			throw new InvalidOperationException("a window titled " + Title + " is open");
 		// One process runs one game: a new game gets a new canvas, as in a new process
 		typeof(Toolkit).GetField("sm_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		// and reads RMS.xml and the game's statics anew
+		typeof(javax.microedition.rms.RecordStore).GetField("sm_rmsDoc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		typeof(ElneNia).GetField("smHighScoreManager", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		typeof(ElneNia).TypeInitializer.Invoke(null, null);
 		smGameState = smCurrentMenu = 0;
 		GameRun game = new GameRun(script, seconds);
 		MIDP.Run(game);
@@ -67,6 +71,25 @@ public class GameRun : ElneNia
 	{
 		Canvas.pointerPressed(x, y);
 		Canvas.pointerReleased(x, y);
+	}
+
+	/// <summary>Presses a key, then waits until cond holds.</summary>
+	public IEnumerable Press(int code, Func<bool> cond)
+	{
+		Key(code);
+		return Until(cond);
+	}
+
+	/// <summary>Resizes the game's window through the X server, as turning the device does.</summary>
+	public void Resize(int w, int h)
+	{
+		Process.Start("xdotool", "search --name \"" + Title + "\" windowsize " + w + " " + h).WaitForExit();
+	}
+
+	/// <summary>The game's menu of that index.</summary>
+	public static MenuObject Menu(int i)
+	{
+		return ((MenuObject[])typeof(ElneNia).GetField("smMenu", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null))[i];
 	}
 
 	/// <summary>Passes to wait until cond holds; the script fails after its time is up.</summary>
