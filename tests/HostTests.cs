@@ -25,12 +25,6 @@ public class HostTests
 		}
 	}
 
-	static int MainMenuSelection()
-	{
-		object menus = typeof(ElneNia).GetField("smMenu", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-		return ((MenuObject[])menus)[2].getSelectedItem();
-	}
-
 	[Fact]
 	public void KeysTypedInTheWindowReachTheGameAndItsExitEndsTheRun()
 	{
@@ -44,10 +38,10 @@ public class HostTests
 	static System.Collections.IEnumerable Keys(GameRun g, Action<int> before, Action<int> after)
 	{
 		foreach (object o in g.ToMainMenu()) yield return o;
-		before(MainMenuSelection());
+		before(GameRun.Menu(2).getSelectedItem());
 		g.Type("Down");
 		foreach (object o in g.Wait(300)) yield return o;
-		after(MainMenuSelection());
+		after(GameRun.Menu(2).getSelectedItem());
 		// F2 is the right soft key, Exit; F1 the left, yes: the game ends itself
 		g.Type("F2");
 		foreach (object o in g.Until(() => ElneNia.smCurrentMenu == 3)) yield return o;
