@@ -71,8 +71,7 @@ public class HostTests
 			Kernel.PumpMessages();
 	}
 
-	[Fact(Skip = "WaveOutPlayer (runtime) ends a loop when it reads the end, not when the device has played it: "
-		+ "END_OF_MEDIA comes early and the last pause cuts off the queued buffers, or the player never stops")]
+	[Fact]
 	public void WavPlaysThroughWaveOutByteForByteWithStopStartAndLoops()
 	{
 		string played = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "wave-out.pcm");

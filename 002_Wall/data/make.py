@@ -69,8 +69,8 @@ def font(gw, gh, desc):  # ' '..'~', 16 glyphs a row of the atlas; ' ' is 4 wide
         d += be("Bhbbb", i % 16 * gw, i // 16 * gh, 4 if i == 0 else gw, gh, gh)
     return d, png(16 * gw, 6 * gh, FONT)
 
-def wav():  # 8 kHz mono 16-bit silence; 32768 data bytes, as much as one WaveOutPlayer buffer takes
-    n = 32768
+def wav():  # 8 kHz mono 16-bit silence, 8 samples
+    n = 16
     return (b"RIFF" + struct.pack("<I", 36 + n) + b"WAVEfmt " + struct.pack("<IHHIIHH", 16, 1, 1, 8000, 16000, 2, 16)
             + b"data" + struct.pack("<I", n) + b"\0" * n)
 

@@ -89,7 +89,8 @@ namespace com.welbetix.waveout
 		/// <summary>
 		/// Returns true when this call reaches the end of the data. For example, with 100 data
 		/// bytes, position 80 and a 50-byte buffer, 20 bytes are copied. When looping, 30 more come
-		/// from the start and the next read begins there; otherwise the rest is zero-filled.
+		/// from the start and the next read begins there (data shorter than the rest repeats until
+		/// the buffer is full); otherwise the rest is zero-filled.
 		/// </summary>
 		public bool getNextBytes(byte[] bytes, bool loop)
 		{
@@ -107,8 +108,12 @@ namespace com.welbetix.waveout
 			{
 				if (loop)
 				{
-					Array.Copy(m_bytes, m_startOffset, bytes, validBytes, bytes.Length - validBytes);
-					m_nextOffset = m_startOffset + bytes.Length - validBytes;
+					for (int n; validBytes < bytes.Length; validBytes += n)
+					{
+						n = Math.Min(m_dataSize, bytes.Length - validBytes);
+						Array.Copy(m_bytes, m_startOffset, bytes, validBytes, n);
+						m_nextOffset = m_startOffset + n;
+					}
 				}
 				else
 				{

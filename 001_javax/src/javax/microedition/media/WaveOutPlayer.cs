@@ -22,6 +22,8 @@ namespace javax.microedition.media
 		private ArrayList m_listeners = new ArrayList();
 		private int m_loopCount = 1;
 		private int m_currentLoop = 0;
+		private int m_loopsRead = 0;
+		private Hashtable m_ends = new Hashtable();
 		private byte[] m_bytes = null;
 		private WaveDevice m_device = null;
 		private WAVReader m_reader = null;
@@ -116,27 +118,36 @@ namespace javax.microedition.media
 		}
 
 		/// <summary>
-		/// Called by the wave device when a buffer needs refilling. moreData tells the reader
-		/// whether to wrap around to the start; a loop count of -1 means loop forever. For example,
-		/// with a loop count of 3, moreData stays true while m_currentLoop is 0 or 1.
+		/// Called by the wave device when a buffer needs refilling: first for each buffer at start,
+		/// then each time the device has played one. The end of the media counts when the buffer
+		/// that holds it has been played. moreData tells the reader whether to wrap around to the
+		/// start; a loop count of -1 means loop forever. For example, with a loop count of 3,
+		/// moreData stays true while m_loopsRead is 0 or 1. Once every loop is read, the buffers
+		/// are filled with silence.
 		/// </summary>
 		private void bufferCallback(WaveDevice device, WaveBuffer buffer)
 		{
-			bool moreData = (m_loopCount == -1 || m_currentLoop < (m_loopCount - 1));
-			bool endOfMedia = m_reader.getNextBytes(buffer.Bytes, moreData);
-			if (endOfMedia)
+			if (m_ends.Contains(buffer))
 			{
+				m_ends.Remove(buffer);
 				this.deliverEvent(PlayerListenerVars.END_OF_MEDIA, new java.lang.Long(PlayerVars.TIME_UNKNOWN));
-				// After the last loop, stop() pauses the device, and the STARTED event below is
-				// not sent.
-				if (m_loopCount != -1)
+				// After the last loop the device pauses, and neither STARTED nor STOPPED is sent.
+				if (m_loopCount != -1 && ++m_currentLoop == m_loopCount)
 				{
-					m_currentLoop++;
-					if (m_currentLoop == m_loopCount)
-						this.stop();
+					m_paused = true;
+					m_device.pause();
+					m_state = PlayerVars.PREFETCHED;
 				}
-				if (m_loopCount == -1 || m_currentLoop < m_loopCount)
+				else
 					this.deliverEvent(PlayerListenerVars.STARTED, new java.lang.Long(PlayerVars.TIME_UNKNOWN));
+			}
+			bool moreData = (m_loopCount == -1 || m_loopsRead < (m_loopCount - 1));
+			if (m_loopsRead == m_loopCount)
+				Array.Clear(buffer.Bytes, 0, buffer.Bytes.Length);
+			else if (m_reader.getNextBytes(buffer.Bytes, moreData))
+			{
+				m_loopsRead++;
+				m_ends[buffer] = buffer;
 			}
 		}
 
