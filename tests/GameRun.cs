@@ -38,8 +38,10 @@ public class GameRun : ElneNia
 		// As Program.Main: the title first, then the game and its window, then the loop
 		if (!MIDP.SetTitleBarText(Title))
 			throw new InvalidOperationException("a window titled " + Title + " is open");
-		// One process runs one game: a new game gets a new canvas, as in a new process
+		// One process runs one game: a new game gets a new canvas, licence manager and writable stores, as in a new process
 		typeof(Toolkit).GetField("sm_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		typeof(Toolkit).GetField("sm_licenseManager", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		typeof(Toolkit).GetField("sm_readOnly", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
 		smGameState = smCurrentMenu = 0;
 		GameRun game = new GameRun(script, seconds);
 		MIDP.Run(game);

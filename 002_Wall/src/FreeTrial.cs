@@ -20,7 +20,7 @@ public class FreeTrial : ILicenseManager, Runnable
 	private const int	PROPERTY_ALLOWED_PLAY_COUNT	= 12;
 
 	// License manager states
-	private const int	STATE_DISPLAY_MENU			= 0;
+	private const int	STATE_DISPLAY_MENU			= 4;
 	private const int	STATE_GET_LICENSE			= 2;
 
 	// License manager results
