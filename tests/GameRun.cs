@@ -38,11 +38,13 @@ public class GameRun : ElneNia
 		// As Program.Main: the title first, then the game and its window, then the loop
 		if (!MIDP.SetTitleBarText(Title))
 			throw new InvalidOperationException("a window titled " + Title + " is open");
-		// One process runs one game: a new game gets a new canvas, as in a new process
-		typeof(Toolkit).GetField("sm_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-		// and reads RMS.xml and the game's statics anew
-		typeof(javax.microedition.rms.RecordStore).GetField("sm_rmsDoc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-		typeof(ElneNia).GetField("smHighScoreManager", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		// One process runs one game: a new game gets a new canvas, licence manager and writable
+		// stores, and reads RMS.xml and the game's statics anew, as in a new process
+		Reset(typeof(Toolkit), "sm_instance", null);
+		Reset(typeof(Toolkit), "sm_licenseManager", null);
+		Reset(typeof(Toolkit), "sm_readOnly", false);
+		Reset(typeof(javax.microedition.rms.RecordStore), "sm_rmsDoc", null);
+		Reset(typeof(ElneNia), "smHighScoreManager", null);
 		typeof(ElneNia).TypeInitializer.Invoke(null, null);
 		smGameState = smCurrentMenu = 0;
 		GameRun game = new GameRun(script, seconds);
@@ -50,6 +52,11 @@ public class GameRun : ElneNia
 		System.Windows.Forms.Application.DoEvents();
 		if (game.m_failure != null)
 			throw new Exception("script failed", game.m_failure);
+	}
+
+	static void Reset(Type type, string field, object value)
+	{
+		type.GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, value);
 	}
 
 	public static Canvas Canvas { get { return (Canvas)Display.m_current; } }
