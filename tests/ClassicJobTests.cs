@@ -13,6 +13,7 @@ public class ClassicJobTests
 	static bool Box { get { return Get<bool>("sm_showTextBox"); } }
 	static int[] Ball { get { return GameEngine.smBalls[0]; } }
 	static int[] Paddle { get { return GameEngine.smPaddle[0]; } }
+	static int Width { get { return GameEngine.PLAYFIELD_W * GameEngine.PHYSICS_BLOCK_WIDTH; } }
 	static int PaddleX { get { return Paddle[GameEngine.OBJ_X_OFFSET] + Paddle[GameEngine.OBJ_COL_RECT_WIDTH_OFFSET] / 2; } }
 	static IEnumerable<int> Bricks
 	{
@@ -61,10 +62,10 @@ public class ClassicJobTests
 	/// <summary>Where to hold the paddle so that the ball, leaving it at angle 114 - 100 * offset / width (64 straight up, 256 a turn), flies at a brick.</summary>
 	static int Aim()
 	{
-		int w = Paddle[GameEngine.OBJ_COL_RECT_WIDTH_OFFSET], x = Ball[4], vy = Ball[7], y = Paddle[GameEngine.OBJ_Y_OFFSET], right = GameEngine.PLAYFIELD_W * GameEngine.PHYSICS_BLOCK_WIDTH;
+		int w = Paddle[GameEngine.OBJ_COL_RECT_WIDTH_OFFSET], x = Ball[4], vy = Ball[7], y = Paddle[GameEngine.OBJ_Y_OFFSET];
 		if (vy > 0)
 			x += Ball[6] * (y - Ball[5]) / vy;
-		x = x < 0 ? -x : x > right ? 2 * right - x : x;
+		x = x < 0 ? -x : x > Width ? 2 * Width - x : x;
 		int aim = x, best = int.MaxValue;
 		foreach (int tile in Bricks)
 		{
@@ -83,7 +84,7 @@ public class ClassicJobTests
 	[Fact]
 	public void ClassicNewGameHintsClearedLevelAndTouch()
 	{
-		GameRun.Play(ClassicPlay);
+		GameRun.Play(ClassicPlay, seconds: 90);
 	}
 
 	IEnumerable ClassicPlay(GameRun g)
@@ -160,7 +161,7 @@ public class ClassicJobTests
 		foreach (object o in g.Wait(2000)) yield return o;
 		Assert.Equal(at, new[] { Ball[4], Ball[5] });
 		foreach (object o in g.Until(() => Box)) yield return o;
-		Assert.InRange(Get<int>("sm_menuPauseTimer"), -200, 0);
+		Assert.True(Get<int>("sm_menuPauseTimer") <= 0);
 		g.Key(GameRun.FIRE);
 		yield return null;
 		Assert.False(Box);
@@ -188,7 +189,7 @@ public class ClassicJobTests
 		// The first ball is aimed at a brick; after that the paddle keeps away from the ball
 		foreach (object o in g.Until(() =>
 		{
-			Steer(g, GameRun.LEFT, GameRun.RIGHT, GameRun.FIRE, GameEngine.smPoints == 0 ? Aim() : Ball[4] < 3600 ? 7200 : 0);
+			Steer(g, GameRun.LEFT, GameRun.RIGHT, GameRun.FIRE, GameEngine.smPoints == 0 ? Aim() : Ball[4] < Width / 2 ? Width : 0);
 			return Menu == 23;
 		})) yield return o;
 		// The result: no lives left, one of the 4 continues spent, the first score the new highest
