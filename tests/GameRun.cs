@@ -34,11 +34,7 @@ public class GameRun : ElneNia
 	public static void Play(Func<GameRun, IEnumerable> script, bool fresh = true, int seconds = 60)
 	{
 		if (fresh)
-		{
 			File.Delete(Path.Combine(Dir, "RMS.xml"));
-			// The runtime reads RMS.xml once a process: drop what an earlier run left in memory
-			typeof(javax.microedition.rms.RecordStore).GetField("sm_rmsDoc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-		}
 		// As Program.Main: the title first, then the game and its window, then the loop
 		if (!MIDP.SetTitleBarText(Title))
 			throw new InvalidOperationException("a window titled " + Title + " is open");
