@@ -742,11 +742,13 @@ public class VisualEngine
 
 	/// <summary>
 	/// Draws a number in a rect font, in the current colour. scale is in 256ths; x is the left
-	/// edge, the right edge (rightAligned) or the middle (centered); y is the middle of the digits.
+	/// edge or the right edge (rightAligned); centered numbers stand in the middle of the screen,
+	/// whichever x their callers give (the screen's width or its middle); y is the middle of the
+	/// digits.
 	/// </summary>
 	public static void drawScore(Graphics g, SpriteObject font, int x, int y, int value, int scale, bool rightAligned, bool centered)
 	{
-		drawText(g, font, "" + value, x, y, scale, rightAligned ? 2 : centered ? 1 : 0);
+		drawText(g, font, "" + value, centered ? Toolkit.getScreenWidth() >> 1 : x, y, scale, rightAligned ? 2 : centered ? 1 : 0);
 	}
 
 	/// <summary>
