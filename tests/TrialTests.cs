@@ -37,7 +37,7 @@ public class TrialTests
 	[DllImport("libc")] static extern int dup2(int fd, int fd2);
 
 	[Fact]
-	public void PlayCountPastItsLimitShowsTheDemoEndScreenWhoseBrowserKeyOpensTheUrlAndExits()
+	public void PlayCountPastItsLimitShowsTheDemoEndScreenWhoseBrowserKeyOpensTheUrlAndExitsAndStaysPastItAtTheBytesTop()
 	{
 		WriteP(10, Url, 12, "1");
 		string err = Path.Combine(GameRun.Dir, "stderr.txt");
@@ -50,13 +50,18 @@ public class TrialTests
 				dup2((int)f.SafeFileHandle.DangerousGetHandle(), 2);
 				GameRun.Play(g => OpenBrowser(g), fresh: false, seconds: 20);
 			}
+			dup2(saved, 2);
+			Assert.Equal(new sbyte[] { 2 }, Toolkit.readRecord("pc"));
+			// The count stops at the top of its one signed byte and does not wrap under the limit
+			Toolkit.writeRecord("pc", new sbyte[] { 127 }, Toolkit.FORCE_WRITING);
+			GameRun.Play(g => AtScreen(g, 1), fresh: false);
+			Assert.Equal(new sbyte[] { 127 }, Toolkit.readRecord("pc"));
 		}
 		finally
 		{
 			dup2(saved, 2);
 			File.Delete(P);
 		}
-		Assert.Equal(new sbyte[] { 2 }, Toolkit.readRecord("pc"));
 		string said = File.ReadAllText(err);
 		File.Delete(err);
 		Assert.Contains("ShellExecuteEx: Open " + Url, said);

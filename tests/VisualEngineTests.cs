@@ -57,5 +57,18 @@ public class VisualEngineTests
 			Assert.NotEqual(without[p[1] * w + p[0]], with[p[1] * w + p[0]]);
 		foreach (int[] p in new[] { new[] { bx - 6, by - 6 }, new[] { cx - 9, cy }, new[] { px, py + 9 } })
 			Assert.Equal(without[p[1] * w + p[0]], with[p[1] * w + p[0]]);
+
+		// A multiplier above 1 stands in the HUD at 3/8 of the width, clear of the level in the middle
+		GameEngine.smCurrentMultiplier = 2;
+		int[] times2 = Frame(w, h);
+		GameEngine.smCurrentMultiplier = 1;
+		int changed = 0;
+		for (int i = 0; i < w * GameEngine.playfieldToScreenY(1); i++)
+			if (times2[i] != without[i])
+			{
+				Assert.InRange(i % w, w / 4, w / 2 - 4);
+				changed++;
+			}
+		Assert.NotEqual(0, changed);
 	}
 }

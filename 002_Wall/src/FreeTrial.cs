@@ -138,15 +138,14 @@ public class FreeTrial : ILicenseManager, Runnable
 				}
 				else
 				{
-					// Stored as one signed byte, so counts above 127 wrap negative.
 					data = new sbyte[] { 0 }; // create blank data so we can overwrite it when removing it
 				}
 
 				// update play count
 				m_playCount++;
 
-				// write the updated playcount
-				data[0] = (sbyte)m_playCount;
+				// write the updated playcount; one signed byte, so it stops at 127 and never wraps
+				data[0] = (sbyte)java.lang.Math.min(m_playCount, sbyte.MaxValue);
 				// The count goes up on every construction, and this runs once per launch through
 				// the singleton in getLicenseManager.
 				Toolkit.writeRecord(RECORD_STORE_NAME, data, 1);

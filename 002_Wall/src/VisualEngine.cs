@@ -528,7 +528,7 @@ public class VisualEngine
 		drawScore(g, sm_rectFontSmall, x, y, values[0], 256, false, false);
 		if (values[2] > 1)
 		{
-			drawScore(g, sm_rectFontSmall, sm_width * 3 / 8, y, values[2], 256, false, true);
+			drawText(g, sm_rectFontSmall, "" + values[2], sm_width * 3 / 8, y, 256, 1);
 		}
 		drawScore(g, sm_rectFontSmall, sm_width - 2, y, values[1], 256, true, false);
 		g.setColor(values[4] != 0 ? profile[HIGHLIGHT2] : profile[HUDITEMS]);
