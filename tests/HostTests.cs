@@ -73,12 +73,7 @@ public class HostTests
 		Environment.SetEnvironmentVariable("COREDLL_WAVE_OUT", played);
 		// 96 kHz 16-bit stereo, 384000 bytes a second: twice 80000 bytes outlast the four 32 KiB buffers.
 		byte[] pcm = Enumerable.Range(0, 80000).Select(i => (byte)(i * 7 + i / 251)).ToArray();
-		MemoryStream wav = new MemoryStream();
-		BinaryWriter w = new BinaryWriter(wav);
-		w.Write(0x46464952); w.Write(36 + pcm.Length); w.Write(0x45564157); w.Write(0x20746D66); w.Write(16);
-		w.Write((short)1); w.Write((short)2); w.Write(96000); w.Write(384000); w.Write((short)4); w.Write((short)16);
-		w.Write(0x61746164); w.Write(pcm.Length); w.Write(pcm);
-		Player player = Manager.createPlayer(new ByteArrayInputStream(Array.ConvertAll(wav.ToArray(), b => unchecked((sbyte)b))), "audio/wav");
+		Player player = Wav(pcm, 96000);
 		Listener listener = new Listener();
 		player.addPlayerListener(listener);
 		player.setLoopCount(2);
@@ -97,6 +92,31 @@ public class HostTests
 		Assert.Equal(pcm.Concat(pcm), bytes.Take(2 * pcm.Length));
 		Assert.All(bytes.Skip(2 * pcm.Length), b => Assert.Equal(0, b));
 		player.close();
+
+		// A clip shorter than a buffer plays as many times as its loop count says, then silence
+		System.IO.File.Delete(played);
+		byte[] clip = pcm.Take(8000).ToArray();
+		player = Wav(clip, 24000);
+		player.addPlayerListener(listener = new Listener());
+		player.setLoopCount(3);
+		player.start();
+		Pump(() => player.getState() == PlayerVars.PREFETCHED, 3000);
+		Assert.Equal("started endOfMedia started endOfMedia started endOfMedia ", listener.Events);
+		bytes = System.IO.File.ReadAllBytes(played);
+		Assert.Equal(clip.Concat(clip).Concat(clip), bytes.Take(3 * clip.Length));
+		Assert.All(bytes.Skip(3 * clip.Length), b => Assert.Equal(0, b));
+		player.close();
 		Environment.SetEnvironmentVariable("COREDLL_WAVE_OUT", null);
+	}
+
+	// 16-bit stereo PCM at that rate
+	static Player Wav(byte[] pcm, int rate)
+	{
+		MemoryStream wav = new MemoryStream();
+		BinaryWriter w = new BinaryWriter(wav);
+		w.Write(0x46464952); w.Write(36 + pcm.Length); w.Write(0x45564157); w.Write(0x20746D66); w.Write(16);
+		w.Write((short)1); w.Write((short)2); w.Write(rate); w.Write(rate * 4); w.Write((short)4); w.Write((short)16);
+		w.Write(0x61746164); w.Write(pcm.Length); w.Write(pcm);
+		return Manager.createPlayer(new ByteArrayInputStream(Array.ConvertAll(wav.ToArray(), b => unchecked((sbyte)b))), "audio/wav");
 	}
 }

@@ -87,14 +87,15 @@ namespace com.welbetix.waveout
 		}
 
 		/// <summary>
-		/// Returns true when this call reaches the end of the data. For example, with 100 data
-		/// bytes, position 80 and a 50-byte buffer, 20 bytes are copied. When looping, 30 more come
-		/// from the start and the next read begins there (data shorter than the rest repeats until
-		/// the buffer is full); otherwise the rest is zero-filled.
+		/// Returns how many times this call reaches the end of the data; loops is how many more
+		/// times it may start again from the beginning (-1: always). For example, with 100 data
+		/// bytes, position 80 and a 50-byte buffer, 20 bytes are copied. With a loop left, 30 more
+		/// come from the start and the next read begins there (data shorter than the rest repeats,
+		/// a loop each time, until the buffer is full); with none, the rest is zero-filled.
 		/// </summary>
-		public bool getNextBytes(byte[] bytes, bool loop)
+		public int getNextBytes(byte[] bytes, int loops)
 		{
-			bool	last;
+			int		ends = 0;
 			int		validBytes;
 
 			validBytes = Math.Max(0, Math.Min(bytes.Length, m_startOffset + m_dataSize - m_nextOffset));
@@ -103,32 +104,22 @@ namespace com.welbetix.waveout
 			{
 				Array.Copy(m_bytes, m_nextOffset, bytes, 0, validBytes);
 			}
+			m_nextOffset += validBytes;
 
-			if (validBytes < bytes.Length)
+			for (int n; validBytes < bytes.Length; validBytes += n, loops--)
 			{
-				if (loop)
-				{
-					for (int n; validBytes < bytes.Length; validBytes += n)
-					{
-						n = Math.Min(m_dataSize, bytes.Length - validBytes);
-						Array.Copy(m_bytes, m_startOffset, bytes, validBytes, n);
-						m_nextOffset = m_startOffset + n;
-					}
-				}
-				else
+				ends++;
+				if (loops == 0)
 				{
 					Array.Clear(bytes, validBytes, bytes.Length - validBytes);
-					m_nextOffset += validBytes;
+					break;
 				}
-				last = true;
-			}
-			else
-			{
-				m_nextOffset += validBytes;
-				last = false;
+				n = Math.Min(m_dataSize, bytes.Length - validBytes);
+				Array.Copy(m_bytes, m_startOffset, bytes, validBytes, n);
+				m_nextOffset = m_startOffset + n;
 			}
 
-			return last;
+			return ends;
 		}
 
 		public void reset()

@@ -119,17 +119,16 @@ namespace javax.microedition.media
 
 		/// <summary>
 		/// Called by the wave device when a buffer needs refilling: first for each buffer at start,
-		/// then each time the device has played one. The end of the media counts when the buffer
-		/// that holds it has been played. moreData tells the reader whether to wrap around to the
-		/// start; a loop count of -1 means loop forever. For example, with a loop count of 3,
-		/// moreData stays true while m_loopsRead is 0 or 1. Once every loop is read, the buffers
-		/// are filled with silence.
+		/// then each time the device has played one. Each end of the media counts when the buffer
+		/// that holds it has been played; a buffer holds several when the media is shorter. The
+		/// reader may wrap around to the start as often as loops are left to read; a loop count of
+		/// -1 means loop forever. For example, with a loop count of 3, two wraps are left while
+		/// m_loopsRead is 0. Once every loop is read, the buffers are filled with silence.
 		/// </summary>
 		private void bufferCallback(WaveDevice device, WaveBuffer buffer)
 		{
-			if (m_ends.Contains(buffer))
+			for (int ends = m_ends.Contains(buffer) ? (int)m_ends[buffer] : 0; ends > 0; ends--)
 			{
-				m_ends.Remove(buffer);
 				this.deliverEvent(PlayerListenerVars.END_OF_MEDIA, new java.lang.Long(PlayerVars.TIME_UNKNOWN));
 				// After the last loop the device pauses, and neither STARTED nor STOPPED is sent.
 				if (m_loopCount != -1 && ++m_currentLoop == m_loopCount)
@@ -141,14 +140,13 @@ namespace javax.microedition.media
 				else
 					this.deliverEvent(PlayerListenerVars.STARTED, new java.lang.Long(PlayerVars.TIME_UNKNOWN));
 			}
-			bool moreData = (m_loopCount == -1 || m_loopsRead < (m_loopCount - 1));
+			int read = 0;
 			if (m_loopsRead == m_loopCount)
 				Array.Clear(buffer.Bytes, 0, buffer.Bytes.Length);
-			else if (m_reader.getNextBytes(buffer.Bytes, moreData))
-			{
-				m_loopsRead++;
-				m_ends[buffer] = buffer;
-			}
+			else
+				read = m_reader.getNextBytes(buffer.Bytes, m_loopCount == -1 ? -1 : m_loopCount - 1 - m_loopsRead);
+			m_loopsRead += read;
+			m_ends[buffer] = read;
 		}
 
 		/// <summary>
