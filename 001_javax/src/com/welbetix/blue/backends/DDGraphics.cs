@@ -151,6 +151,8 @@ namespace com.welbetix.blue.backends
 		/// </summary>
 		public override void clipRect( Int32 x, Int32 y, Int32 width, Int32 height )
 		{
+			x += m_translateX;
+			y += m_translateY;
 			int right = x + width;
 			int bottom = y + height;
 
@@ -214,6 +216,8 @@ namespace com.welbetix.blue.backends
 
 			// The outline covers width+1 by height+1 pixels, as in MIDP. Each edge is a 1-pixel
 			// colour fill that is skipped entirely when its line lies off the surface.
+			x += m_translateX;
+			y += m_translateY;
 			int right  = x + width;
 			int bottom = y + height;
 
@@ -442,12 +446,12 @@ namespace com.welbetix.blue.backends
 
 		public override Int32 getClipX()
 		{
-			return m_clip.rect.left;
+			return m_clip.rect.left - m_translateX;
 		}
 
 		public override Int32 getClipY()
 		{
-			return m_clip.rect.top;
+			return m_clip.rect.top - m_translateY;
 		}
 
 		public override Int32 getColor()
@@ -472,6 +476,8 @@ namespace com.welbetix.blue.backends
 
 		public override void setClip( Int32 x, Int32 y, Int32 width, Int32 height )
 		{
+			x += m_translateX;
+			y += m_translateY;
 			m_clip.rect.left   = x;
 			m_clip.rect.top    = y;
 			m_clip.rect.right  = x + width;
@@ -495,7 +501,7 @@ namespace com.welbetix.blue.backends
 
 		internal override void resetClip()
 		{
-			setClip( 0, 0, m_desc.dwWidth, m_desc.dwHeight );
+			setClip( -m_translateX, -m_translateY, m_desc.dwWidth, m_desc.dwHeight );
 		}
 
 		/// <summary>
