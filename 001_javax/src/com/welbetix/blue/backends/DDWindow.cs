@@ -558,12 +558,16 @@ namespace com.welbetix.blue.backends
 				m_listener.paint(m_backGraphics);
 			}
 
+			bool dirty = m_dirty;
+			DDGraphics paintedGraphics = m_backGraphics;
+			m_dirty = false;
+
 			// Pumps messages between painting and blitting, so ACTIVATE may release the buffers
 			// here; hence the null checks that follow.
 			Kernel.PumpMessages();
 
-			// Blit to frontbuffer if window is visible
-			if (m_frontBuffer != null && m_backBuffer != null)
+			// Blit to frontbuffer if window is visible and the painted buffers are still in place
+			if (m_frontBuffer != null && m_backBuffer != null && m_backGraphics == paintedGraphics)
 			{
 				if (m_frontBuffer.IsLost() != DDError.OK)
 				{
@@ -571,11 +575,11 @@ namespace com.welbetix.blue.backends
 				}
 				
 				
-				if (m_dirty && m_flip)
+				if (dirty && m_flip)
 				{
 					m_frontBuffer.Flip(null, DDFlip.WAITNOTBUSY | DDFlip.WAITVSYNC);
 				}
-				else if (m_dirty)
+				else if (dirty)
 				{
 					bool draw = true;
 					//this device has a bum startup screen flash. Do our rendering following the update that gets a white screen in the it
@@ -587,11 +591,14 @@ namespace com.welbetix.blue.backends
 
 					if(draw)
 						m_frontBuffer.Blt(null, m_backBuffer, null, DDBlit.WAITNOTBUSY, ref m_bltfx);
+					else
+						m_dirty = true;
 				}
 			}
-			// Cleared even when nothing was drawn, so a skipped frame is not redrawn until
-			// invalidated again.
-			m_dirty = false;
+			else if (dirty)
+			{
+				m_dirty = true;
+			}
 		}
 
 		public void Close()
