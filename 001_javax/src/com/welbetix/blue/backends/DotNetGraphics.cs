@@ -256,7 +256,7 @@ namespace com.welbetix.blue.backends
 		//------------------------------------------------------------------------------------------
 		public override void drawRect (int x, int y, int width, int height)
 		{
-			m_graphics.DrawRectangle (m_pen, x + m_translateX, y + m_translateY, width + 1, height + 1);
+			m_graphics.DrawRectangle (m_pen, x + m_translateX, y + m_translateY, width, height);
 		}
 
 		//------------------------------------------------------------------------------------------
@@ -677,7 +677,7 @@ namespace com.welbetix.blue.backends
 		public override void setClip (int x, int y, int width, int height)
 		{
 			// Replaces the clip outright instead of intersecting as clipRect does.
-			m_graphics.Clip = new Region (new Rectangle (x, y, width, height));
+			m_graphics.Clip = new Region (new Rectangle (x + m_translateX, y + m_translateY, width, height));
 		}
 
 		//------------------------------------------------------------------------------------------
