@@ -121,9 +121,11 @@ namespace com.welbetix.blue.backends {
                 WM.TransparentImage(m_HDC, x_dest, y_dest, width, height, gdiImg.GetTransformedImage(transform), x_src, y_src, width, height, COLORKEY);
                 UnselectBitmap();
             } else {
+                int oldColor = m_color;
                 setColor(0xff0000);
                 setAnchor(anchor, ref x_dest, ref y_dest, width, height);
                 drawRect(x_dest, y_dest, width, height);
+                setColor(oldColor);
             }
         }
 
@@ -163,10 +165,14 @@ namespace com.welbetix.blue.backends {
             int b = arcHeight;
             int a2 = arcWidth * arcWidth;
             int b2 = arcHeight * arcHeight;
-            int x1 = x + m_translateX + arcWidth;
-            int y1 = y + m_translateY + arcHeight;
-            int x2 = x + m_translateX + width - arcWidth;
-            int y2 = y + m_translateY + height - arcHeight;
+            int x1 = x + arcWidth;
+            int y1 = y + arcHeight;
+            int x2 = x + width - arcWidth;
+            int y2 = y + height - arcHeight;
+            if (a <= 0 || b <= 0) {
+                UnselectBitmap();
+                return;
+            }
 
             int xf = a;
             int yf = 0;
