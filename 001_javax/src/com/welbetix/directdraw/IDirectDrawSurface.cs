@@ -97,11 +97,10 @@ namespace com.welbetix.directdraw
                                         [In, MarshalAs( UnmanagedType.Interface )] IDirectDrawSurface lpDDSReference );
 
         /// <summary>
-        /// Declared [Out] by value, so the interface is not handed back the way an out parameter
-        /// would be.
+        /// Declared as an out parameter, so the owning interface is handed back to the caller.
         /// </summary>
         [PreserveSig]
-        DDError GetDDInterface( [Out, MarshalAs( UnmanagedType.Interface )] IDirectDraw lplpDD );
+        DDError GetDDInterface( [MarshalAs( UnmanagedType.Interface )] out IDirectDraw lplpDD );
         [PreserveSig]
         DDError AlphaBlt( [In] RECT lpDestRect,
             [In, MarshalAs( UnmanagedType.Interface )] IDirectDrawSurface lpDDSrcSurface,
