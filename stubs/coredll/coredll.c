@@ -239,7 +239,7 @@ int ShellExecuteEx(SHELLEXECUTEINFO *e)
 typedef struct { uint16_t wFormatTag, nChannels; uint32_t nSamplesPerSec, nAvgBytesPerSec; uint16_t nBlockAlign, wBitsPerSample, cbSize; } WAVEFORMATEX;
 /* WaveDevice.WAVEHDR: dwUser is 32-bit there, 48 bytes on 64-bit. lpNext links the device's queue. */
 typedef struct WAVEHDR { char *lpData; uint32_t dwBufferLength, dwBytesRecorded, dwUser, dwFlags, dwLoops; struct WAVEHDR *lpNext; uint32_t reserved; } WAVEHDR;
-typedef struct { uint16_t wMid, wPid; uint32_t vDriverVersion; uint16_t szPname[16]; uint32_t dwFormats; uint16_t wChannels, wReserved1; uint32_t dwSupport; } WAVEOUTCAPS;
+typedef struct { uint16_t wMid, wPid; uint32_t vDriverVersion; uint16_t szPname[32]; uint32_t dwFormats; uint16_t wChannels, wReserved1; uint32_t dwSupport; } WAVEOUTCAPS;
 typedef struct Dev {
 	struct Dev *next;
 	pthread_t th;

@@ -27,7 +27,7 @@ namespace com.welbetix.waveout {
 
 		/// <summary>
 		/// Field order and sizes must not change, because Marshal.SizeOf of this class is the size
-		/// handed to waveOutGetDevCaps. The device name is held as eight raw uints, 32 bytes.
+		/// handed to waveOutGetDevCaps. The device name is held as sixteen raw uints, 64 bytes.
 		/// </summary>
 		[StructLayout(LayoutKind.Sequential)]
 		private class WAVEOUTCAPS {
@@ -42,6 +42,7 @@ namespace com.welbetix.waveout {
 			public uint szPname20;
 			public uint szPname24;
 			public uint szPname28;		
+			public uint szPname32, szPname36, szPname40, szPname44, szPname48, szPname52, szPname56, szPname60;
 			public uint dwFormats;
 			public ushort wChannels;
 			public ushort wReserved1;
