@@ -339,7 +339,7 @@ namespace com.welbetix.win32
 		/// <remarks>see <seealso cref="coredll"/></remarks>
 		/// <param name="lplf"></param>
 		/// <returns></returns>
-		[DllImport("coredll", EntryPoint="CreateFontIndirect", SetLastError=true)]public static extern IntPtr CreateFontIndirect(ref LOGFONT lplf);
+		[DllImport("coredll", EntryPoint="CreateFontIndirectW", SetLastError=true)]public static extern IntPtr CreateFontIndirect(ref LOGFONT lplf);
 		/// <summary>
 		/// Loaded implicitly and exists since WinCE 1.0. <seealso cref="DestroyWindow"/>
 		/// </summary>
@@ -544,7 +544,7 @@ namespace com.welbetix.win32
 		/// <param name="cbBuffer"></param>
 		/// <param name="lpvObject"></param>
 		/// <returns></returns>
-		[DllImport("coredll", EntryPoint="GetObject", SetLastError=true)]public static extern int GetBitmapObject(IntPtr hgdiobj, int cbBuffer, ref DIBITMAPINFO lpvObject);
+		[DllImport("coredll", EntryPoint="GetObjectW", SetLastError=true)]public static extern int GetBitmapObject(IntPtr hgdiobj, int cbBuffer, ref DIBITMAPINFO lpvObject);
 		/// <summary>
 		/// Loaded implicitly and exists since WinCE 1.0. <seealso cref="StretchBlt"/>
 		/// </summary>
@@ -582,13 +582,13 @@ namespace com.welbetix.win32
 		/// <returns></returns>
 		[DllImport("coredll", EntryPoint="StretchDIBits", SetLastError=true)]public static extern bool StretchDIBits(IntPtr hdc, int XDest, int YDest, int nDestWidth, int nDestHeight, int XSrc, int YSrc ,int nSrcWidth, int nSrcHeight,  IntPtr lpBits, ref DIBITMAPINFO lpBitsInfo, DIBColors iUsage, RasterOperation dwRop);
 		/// <summary>
-		/// Loaded implicitly and exists since WinCE 1.0. <seealso cref="SHSipPreference"/>
+		/// Exported by the shell helper library. <seealso cref="SHSipPreference"/>
 		/// </summary>
-		/// <remarks>see <seealso cref="coredll"/></remarks>
+		/// <remarks>see <seealso cref="aygshell"/></remarks>
 		/// <param name="hwnd"></param>
 		/// <param name="st"></param>
 		/// <returns></returns>
-		[DllImport("coredll", EntryPoint="SHSipPreference", SetLastError=true)]public static extern bool SHSipPreference(IntPtr hwnd, SIPState st);
+		[DllImport("aygshell", EntryPoint="SHSipPreference", SetLastError=true)]public static extern bool SHSipPreference(IntPtr hwnd, SIPState st);
 		 
 		/// <summary>
 		/// Loaded implicitly and exists since WinCE 1.0. <seealso cref="SetWindowPos"/>
@@ -647,7 +647,7 @@ namespace com.welbetix.win32
 		/// <param name="lpClassName"></param>
 		/// <param name="hInstance"></param>
 		/// <returns></returns>
-		[DllImport("coredll", EntryPoint="UnregisterClass", SetLastError=true)]public static extern bool UnregisterClass(string lpClassName, IntPtr hInstance);
+		[DllImport("coredll", EntryPoint="UnregisterClassW", SetLastError=true)]public static extern bool UnregisterClass(string lpClassName, IntPtr hInstance);
 
 		/// <summary>
 		/// Loaded implicitly and exists since WinCE 1.0. <seealso cref="FindWindow"/>
