@@ -45,7 +45,10 @@ public abstract class InputStream : java.lang.Object
 
 		try 
 		{
-			b[off] = (sbyte)read();			
+			int first = read();
+			if (first == -1)
+				return -1;
+			b[off] = (sbyte)first;
 		}
 		catch(IOException e)
 		{
@@ -58,7 +61,10 @@ public abstract class InputStream : java.lang.Object
 		{
 			try 
 			{
-				b[off + count] = (sbyte)read();			
+				int next = read();
+				if (next == -1)
+					return count;
+				b[off + count] = (sbyte)next;
 			}
 			catch(IOException)
 			{
