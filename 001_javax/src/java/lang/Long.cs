@@ -26,7 +26,7 @@ namespace java.lang
             return m_value;
         }
 
-        public bool equals(Object obj)
+        public override bool equals(object obj)
         {
             if ((obj is Long) && ((Long)obj).m_value == m_value)
                 return true;

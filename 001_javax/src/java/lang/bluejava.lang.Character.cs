@@ -29,14 +29,14 @@ namespace java.lang {
         /// <summary>
         /// Two objects are equal only if both are Character instances holding the same char value.
         /// </summary>
-        public bool equals(object obj) {
+        public override bool equals(object obj) {
             if (obj is Character && ((Character)obj).m_value == m_value)
                 return true;
             
             return false;
         }
         
-        public int hashCode() {
+        public override int hashCode() {
             return m_value.GetHashCode();
         }
         
