@@ -78,7 +78,7 @@ namespace java.lang
 
 		public int compareTo(String anotherString)
 		{
-			return string.Compare(m_string, anotherString.m_string);
+			return string.CompareOrdinal(m_string, anotherString.m_string);
 		}
 
 		public String concat(String str)
@@ -244,7 +244,7 @@ namespace java.lang
 
 		public static String valueOf(bool b)
 		{
-			return new String(b.ToString());
+			return new String(b ? "true" : "false");
 		}
 
 		public static String valueOf(char c)
