@@ -78,12 +78,12 @@ namespace java.lang
 
 		public bool isAlive() 
 		{
-			// Reading IsBackground throws ThreadStateException once the thread has died, which is
-			// used here as the liveness test.
+			// Reading IsBackground throws ThreadStateException once the thread has died; IsAlive
+			// is false for a thread that has not been started yet.
 			try
 			{
 				bool isbackround = m_systemThread.IsBackground;
-				return true;
+				return m_systemThread.IsAlive;
 			}
 			catch (global::System.Threading.ThreadStateException)
 			{
