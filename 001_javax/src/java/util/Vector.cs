@@ -61,14 +61,16 @@ namespace java.util
 		}
 		
 		/// <summary>
-		/// Grows in steps of capacityIncrement. For example, length 4, increment 4 and minCapacity
+		/// Grows in steps of capacityIncrement, or of the current length (at least 1) when the
+		/// increment is not positive. For example, length 4, increment 4 and minCapacity
 		/// 9 gives 8, then 12.
 		/// </summary>
 		public void ensureCapacity(int minCapacity)  {
 			if (elementData.Length < minCapacity) {
-				int newCapacity = elementData.Length + capacityIncrement;
+				int increment = capacityIncrement > 0 ? capacityIncrement : Math.Max(elementData.Length, 1);
+				int newCapacity = elementData.Length + increment;
 				while (newCapacity < minCapacity)
-					newCapacity += capacityIncrement;
+					newCapacity += increment;
 				
 				object[] newArray = new object[newCapacity];
 				for (int i = 0 ; i < newCapacity; i++)
