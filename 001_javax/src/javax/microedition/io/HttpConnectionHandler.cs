@@ -76,6 +76,9 @@ namespace javax.microedition.io {
 		}
 		public java.lang.String getHeaderFieldKey(int n){
 			CheckConnected();
+			if (n < 0 || n >= m_response.Headers.Count) {
+				return (null);
+			}
 			return new java.lang.String(m_response.Headers.GetKey(n));
 		}
 		public java.lang.String getHost(){
@@ -272,7 +275,14 @@ namespace javax.microedition.io {
 		/// </summary>
 		private void CheckConnected(){
 			if (m_state == State.Setup){
-				m_response = (System.Net.HttpWebResponse)m_request.GetResponse();
+				try {
+					m_response = (System.Net.HttpWebResponse)m_request.GetResponse();
+				} catch (System.Net.WebException e) {
+					if (e.Response == null) {
+						throw new java.io.IOException(e.Message);
+					}
+					m_response = (System.Net.HttpWebResponse)e.Response;
+				}
 				m_state = State.Connected;
 			}
 		}
