@@ -60,7 +60,7 @@ namespace javax.microedition.lcdui
 
 		public virtual void setTitle( java.lang.String s )
 		{
-			m_window.Text = s.m_string;
+			m_window.Text = ( s == null ) ? "" : s.m_string;
 		}
 
 		public virtual void sizeChanged( int w, int h )
