@@ -20,16 +20,19 @@ namespace javax.microedition.media
 				// Read entire file
 				ArrayList buffers = new ArrayList();
 				int count = 0;
-				// Reads 4096-byte blocks until a short read; an extra empty block is added when
+				// Fills 4096-byte blocks until the stream ends; an extra empty block is added when
 				// the length is an exact multiple.
 				do
 				{
 					sbyte[] buf = new sbyte[4096]; // JAVA sbyte is System.Byte, but we MAKE it System.SByte.
-					count = stream.read(buf);
+					count = 0;
+					int n;
+					while (count < 4096 && (n = stream.read(buf, count, 4096 - count)) > 0)
+						count += n;
 					buffers.Add(buf);
 				} while (count == 4096);
 
-				// A read of -1 at end of stream counts as 0; for 5000 bytes that is 4096 + 904.
+				// For 5000 bytes that is 4096 + 904.
 				byte[] data = new byte[(buffers.Count - 1)*4096 + System.Math.Max(0, count)];
 				for(int i = 0; i < buffers.Count - 1; i++)
 					Buffer.BlockCopy((sbyte[])buffers[i], 0, data, i*4096, 4096); // Copied into new array.
