@@ -223,6 +223,13 @@ namespace javax.microedition.media
 
 		public void start()
 		{
+			// After the last loop has played, the media starts again from the beginning.
+			if (m_loopCount != -1 && m_currentLoop >= m_loopCount)
+			{
+				this.deallocate();
+				m_reader.reset();
+				m_currentLoop = m_loopsRead = 0;
+			}
 			this.prefetch();
 
 			if (m_state == PlayerVars.PREFETCHED)
@@ -231,7 +238,7 @@ namespace javax.microedition.media
 				// level back to the device before playback starts.
 				WaveOutVolumeControl volumeCtrl = (WaveOutVolumeControl)m_controls[VOLUME_CONTROL];
 				volumeCtrl.getDevice();
-				volumeCtrl.setDevice(volumeCtrl.getLevel());
+				volumeCtrl.setDevice(volumeCtrl.isMuted() ? 0 : volumeCtrl.getLevel());
 				// After stop(), playback resumes from the paused position rather than starting
 				// over.
 				if (m_paused)
@@ -330,7 +337,8 @@ namespace javax.microedition.media
 				if (level != m_level)
 				{
 					m_level = level;
-					this.setDevice(m_level);
+					if (!m_muted)
+						this.setDevice(m_level);
 				}
 				return level;
 			}
