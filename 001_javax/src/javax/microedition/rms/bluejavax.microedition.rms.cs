@@ -71,9 +71,12 @@ namespace javax.microedition.rms {
                 if (rec == null)
                     throw new InvalidRecordIDException();
 
-                // The removal is neither stamped nor saved here, so it reaches disk only with the
-                // next save by another operation.
+                // The removal is stamped and saved right away.
                 m_recordStoreNode.RemoveChild(rec);
+
+                stamp();
+
+                saveRMS();
             }
         }
 
@@ -166,9 +169,10 @@ namespace javax.microedition.rms {
             lock (sm_rmsDoc) {
                 isOpen();
 
-                // An unknown id leaves rec null, so this method throws a NullReferenceException
-                // rather than InvalidRecordIDException.
+                // An unknown id leaves rec null, so this method throws InvalidRecordIDException.
                 rec = findRecord(recordId);
+                if (rec == null)
+                    throw new InvalidRecordIDException();
                 ret = Int32.Parse(rec.GetAttribute(XML_RECORD_SIZE));
             }
 
@@ -267,7 +271,7 @@ namespace javax.microedition.rms {
             lock (sm_rmsDoc) {
                 // Only stores whose reference count has not yet fallen to zero are listed in
                 // sm_openStores.
-                if (sm_openStores.ContainsKey(recordStoreName)) {
+                if (sm_openStores.ContainsKey(recordStoreName.m_string)) {
                     // Forbid deleting the record store if it is open
                     throw new RecordStoreException((java.lang.String)"Cannot delete record store while it is open: " + recordStoreName);
                 }
