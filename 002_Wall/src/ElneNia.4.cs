@@ -413,12 +413,12 @@ public partial class ElneNia : WelbeTixMIDlet
 	}
 
 	/// <summary>
-	/// MILESTONE_LIMITS[i + 1] is read for every i, so the last loop pass reads past the end of the
-	/// array whenever no earlier band matched; scores in no band return Int32.MaxValue.
+	/// MILESTONE_LIMITS[i + 1] is read for every i, so the loop stops before the last limit;
+	/// scores in no band return Int32.MaxValue.
 	/// </summary>
 	private static Int32 getMilestoneIndex( Int32 score )
 	{
-		for ( Int32 i = 0; i < MILESTONE_LIMITS.Length; i++ )
+		for ( Int32 i = 0; i < MILESTONE_LIMITS.Length - 1; i++ )
 		{
 			if ( score >= MILESTONE_LIMITS[i] && score < MILESTONE_LIMITS[i + 1] )
 			{
