@@ -112,8 +112,8 @@ public partial class ElneNia : WelbeTixMIDlet
                 break;
 
             case 3:
-                // States 3, 4 and 5 each clear the second timer on entry, but state 5 does not
-                // clear it on exit. State 2 runs on the first timer, so this does not matter.
+                // States 4 and 5 clear the second timer on entry, and state 5 also clears it on
+                // exit, so each celebration starts its hold from zero.
                 if(sm_brickPileTimer2 >= BRICK_PILE_MILESTONE_HIT_TIME)
                 {
                     sm_brickPileTimer2 = 0;
@@ -132,6 +132,7 @@ public partial class ElneNia : WelbeTixMIDlet
             case 5:
                 if(sm_brickPileTimer2 >= 1000)
                 {
+                    sm_brickPileTimer2 = 0;
                     sm_brickPileAnimationState = 2;
                     // Moving to the next image keeps the image index in step with the milestone
                     // just celebrated. State 5 already drew index + 1 sliding in.
