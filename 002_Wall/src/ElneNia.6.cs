@@ -30,7 +30,7 @@ public partial class ElneNia : WelbeTixMIDlet
 		smMenu[2] = new MenuObject();
 		// The main menu items use fixed slot indices 0 to 13. Items left out by build flags leave
 		// their slot empty rather than shifting the items after them.
-		smMenu[2].setScreen(0,13,0);
+		smMenu[2].setScreen(0,14,0);
 		if (Statics.USE_LICENSE_MANAGER && sm_freeTrialMode)
 		{
 			if (Statics.USE_GALROTRO_TRIAL)
