@@ -867,7 +867,7 @@ public class MenuObject : IMenu
                             break;
                         }
                     }
-                    while (row-- >= 0);
+                    while (--row >= 0);
                 }
                 else if (bottomItemType == ITEM_TYPE_TEXT && (((pageBottom - bottomItemY) / (mTextFontHeight + TEXT_LINE_Y_MARGIN)) < mItemCornerRows[bottomIndex]))
                 {
