@@ -244,7 +244,7 @@ public class SpriteObject
 
 					if (type == RENDERABLE_TYPE_IMAGE)
 					{
-						int imageResID = (bytes[pos++] << 24) | (bytes[pos++] << 16) | (bytes[pos++] << 8) | (((bytes[pos++])) & 0x00FF);
+						int imageResID = (bytes[pos++] << 24) | ((bytes[pos++] & 0x00FF) << 16) | ((bytes[pos++] & 0x00FF) << 8) | (((bytes[pos++])) & 0x00FF);
 
 						// alpha image format does not contain transparency
 						short transparentIndex = 0;
@@ -770,7 +770,7 @@ public class SpriteObject
 
 		sbyte[] bytes = Toolkit.getResourceBytes(resourceId);
 
-		int pixelResId = (bytes[1] << 24) | (bytes[2] << 16) | (bytes[3] << 8) | (((bytes[4]) & 0xFF));
+		int pixelResId = (bytes[1] << 24) | ((bytes[2] & 0xFF) << 16) | ((bytes[3] & 0xFF) << 8) | (((bytes[4]) & 0xFF));
 
 		if (mNoImageFormat)
 		{
@@ -1365,9 +1365,9 @@ public class SpriteObject
 			{
 				// Yes it is, set remaining pixel
 				png[s_index++] = 0x01;
-				// The last block holds only the remainder. For example, 410 % 65518 = 410. A
-				// payload that is an exact multiple of maxPixelData would make this 0.
-				s2 = leninflatedblocks % maxPixelData;
+				// The last block holds what remains after the full blocks. For example, 410 - 0 *
+				// 65518 = 410.
+				s2 = leninflatedblocks - block * maxPixelData;
 			}
 			else
 			{
