@@ -418,25 +418,27 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 
 			if(smRateController != null)
 			{
+				int playerRate;
 	
 				if ( rate < MIDI_RATE_NORMAL )
 				{
 					// Clamps to the player's own limits and to 10000..1000000. When no controller
 					// exists both getters return 100000, so min or max collapses to normal speed.
 					int min = java.lang.Math.max(getMinSupportedRate(), DEFAULT_MMAPI_MIDI_RATE_MIN);
-					sm_current_rate = (DEFAULT_MMAPI_MIDI_RATE_NORMAL - min) * (rate - 1) / 9 + min;
+					playerRate = (DEFAULT_MMAPI_MIDI_RATE_NORMAL - min) * (rate - 1) / 9 + min;
 				}
 				else if ( rate > MIDI_RATE_NORMAL )
 				{
 					int max = java.lang.Math.min(getMaxSupportedRate(), DEFAULT_MMAPI_MIDI_RATE_MAX);
-					sm_current_rate = (max - DEFAULT_MMAPI_MIDI_RATE_NORMAL) * (rate - 10) / 90 + DEFAULT_MMAPI_MIDI_RATE_NORMAL;
+					playerRate = (max - DEFAULT_MMAPI_MIDI_RATE_NORMAL) * (rate - 10) / 90 + DEFAULT_MMAPI_MIDI_RATE_NORMAL;
 				}
 				else
 				{
-					sm_current_rate = DEFAULT_MMAPI_MIDI_RATE_NORMAL;
+					playerRate = DEFAULT_MMAPI_MIDI_RATE_NORMAL;
 				}
 
-				smRateController.setRate( sm_current_rate );
+				smRateController.setRate( playerRate );
+				sm_current_rate = rate;
 			}
 		}
 	}
@@ -3606,10 +3608,7 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 								}
 							}
 						}
-					}
-					else
-					{
-						if(a_player == sm_currentSoundEffect)
+						else if(a_player == sm_currentSoundEffect)
 						{
 							if(sm_soundEffectLoopsLeft != CONTINUOUS_LOOPING)
 							{
@@ -4037,8 +4036,9 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 					}		
 					else
 					{
-						a_graphics.setColor(0);
-						a_graphics.drawString(sm_leftSoftKeyLabel, (int)(x + tmpSKBorder), (int)(tmpHeight),  javax.microedition.lcdui.Graphics.BOTTOM | javax.microedition.lcdui.Graphics.LEFT);
+						sm_softKeyAreaGraphics.setColor(0);
+						sm_softKeyAreaGraphics.setFont(sm_softKeyFont);
+						sm_softKeyAreaGraphics.drawString(sm_leftSoftKeyLabel, (int)(x + tmpSKBorder), (int)(tmpHeight),  javax.microedition.lcdui.Graphics.BOTTOM | javax.microedition.lcdui.Graphics.LEFT);
 					}
 				}
 						
@@ -4050,8 +4050,9 @@ public class Toolkit : javax.microedition.lcdui.game.GameCanvas, javax.microedit
 					}
 					else
 					{
-						a_graphics.setColor(0);
-						a_graphics.drawString(sm_rightSoftKeyLabel, (int)(width - tmpSKBorder), (int)(tmpHeight), javax.microedition.lcdui.Graphics.BOTTOM | javax.microedition.lcdui.Graphics.RIGHT);
+						sm_softKeyAreaGraphics.setColor(0);
+						sm_softKeyAreaGraphics.setFont(sm_softKeyFont);
+						sm_softKeyAreaGraphics.drawString(sm_rightSoftKeyLabel, (int)(width - tmpSKBorder), (int)(tmpHeight), javax.microedition.lcdui.Graphics.BOTTOM | javax.microedition.lcdui.Graphics.RIGHT);
 					}
 				}
 				sm_redrawSoftKeyLabels = false;
