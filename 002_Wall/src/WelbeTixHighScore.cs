@@ -455,6 +455,7 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
             // never reset in the shown code.
             if (Statics.CONNECTION_KEEPALIVE && m_connectionOpened == false)
             {
+                ConnectionTimer.done = false;
                 ConnectionTimer ct = new ConnectionTimer(this, m_intVars[INT_VAR_REQUEST_TYPE]);
                 Thread oThread = new Thread(ct);
                 oThread.start();
@@ -1808,8 +1809,10 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
 
             // A cancel from a previous run would otherwise suppress this one.
             m_requestCancelled = false;
+            // Only the most recently started thread may act on a reply.
+            Thread thisRunner = m_runner;
             // Go on until the manager decides to quit or error is encountered.
-            while (m_intVars[INT_VAR_REQUEST_TYPE] != COMM_NO_OPERATION)
+            while (m_runner == thisRunner && m_intVars[INT_VAR_REQUEST_TYPE] != COMM_NO_OPERATION)
             {
 
                 try
@@ -1826,6 +1829,7 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
                     // so the COMM_* values must match the array order.
                     conn = (HttpConnection)Connector.open(Toolkit.getToolkitProperty(Toolkit.PROPERTY_ID_ML_SERVER)
                                             + "services/hybrid/" + SERVICE_NAME[ m_intVars[ INT_VAR_REQUEST_TYPE ] ]);
+                    ConnectionTimer.setConn(conn);
 
                     if (Statics.REMOVE_DISPLAYABLE_IN_NETWORK_COMMUNICATIONS &&
                         !Statics.REMOVE_DISPLAYABLE_FULLY)
@@ -1947,7 +1951,7 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
                     // Handle received information.
                     lock (this)
                     {
-                        if (!m_requestCancelled)
+                        if (!m_requestCancelled && m_runner == thisRunner)
                         {
                             if (Statics.USE_CUSTOM_DATA_INPUT_STREAM)
                             {
@@ -2167,7 +2171,7 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
                                 }
                             }
                         }
-                        else
+                        else if (m_runner == thisRunner)
                         {
                             m_intVars[INT_VAR_REQUEST_TYPE] = COMM_NO_OPERATION;
                         }
@@ -2184,6 +2188,7 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
                     {
                         Toolkit.setVisible(true);
                     }
+                    if (m_runner == thisRunner)
                     lock (this)
                     {
                         if (!m_requestCancelled)
@@ -2208,7 +2213,10 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
                               Toolkit.getText(Toolkit.HIGHSCORE_ML_GENERIC_ERROR);
                         }
                     }
-                    m_intVars[INT_VAR_REQUEST_TYPE] = COMM_NO_OPERATION;
+                    if (m_runner == thisRunner)
+                    {
+                        m_intVars[INT_VAR_REQUEST_TYPE] = COMM_NO_OPERATION;
+                    }
                 }
                 // Ensure that data is flushed.
                 if (Statics.USE_CUSTOM_DATA_INPUT_STREAM)
@@ -2256,7 +2264,11 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
             }
 
             // No requests pending, end the thread.
-            m_runner = null;
+            ConnectionTimer.done = true;
+            if (m_runner == thisRunner)
+            {
+                m_runner = null;
+            }
             // m_runner is cleared only here, so restartComm treats any non-null value as a request
             // still in flight.
             java.lang.System.gc();
@@ -2539,9 +2551,9 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
             {
                 for (int column = 0; column < m_intVars[INT_VAR_NUMBER_OF_COLUMNS]; column++)
                 {
-                    // Scores are reset to 0 even in lowest-is-best mode, where empty slots are
-                    // otherwise MaxValue. A zero then counts as a real score.
-                    m_ownScores[table][score][column] = 0;
+                    // Scores are reset to 0, and the score column to MaxValue in lowest-is-best
+                    // mode, as the constructor fills empty slots.
+                    m_ownScores[table][score][column] = (LOWEST_SCORE_IS_BEST && column == 0) ? System.Int32.MaxValue : 0;
                 }
             }
         }
