@@ -2,11 +2,14 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using com.welbetix.blue;
+using com.welbetix.waveout;
 using com.welbetix.win32;
 using java.io;
 using javax.microedition.media;
+using javax.microedition.media.control;
 using Xunit;
 using JString = java.lang.String;
 
@@ -105,6 +108,18 @@ public class HostTests
 		bytes = System.IO.File.ReadAllBytes(played);
 		Assert.Equal(clip.Concat(clip).Concat(clip), bytes.Take(3 * clip.Length));
 		Assert.All(bytes.Skip(3 * clip.Length), b => Assert.Equal(0, b));
+
+		// Started again after its end, it plays from the beginning, and muted it stays silent
+		VolumeControl volume = (VolumeControl)player.getControl("VolumeControl");
+		volume.setMute(true);
+		long at = new FileInfo(played).Length;
+		listener.Events = "";
+		player.start();
+		volume.setLevel(30);
+		Assert.Equal(0, ((WaveDevice)player.GetType().GetField("m_device", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(player)).getVolume());
+		Pump(() => player.getState() == PlayerVars.PREFETCHED, 3000);
+		Assert.Equal("started endOfMedia started endOfMedia started endOfMedia ", listener.Events);
+		Assert.Equal(clip.Concat(clip).Concat(clip), System.IO.File.ReadAllBytes(played).Skip((int)at).Take(3 * clip.Length));
 		player.close();
 		Environment.SetEnvironmentVariable("COREDLL_WAVE_OUT", null);
 	}

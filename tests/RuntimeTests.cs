@@ -40,6 +40,12 @@ public class RuntimeTests
 
 		rs = RecordStore.openRecordStore("runtime-test", false);
 		Assert.Equal(data, rs.getRecord(id));
+		Assert.Throws<InvalidRecordIDException>(() => rs.getRecordSize(id + 1));
+		Assert.Throws<RecordStoreException>(() => RecordStore.deleteRecordStore("runtime-test"));
+		// A deleted record is gone from RMS.xml at once
+		rs.deleteRecord(id);
+		doc.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RMS.xml"));
+		Assert.Null(doc.SelectSingleNode("/RMS/RecordStore[@name='runtime-test']/Record[@id='" + id + "']"));
 		rs.closeRecordStore();
 		Assert.Throws<RecordStoreNotFoundException>(() => RecordStore.openRecordStore("runtime-missing", false));
 	}
@@ -108,6 +114,20 @@ public class RuntimeTests
 		Assert.Equal(0x00FFFFFF, rgb[6 * 20 + 17]);
 		Assert.Equal(unchecked((int)0xFF0000FF), rgb[4 * 20 + 9]);
 		Assert.Equal(0x00FFFFFF, rgb[3 * 20 + 9]);
+
+		// A 3 by 3 outline covers 4 by 4 pixels; a clip set after translate moves with it
+		image = Image.createImage(20, 10);
+		g = image.getGraphics();
+		g.setColor(0xFF0000);
+		g.drawRect(0, 0, 3, 3);
+		g.translate(10, 0);
+		g.setClip(0, 0, 2, 2);
+		g.fillRect(0, 0, 5, 5);
+		image.getRGB(rgb, 0, 20, 0, 0, 20, 10);
+		Assert.Equal(unchecked((int)0xFFFF0000), rgb[3 * 20 + 3]);
+		Assert.Equal(0x00FFFFFF, rgb[4 * 20 + 4]);
+		Assert.Equal(unchecked((int)0xFFFF0000), rgb[1 * 20 + 11]);
+		Assert.Equal(0x00FFFFFF, rgb[2 * 20 + 12]);
 	}
 
 	[Fact]
@@ -155,9 +175,11 @@ public class RuntimeTests
 		server.Start();
 		System.Threading.Thread thread = new System.Threading.Thread(() =>
 		{
-			for (int i = 0; i < 2; i++)
+			for (int i = 0; i < 3; i++)
 			{
 				HttpListenerContext c = server.GetContext();
+				if (c.Request.Url.AbsolutePath == "/missing")
+					c.Response.StatusCode = 404;
 				byte[] body = new StreamReader(c.Request.InputStream).ReadToEnd() is string s && s.Length > 0
 					? System.Text.Encoding.UTF8.GetBytes(c.Request.HttpMethod + ":" + s) : System.Text.Encoding.UTF8.GetBytes("GET" + c.Request.Url.AbsolutePath);
 				c.Response.OutputStream.Write(body, 0, body.Length);
@@ -170,6 +192,9 @@ public class RuntimeTests
 			HttpConnection get = (HttpConnection)Connector.open(url + "a");
 			Assert.Equal(200, get.getResponseCode());
 			Assert.Equal("GET/a", Read(get.openInputStream()));
+			get.close();
+			get = (HttpConnection)Connector.open(url + "missing");
+			Assert.Equal(404, get.getResponseCode());
 			get.close();
 
 			HttpConnection post = (HttpConnection)Connector.open(url);
