@@ -19,7 +19,7 @@ public class TextIDsVars
     public const int SCREEN_RATIO_NOT_SUPPORTED = 373;
     public const int FLIP_YOUR_DEVICE = 374;
     public const int TID_CHEAT_ENABLED = 375;
-    // After a game (ElneNia.2 updateAfterGame, ElneNia.9 reupdateAfterGame)
+    // After a game (ElneNia.Events updateAfterGame, ElneNia.Intro reupdateAfterGame)
     public const int TID_HIGHSCORE_NOW_HIGHEST = 376;
     public const int TID_HIGHSCORE_BEATEN_BY_X = 377;
     public const int TID_TIMEATTACK_COMPLETE = 378;

@@ -4,7 +4,7 @@ public partial class Tuner
 {
     /// <summary>
     /// Debug copies of the performance bounds. PLAYER_PERFORMANCE_MAX equals EXPERT_LEVEL_MAX_VALUE
-    /// (3000000) in Code/Tuner.cs.
+    /// (3000000) in Tuner.TowerGeneration.cs.
     /// </summary>
     public const int PLAYER_PERFORMANCE_MIN = 30000;
     public const int PLAYER_PERFORMANCE_MAX = 3000000;
