@@ -5,7 +5,7 @@ using System.Linq;
 using System.Reflection;
 using Xunit;
 
-/// <summary>Issue 8, jobs 4 and 5: Ultimate, Time Attack and Infinite Tower from the game's start.</summary>
+/// <summary>Ultimate, Time Attack and Infinite Tower, played from the game's start.</summary>
 public class UltimateJobTests
 {
 	const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
