@@ -198,7 +198,7 @@ static ElneNia()
 	{
 		// This holds one more entry than MILESTONE_NAME_TIDS. The final int.MaxValue closes the
 		// last range so a lookup never runs past the end.
-		MILESTONE_LIMITS = new int[] { 0, EVENT_PLAY_ULTIMATE, INTRO_TIME_BLOCK_TIME_DIFFERENCE, 600, 800, 1000, BRICK_PILE_MILESTONE_HIT_TIME, 4000, 6000, 8000, INTRO_TIME_LOGO, 20000, 40000, 60000, 80000, 100000, int.MaxValue };
+		MILESTONE_LIMITS = new int[] { 0, 200, 400, 600, 800, 1000, 2000, 4000, 6000, 8000, 10000, 20000, 40000, 60000, 80000, 100000, int.MaxValue };
 		MILESTONE_NAME_TIDS = new int[] { 70, 71, 72, 73, 74, 75, 76, 77, 78, 79, 80, 81, 82, 83, 84, 85 };
 	}
 	else

@@ -787,7 +787,7 @@ public partial class ElneNia : WelbeTixMIDlet
     {
     	MenuObject menuObj = smMenu[28];
 		// The quit-and-save text takes the number of continues left as its one parameter.
-		menuObj.setItemDvc(0, 0, Toolkit.replaceParameters(Toolkit.getText(EVENT_QUIT_AND_SAVE), new java.lang.String[] { (java.lang.String)("" + sm_numOfContinues) }), sm_menuIcons[11], EVENT_CONTINUE_CLASSIC_MODE_GAME);
+		menuObj.setItemDvc(0, 0, Toolkit.replaceParameters(Toolkit.getText(TextIDsVars.TID_CLASSICMODE_CONTINUE), new java.lang.String[] { (java.lang.String)("" + sm_numOfContinues) }), sm_menuIcons[11], EVENT_CONTINUE_CLASSIC_MODE_GAME);
 		smMenu[28].setItemDvc(1, 0, Toolkit.getText(252), sm_menuIcons[11], EVENT_NEW_CLASSIC_MODE_GAME);
 		smMenu[28].setSize(Toolkit.getScreenWidth(), Toolkit.getScreenHeight());
     }
@@ -807,12 +807,12 @@ public partial class ElneNia : WelbeTixMIDlet
 	        }
     	}
 
-        smMenu[20].setItemDvc(1, 0, Toolkit.getText(EVENT_PLAY_ULTIMATE), sm_menuIcons[11], EVENT_START_DIFFICULTY_DIFFICULTY1);
-        smMenu[20].setItemDvc(2, 0, Toolkit.getText(EVENT_PLAY_CLASSIC), sm_menuIcons[11], EVENT_START_DIFFICULTY_DIFFICULTY2);
-        smMenu[20].setItemDvc(3, 0, Toolkit.getText(EVENT_PLAY_TIME_ATTACK), sm_menuIcons[11], EVENT_START_DIFFICULTY_DIFFICULTY3);
+        smMenu[20].setItemDvc(1, 0, Toolkit.getText(200), sm_menuIcons[11], EVENT_START_DIFFICULTY_DIFFICULTY1);
+        smMenu[20].setItemDvc(2, 0, Toolkit.getText(201), sm_menuIcons[11], EVENT_START_DIFFICULTY_DIFFICULTY2);
+        smMenu[20].setItemDvc(3, 0, Toolkit.getText(202), sm_menuIcons[11], EVENT_START_DIFFICULTY_DIFFICULTY3);
 
         if(!Statics.REMOVE_EXPERT_DIFFICULTY)
-            smMenu[20].setItemDvc(4, 0, Toolkit.getText(EVENT_PLAY_INFINITE), sm_menuIcons[11], EVENT_START_DIFFICULTY_DIFFICULTY4);
+            smMenu[20].setItemDvc(4, 0, Toolkit.getText(203), sm_menuIcons[11], EVENT_START_DIFFICULTY_DIFFICULTY4);
         
         if (!Statics.REMOVE_SELECT_SOFTKEY)
             smMenu[20].setSoftkey(0, 0);

@@ -24,7 +24,7 @@ public partial class ElneNia : WelbeTixMIDlet
                 // Arrow alpha ramps up linearly from zero once blocks appear and is clamped at
                 // INTRO_ARROW_MAX_ALPHA, so it never overshoots whatever the ramp length.
                 if (smIntroTimer >= INTRO_TIME_BLOCK_APPEARING)
-                    smIntroMaxAlpha = Math.min(INTRO_ARROW_MAX_ALPHA, (smIntroTimer - INTRO_TIME_BLOCK_APPEARING) * INTRO_ARROW_MAX_ALPHA / BRICK_PILE_MILESTONE_HIT_TIME);
+                    smIntroMaxAlpha = Math.min(INTRO_ARROW_MAX_ALPHA, (smIntroTimer - INTRO_TIME_BLOCK_APPEARING) * INTRO_ARROW_MAX_ALPHA / 2000);
                 else
                     smIntroMaxAlpha = 0;
 
@@ -354,7 +354,7 @@ public partial class ElneNia : WelbeTixMIDlet
             	if(sm_currentGameMode == 2)
             	{
 					smMenu[MENU_AFTER_SEGMENT_CONTINUE].setItemDvc(0, 0, Toolkit.replaceParameters(
-						Toolkit.getText(EVENT_QUIT_AND_SAVE), 
+						Toolkit.getText(TextIDsVars.TID_CLASSICMODE_CONTINUE), 
 						new String[] {"" + sm_numOfContinues}), 
 						sm_menuIcons[ICON_INDEX_PLAY], EVENT_CONTINUE);
             	}
@@ -365,10 +365,10 @@ public partial class ElneNia : WelbeTixMIDlet
 				}
 
 				if (Statics.USE_FREE_TRIAL && sm_freeTrialMode) {
-					smMenu[MENU_AFTER_SEGMENT_CONTINUE].setItemDvc(1, 0, Toolkit.getText(EVENT_CONTINUE_CLASSIC_MODE_GAME),
+					smMenu[MENU_AFTER_SEGMENT_CONTINUE].setItemDvc(1, 0, Toolkit.getText(TextIDsVars.TID_CLASSICMODE_CONTINUE_TRIAL),
 										           sm_menuIcons[ICON_INDEX_PLAY], EVENT_QUIT_AND_SAVE);
 				} else {
-					smMenu[MENU_AFTER_SEGMENT_CONTINUE].setItemDvc(1, 0, Toolkit.getText(EVENT_NEW_CLASSIC_MODE_GAME),
+					smMenu[MENU_AFTER_SEGMENT_CONTINUE].setItemDvc(1, 0, Toolkit.getText(TextIDsVars.TID_CLASSICMODE_NEW_GAME),
 										           sm_menuIcons[ICON_INDEX_PLAY], EVENT_QUIT_AND_SAVE);
 				}
 

@@ -194,7 +194,7 @@ public partial class ElneNia : WelbeTixMIDlet
 			smMenu[24] = new MenuObject();
 			smPreviousMenu[24] = 2;
 			smMenu[24].setScreen(1,1,0);
-			smMenu[24].setTitleBar(Toolkit.getText(EVENT_START_DIFFICULTY_DIFFICULTY3),null,1);
+			smMenu[24].setTitleBar(Toolkit.getText(207),null,1);
 			smMenu[24].setItem(0,1,"",null,-1);
 			smMenu[24].setSoftkey(1,0);
 			smMenu[24].setSize(Toolkit.getScreenWidth(),Toolkit.getScreenHeight());
@@ -202,7 +202,7 @@ public partial class ElneNia : WelbeTixMIDlet
 			sm_brickPileHeader = new MenuObject();
 			sm_brickPileHeader.setScreen(0,1,0);
 			sm_brickPileHeader.setBackground(MenuObject.BACKGROUND_NONE);
-			sm_brickPileHeader.setTitleBar(Toolkit.getText(EVENT_START_DIFFICULTY_DIFFICULTY4),null,1);
+			sm_brickPileHeader.setTitleBar(Toolkit.getText(208),null,1);
 			sm_brickPileHeader.setSize(Toolkit.getScreenWidth(),Toolkit.getScreenHeight());
 
 			sm_milestoneText = new MenuObject();
@@ -235,8 +235,8 @@ public partial class ElneNia : WelbeTixMIDlet
 			smMenu[21] = new MenuObject();
 			smPreviousMenu[21] = 2;
 			smMenu[21].setScreen(1,1,0);
-			smMenu[21].setTitleBar(Toolkit.getText(EVENT_START_DIFFICULTY_START),null,1);
-			smMenu[21].setItem(0,1,Toolkit.getText(EVENT_START_DIFFICULTY_DIFFICULTY1),null,-1);
+			smMenu[21].setTitleBar(Toolkit.getText(204),null,1);
+			smMenu[21].setItem(0,1,Toolkit.getText(205),null,-1);
 			smMenu[21].setSoftkey(2,0);
 			smMenu[21].setSoftkey(7,1);
 			smMenu[21].setSize(Toolkit.getScreenWidth(),Toolkit.getScreenHeight());
