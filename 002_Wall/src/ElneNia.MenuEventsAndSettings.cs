@@ -1,5 +1,4 @@
 using System;
-using Sint32 = System.Int32;
 using java.io;
 using javax.microedition.lcdui;
 
@@ -426,7 +425,7 @@ public partial class ElneNia : WelbeTixMIDlet
 			}
 		}
 
-		return Sint32.MaxValue;
+		return Int32.MaxValue;
 	}
 
 	private static void handleMenuSoftkeyEvents( int e )
