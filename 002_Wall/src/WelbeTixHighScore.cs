@@ -2188,10 +2188,9 @@ public class WelbeTixHighScore : IHighScore, Runnable, CommandListener
                     {
                         Toolkit.setVisible(true);
                     }
-                    if (m_runner == thisRunner)
                     lock (this)
                     {
-                        if (!m_requestCancelled)
+                        if (!m_requestCancelled && m_runner == thisRunner)
                         {
                             // For security reasons, clear certain fields if wrong account/pin code.
                             if (m_intVars[INT_VAR_SERVER_RETURN_CODE] == NET_INVALID_USERNAME_OR_PIN ||

@@ -33,7 +33,7 @@ namespace javax.microedition.media
 				} while (count == 4096);
 
 				// For 5000 bytes that is 4096 + 904.
-				byte[] data = new byte[(buffers.Count - 1)*4096 + System.Math.Max(0, count)];
+				byte[] data = new byte[(buffers.Count - 1)*4096 + count];
 				for(int i = 0; i < buffers.Count - 1; i++)
 					Buffer.BlockCopy((sbyte[])buffers[i], 0, data, i*4096, 4096); // Copied into new array.
 
