@@ -125,6 +125,19 @@ public class ClassicJobTests
 		foreach (object o in g.Wait(1500)) yield return o;
 		GameRun.Canvas.pointerReleased(px + 80, py + 2);
 		Assert.InRange(GameEngine.worldToScreenX(PaddleX), px + 60, px + 86);
+		// The mouse moved over the window with no button held drags nothing
+		for (int x = 10; x <= 30; x += 10)
+			System.Diagnostics.Process.Start("xdotool", "search --name \"" + GameRun.Title + "\" mousemove --window %1 " + x + " " + (py + 2)).WaitForExit();
+		foreach (object o in g.Wait(1500)) yield return o;
+		Assert.InRange(GameEngine.worldToScreenX(PaddleX), px + 60, px + 86);
+
+		// The last mine spent in the middle slot clears the paddle's mine bit in the pass over the slots
+		Paddle[2] |= GameEngine.PADDLE_STATE_POWER_UP_MINE_MASK;
+		GameEngine.smNumOfKilledMines = GameEngine.POWER_UP_NUM_OF_MINES - 1;
+		GameEngine.smMines[1][0] = 1 << 31 | 1 << 16;
+		for (int k = 0; k < GameEngine.POWER_UP_NUM_OF_MINES; k++)
+			GameEngine.updatePowerUps(GameEngine.OBJ_MINE, k, 0);
+		Assert.Equal(0, Paddle[2] & GameEngine.PADDLE_STATE_POWER_UP_MINE_MASK);
 	}
 
 	static int Int(sbyte[] record, int at) { return record[at] << 24 | (byte)record[at + 1] << 16 | (byte)record[at + 2] << 8 | (byte)record[at + 3]; }

@@ -240,6 +240,15 @@ public class RuntimeTests
 		Assert.Equal(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "r1.png"), TransXUtils.qualifyPath("/r1.png"));
 	}
 
+	[Fact]
+	public void VectorContainsAnEqualElement()
+	{
+		java.util.Vector v = new java.util.Vector();
+		v.addElement(new JString("a"));
+		Assert.True(v.contains(new JString("a")));
+		Assert.False(v.contains(null));
+	}
+
 	class Listener : PlayerListener
 	{
 		public string Events = "";

@@ -566,9 +566,10 @@ public partial class GameEngine
                         // Lasers are grouped three per paddle, so indices 0–2 map to paddle 0 and
                         // 3–5 to paddle 1.
                         int l_paddleIndex = a_powerUpIndex / 3;
-                        // The offset grows by a quarter of the paddle width per index. With a
-                        // width of 40, index 1 starts at x + 10 + 10, which is 20.
-                        int l_offset = a_powerUpIndex * smPaddle[l_paddleIndex][14] / 4;
+                        // The offset grows by a quarter of the paddle width per index within the
+                        // paddle's three. With a width of 40, index 1 starts at x + 10 + 10, which
+                        // is 20.
+                        int l_offset = a_powerUpIndex % 3 * smPaddle[l_paddleIndex][14] / 4;
 
                         smLasers[a_powerUpIndex][1] = smPaddle[l_paddleIndex][4] + smPaddle[l_paddleIndex][14] / 4 + l_offset;
                         // The lower paddle (index 0) fires from just above its top edge. Any other
@@ -1050,10 +1051,10 @@ public partial class GameEngine
             }
         }
 
-        // Once every mine has been spent, the paddle's mine bit is toggled off.
+        // Once every mine has been spent, the paddle's mine bit is cleared.
         if (smNumOfKilledMines == GameEngine.POWER_UP_NUM_OF_MINES)
         {
-            smPaddle[0][2] = smPaddle[0][2] ^ GameEngine.PADDLE_STATE_POWER_UP_MINE_MASK;
+            smPaddle[0][2] = smPaddle[0][2] & ~GameEngine.PADDLE_STATE_POWER_UP_MINE_MASK;
         }
 
         smMines[a_powerUpIndex][0] = l_mineState0;

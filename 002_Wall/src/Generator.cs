@@ -939,6 +939,9 @@ public class Generator
 						blockIndex = templates[blockIndex+NEXT_TEMPLATE_OFFSET];
 					}
 				}
+				else {
+					blockIndex = templates[blockIndex+NEXT_TEMPLATE_OFFSET];
+				}
 			}
 
 			if(templateIndex != -1) {
@@ -2179,12 +2182,14 @@ public class Generator
 	}
 
 	/// <summary>
-	/// Resetting firstTime makes the next generate call rebuild the arrays released here.
+	/// Resetting firstTime makes the next generate call rebuild the arrays released here. Field C
+	/// is rebuilt empty, so its index goes back to -1 until the generator computes it again.
 	/// </summary>
 	public static void releaseGenerator() {
 		smAreas = null;
 		smTempBlocks = null;
 		smPointFieldC = null;
+		smPointFieldIndexC = -1;
 		smBlockCornerPoints = null;
 		smTempQueue = null;
 		firstTime = true;

@@ -37,12 +37,12 @@ namespace java.util
 		}
 		
 		/// <summary>
-		/// Compares references, so a distinct but Equals-equal object is not found. indexOf uses
-		/// Equals instead.
+		/// Compares with Equals, as indexOf does, so a distinct but equal object is found; a null
+		/// finds a null element.
 		/// </summary>
 		public bool contains(object elem) {
 			for (int i = 0 ; i < elementCount ; i++)
-				if (elementData[i] == elem)
+				if (object.Equals(elementData[i], elem))
 					return true;
 			return false;
 		}

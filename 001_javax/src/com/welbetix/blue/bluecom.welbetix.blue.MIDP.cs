@@ -16,7 +16,8 @@ namespace com.welbetix.blue {
         /// messages and repaint.
         /// </summary>
         internal static void callSerially(java.lang.Runnable target) {
-            lock (typeof(MIDP)) {
+            // The same lock as the loop's Count and Dequeue in Run.
+            lock (sm_callbacks) {
                 sm_callbacks.Enqueue(target);
             }
         }
@@ -151,7 +152,9 @@ namespace com.welbetix.blue {
                     Queue q = sm_callbacks;
                     // Only the callbacks queued before this pass are run, so a callback that
                     // queues another runs on the next tick and cannot loop forever.
-                    int i = sm_callbacks.Count;
+                    int i;
+                    lock (q)
+                        i = q.Count;
 
                     while(i>0 && midlet.m_state!=MIDlet.STATE.DESTROYED) {
                         i--;

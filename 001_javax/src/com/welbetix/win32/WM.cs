@@ -292,6 +292,7 @@ namespace com.welbetix.win32
 		/// <param name="crColor"></param>
 		/// <returns></returns>
 		[DllImport("coredll", EntryPoint="SetPixel", SetLastError=true)]public static extern int SetPixel(IntPtr hdc, int X, int Y, int crColor);
+		[DllImport("coredll", EntryPoint="GetPixel", SetLastError=true)]public static extern int GetPixel(IntPtr hdc, int X, int Y);
 		/// <summary>
 		/// Loaded implicitly and exists since WinCE 1.0. <seealso cref="Polygon"/>
 		/// </summary>

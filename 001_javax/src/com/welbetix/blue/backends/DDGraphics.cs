@@ -327,18 +327,30 @@ namespace com.welbetix.blue.backends
 					m_rect1.height = -height;
 					break;
 
-				// Rotations by 90 or 270 degrees only swap the destination size. The pixels are
-				// not rotated, so the source region is stretched into the swapped box.
+				// Rotations by 90 or 270 degrees swap the destination size. No blit turns pixels,
+				// so each source pixel is blitted alone to its turned place: x and y swap, and
+				// ROT90 and MIRROR_ROT90 also mirror the new x, ROT270 and MIRROR_ROT90 the new y.
 				case TRANS_MIRROR_ROT270:
 				case TRANS_ROT90:
 				case TRANS_ROT270:
 				case TRANS_MIRROR_ROT90:
 					setAnchor( anchor, ref x_dest, ref y_dest, height, width );
-					m_rect1.left   = x_dest;
-					m_rect1.top    = y_dest;
-					m_rect1.width  = height;
-					m_rect1.height = width;
-					break;
+					for ( int j = 0; j < height; j++ )
+					{
+						for ( int i = 0; i < width; i++ )
+						{
+							m_rect2.left   = x_src + i;
+							m_rect2.top    = y_src + j;
+							m_rect2.width  = 1;
+							m_rect2.height = 1;
+							m_rect1.left   = x_dest + ( transform == TRANS_ROT90 || transform == TRANS_MIRROR_ROT90 ? height - 1 - j : j );
+							m_rect1.top    = y_dest + ( transform == TRANS_ROT270 || transform == TRANS_MIRROR_ROT90 ? width - 1 - i : i );
+							m_rect1.width  = 1;
+							m_rect1.height = 1;
+							m_surface.Blt( m_rect1, image.m_surface, m_rect2, image.m_useIndexTransparency ? DDBlit.WAITNOTBUSY | DDBlit.KEYSRCOVERRIDE : DDBlit.WAITNOTBUSY, ref m_blitFX );
+						}
+					}
+					return;
 			}
 
 			DDBlit flags = DDBlit.WAITNOTBUSY;

@@ -121,11 +121,11 @@ namespace com.welbetix.blue.backends {
                 WM.TransparentImage(m_HDC, x_dest, y_dest, width, height, gdiImg.GetTransformedImage(transform), x_src, y_src, width, height, COLORKEY);
                 UnselectBitmap();
             } else {
-                int oldColor = m_color;
-                setColor(0xff0000);
-                setAnchor(anchor, ref x_dest, ref y_dest, width, height);
-                drawRect(x_dest, y_dest, width, height);
-                setColor(oldColor);
+                // A quarter turn draws the turned copy, whose width and height are swapped.
+                setAnchor(anchor, ref x_dest, ref y_dest, height, width);
+                SelectBitmap();
+                WM.TransparentImage(m_HDC, x_dest, y_dest, height, width, gdiImg.GetTransformedImage(transform), y_src, x_src, height, width, COLORKEY);
+                UnselectBitmap();
             }
         }
 

@@ -6,7 +6,7 @@ namespace com.welbetix.blue.backends {
 
     /// <summary>
     /// Off-screen 16-bit picture. Slot 0 of m_HBITMAP holds the picture itself, and slots 1 to 7
-    /// hold mirrored copies indexed by transformation code.
+    /// hold mirrored and turned copies indexed by transformation code.
     /// </summary>
     public class GDIImage : Image, IDisposable {
         internal IntPtr m_Bits;
@@ -121,7 +121,8 @@ namespace com.welbetix.blue.backends {
             if (transformation == 0) {
                 return this.m_HBITMAP[0];
             }
-            IntPtr transformed = CreateBitmapHandle(this.m_width, this.m_height);
+            // Codes 4 to 7 turn the picture a quarter, so their copy has width and height swapped.
+            IntPtr transformed = transformation < 4 ? CreateBitmapHandle(this.m_width, this.m_height) : CreateBitmapHandle(this.m_height, this.m_width);
             IntPtr source = this.m_HBITMAP[0];
             IntPtr destDC = WM.CreateCompatibleDC(IntPtr.Zero);
             IntPtr srcDC = WM.CreateCompatibleDC(IntPtr.Zero);
@@ -140,6 +141,16 @@ namespace com.welbetix.blue.backends {
 
                 case 3:
                     WM.StretchBlt(destDC, this.m_width, this.m_height, -this.m_width, -this.m_height, srcDC, 0, 0, this.m_width, this.m_height, RasterOperation.SRCCOPY);
+                    break;
+
+                default:
+                    // No blit turns a picture, so a quarter turn is copied pixel by pixel. Code 4
+                    // swaps x and y; 5 and 7 also mirror the new x, 6 and 7 the new y.
+                    for (int y = 0; y < this.m_height; y++) {
+                        for (int x = 0; x < this.m_width; x++) {
+                            WM.SetPixel(destDC, (transformation & 1) == 1 ? this.m_height - 1 - y : y, transformation >= 6 ? this.m_width - 1 - x : x, WM.GetPixel(srcDC, x, y));
+                        }
+                    }
                     break;
             }
             // The previous bitmaps are put back before the DCs are deleted, so neither bitmap

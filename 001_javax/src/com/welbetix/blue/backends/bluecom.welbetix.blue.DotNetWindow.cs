@@ -63,7 +63,9 @@ namespace com.welbetix.blue.backends {
 
         protected override void
      OnMouseMove(MouseEventArgs e) {
-            m_listener.pointerDragged(e.X, e.Y);
+            // Only a move with a button held is a drag; a hovering mouse is no pointer.
+            if(e.Button != MouseButtons.None)
+                m_listener.pointerDragged(e.X, e.Y);
         }
 
         protected override void
