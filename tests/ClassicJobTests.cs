@@ -127,7 +127,7 @@ public class ClassicJobTests
 		Assert.InRange(GameEngine.worldToScreenX(PaddleX), px + 60, px + 86);
 		// The mouse moved over the window with no button held drags nothing
 		for (int x = 10; x <= 30; x += 10)
-			System.Diagnostics.Process.Start("xdotool", "search --name \"" + GameRun.Title + "\" mousemove --window %1 " + x + " " + (py + 2)).WaitForExit();
+			g.Hover(x, py + 2);
 		foreach (object o in g.Wait(1500)) yield return o;
 		Assert.InRange(GameEngine.worldToScreenX(PaddleX), px + 60, px + 86);
 

@@ -87,6 +87,12 @@ public class GameRun : ElneNia
 		return Until(cond);
 	}
 
+	/// <summary>Moves the mouse over the game's window through the X server, with no button held.</summary>
+	public void Hover(int x, int y)
+	{
+		Process.Start("xdotool", "search --name \"" + Title + "\" mousemove --window %1 " + x + " " + y).WaitForExit();
+	}
+
 	/// <summary>Resizes the game's window through the X server, as turning the device does.</summary>
 	public void Resize(int w, int h)
 	{

@@ -285,6 +285,12 @@ namespace com.welbetix.blue.backends
 			x_dest += m_translateX;
 			y_dest += m_translateY;
 
+			DDBlit flags = DDBlit.WAITNOTBUSY;
+			if ( image.m_useIndexTransparency )
+			{
+				flags |= DDBlit.KEYSRCOVERRIDE;
+			}
+
 			m_rect2.left   = x_src;
 			m_rect2.top    = y_src;
 			m_rect2.width  = width;
@@ -347,16 +353,10 @@ namespace com.welbetix.blue.backends
 							m_rect1.top    = y_dest + ( transform == TRANS_ROT270 || transform == TRANS_MIRROR_ROT90 ? width - 1 - i : i );
 							m_rect1.width  = 1;
 							m_rect1.height = 1;
-							m_surface.Blt( m_rect1, image.m_surface, m_rect2, image.m_useIndexTransparency ? DDBlit.WAITNOTBUSY | DDBlit.KEYSRCOVERRIDE : DDBlit.WAITNOTBUSY, ref m_blitFX );
+							m_surface.Blt( m_rect1, image.m_surface, m_rect2, flags, ref m_blitFX );
 						}
 					}
 					return;
-			}
-
-			DDBlit flags = DDBlit.WAITNOTBUSY;
-			if ( image.m_useIndexTransparency )
-			{
-				flags |= DDBlit.KEYSRCOVERRIDE;
 			}
 
 			m_surface.Blt( m_rect1, image.m_surface, m_rect2, flags, ref m_blitFX );
